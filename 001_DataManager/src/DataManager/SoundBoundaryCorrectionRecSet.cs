@@ -1,0 +1,92 @@
+using System;
+using System.Data;
+using SharedFunctions;
+using System.Collections.Generic;
+
+namespace DataManager
+{
+	public class SoundBoundaryCorrectionRecSet : DatabaseAccess
+	{
+		public void Dispose()
+		{
+			base.Dispose();
+
+		}
+
+		public override string GetDefaultSQL()
+		{
+			return "SoundBoundryCorrection";
+		}
+		public override string GetDefaultConnect()
+		{
+			return "DSN=quavevelFans;UID=USER_PLACEHOLDER;PWD=PASSWORD_PLACEHOLDER";
+		}
+		public override DataManagerItemBase CreateDataItem()
+		{
+			return new SoundBoundaryCorrectionItem();
+		}
+
+		public override void PullData(DataManagerItemBase item, List<string> row)
+		{
+			if (item is SoundBoundaryCorrectionItem)
+			{
+				((SoundBoundaryCorrectionItem)item).m_FanID = UtilityFunctions.ParseInteger(row[0]);
+				((SoundBoundaryCorrectionItem)item).m_strSoundPath = row[1].ToString();
+				((SoundBoundaryCorrectionItem)item).m_strArrangement = row[2].ToString();
+				((SoundBoundaryCorrectionItem)item).m_strBoundryType = row[3].ToString();
+				((SoundBoundaryCorrectionItem)item).m_MinRPM = UtilityFunctions.ParseInteger(row[4]);
+				((SoundBoundaryCorrectionItem)item).m_MaxRPM = UtilityFunctions.ParseInteger(row[5]);
+				((SoundBoundaryCorrectionItem)item).m_Octave1 = UtilityFunctions.ParseFloat(row[6]);
+				((SoundBoundaryCorrectionItem)item).m_Octave2 = UtilityFunctions.ParseFloat(row[7]);
+				((SoundBoundaryCorrectionItem)item).m_Octave3 = UtilityFunctions.ParseFloat(row[8]);
+				((SoundBoundaryCorrectionItem)item).m_Octave4 = UtilityFunctions.ParseFloat(row[9]);
+				((SoundBoundaryCorrectionItem)item).m_Octave5 = UtilityFunctions.ParseFloat(row[10]);
+				((SoundBoundaryCorrectionItem)item).m_Octave6 = UtilityFunctions.ParseFloat(row[11]);
+				((SoundBoundaryCorrectionItem)item).m_Octave7 = UtilityFunctions.ParseFloat(row[12]);
+				((SoundBoundaryCorrectionItem)item).m_Octave8 = UtilityFunctions.ParseFloat(row[13]);
+			}
+		}
+		public bool GetRelevantData(ref List<SoundBoundaryCorrectionItem> pItemList, string strFilter)
+		{
+			List<DataManagerItemBase> db = new List<DataManagerItemBase>();
+			bool bRetVal = base.GetRelevantData(db, strFilter);
+			pItemList = db.ConvertAll((instance) => (SoundBoundaryCorrectionItem)instance);
+			return bRetVal;
+		}
+
+		public override bool ValidateSchema(DataTable tableSchema)
+		{
+			bool bRetVal = true;
+			int i = 0;
+			foreach (DataRow it in tableSchema.Rows)
+			{
+				string colName = it["ColumnName"].ToString();
+				ColumnNames parseCol = (ColumnNames)Enum.Parse(typeof(ColumnNames), colName, true);
+				if ((int)parseCol != i)
+				{
+					bRetVal = false;
+				}
+				i++;
+			}
+			return bRetVal;
+		}
+
+		private enum ColumnNames
+		{
+			FanID,
+			SoundPath,
+			Arrangement,
+			BoundryType,
+			MinRPM,
+			MaxRPM,
+			Octave1,
+			Octave2,
+			Octave3,
+			Octave4,
+			Octave5,
+			Octave6,
+			Octave7,
+			Octave8
+		}
+	}
+}
