@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DataManager;
 
 public class CFMEGCalculation {
 
@@ -57,7 +58,7 @@ public class CFMEGCalculation {
             // The forced selection writes into pResultFmaxR, the result created just above, so
             // CreateNewResult must come before this call.
             plugFanSelection.CalculateForcedFanSelection(pNewSelection, pThisFanData, fanCurveData, 1);
-            if (pResultFmaxR.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.eFS_OK) {
+            if (pResultFmaxR.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.ErrOk) {
                 pResultFmaxR.GetOperatingFrequency();
 
                 // Maximum frequencies below 50 are ignored, which leaves the value at 0 and
@@ -348,7 +349,7 @@ public class CFMEGCalculation {
 
             ResultSelectionData pResult = pNewSelection.CreateNewResult();
             plugFanSelection.CalculateForcedFanSelection(pNewSelection, pThisFanData, fanCurveData, 1);
-            if (pResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.eFS_OK) {
+            if (pResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.ErrOk) {
                 //Good selection was done. Update the min flow range Q
 
                 bSuccessfulOperatingPointCalc = true;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using SharedFunctions;
+using DataManager;
 #pragma warning disable 1591
 
 // Shared Database types

@@ -118,7 +118,7 @@ public class InputSelectionData
 		ConnectionMethod	= 0;
 		FanConstruction		= 0;
 		Thermistor			= 0;
-		MotorSelectMethod	= _FS_ENUMS.eMOTOR_SEL_METHOD.MINIMUM_POWER;
+		MotorSelectMethod	= _FS_ENUMS.eMOTOR_SEL_METHOD.MsmOperationPoint;
 		StartingtimeCalculation = 0;
 		DebugMode			= 0;
 		UserSpecFanID		= -1;

@@ -54,7 +54,7 @@ public class MotorSelection
             baseMotorCode = baseUserInputsCode = "*";
             string userPartialInputsCode = "";
             int nManufacturer = pInputs.GetMotorManufacturer();
-            _FS_ENUMS.eCONTROL_TYPE eControl = _FS_ENUMS.eCONTROL_TYPE.NONE;
+            _FS_ENUMS.eCONTROL_TYPE eControl = _FS_ENUMS.eCONTROL_TYPE.CtUseAvailable;
             bool bSuccess = pDataManager.LookUpBaseModelCode(strPartialModelCode, ref nManufacturer, 
                 ref eControl, ref baseMotorCode, ref baseUserInputsCode, 
                 ref userPartialInputsCode);
@@ -70,7 +70,7 @@ public class MotorSelection
         {
             if (!pDataManager.GetDataForMotorSelection(pSelectionData, Motors, pThisFanData.m_strMotorCode, lCustomerID))
             {
-                nErrCode = _FS_ENUMS.eFS_ERROR.MOTOR_CODE_NOT_FOUND;
+                nErrCode = _FS_ENUMS.eFS_ERROR.ErrSpecifiedMotorCodeNotFound;
                 return 0;
             }
         }
@@ -117,7 +117,7 @@ public class MotorSelection
 
         // Stays the result only if no motor is accepted; each accepted motor resets it to
         // NO_ERROR, and a later reject can overwrite it with a more specific code.
-        nErrCode = _FS_ENUMS.eFS_ERROR.NO_MOTOR_FOUND_MATCH_FAN_SPEC;
+        nErrCode = _FS_ENUMS.eFS_ERROR.ErrNoSuitableMotorFound;
         float dNewFanRPM = (float)pThisFanResult.GetFanRPM();
         float dMaxFanSpeed = pThisFanResult.GetMaxFanRPMSpeed();
 
@@ -153,13 +153,13 @@ public class MotorSelection
             {
                 _FS_ENUMS.eFAN_CONSTRUCTION nFanConstruction = pInputs.GetFanConstruction();
                 // if control type is not defined for fans that can be inverted, give a default
-                if (pInputs.GetControl() == _FS_ENUMS.eCONTROL_TYPE.NONE &&
+                if (pInputs.GetControl() == _FS_ENUMS.eCONTROL_TYPE.CtUseAvailable &&
                     (nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.TUBEAXIAL || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.VANEAXIAL ||
                      nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.TUBEAXIAL_NO_ROOF_CAP || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.VANEAXIAL_NO_ROOF_CAP))
-                    pInputs.SetControl(_FS_ENUMS.eCONTROL_TYPE.VFD);
+                    pInputs.SetControl(_FS_ENUMS.eCONTROL_TYPE.CtFc);
                 else if (nFanConstruction != _FS_ENUMS.eFAN_CONSTRUCTION.TUBEAXIAL && nFanConstruction != _FS_ENUMS.eFAN_CONSTRUCTION.VANEAXIAL &&
                          nFanConstruction != _FS_ENUMS.eFAN_CONSTRUCTION.TUBEAXIAL_NO_ROOF_CAP && nFanConstruction != _FS_ENUMS.eFAN_CONSTRUCTION.VANEAXIAL_NO_ROOF_CAP)
-                    pInputs.SetControl(_FS_ENUMS.eCONTROL_TYPE.DIRECT);
+                    pInputs.SetControl(_FS_ENUMS.eCONTROL_TYPE.CtNone);
             }
 
             // Only the first record is read, and the loop always exits on that first pass. An
@@ -171,7 +171,7 @@ public class MotorSelection
                 if (pMotor == null)
                     break; // there are no motors!
                 if (pDataManager.IsIntegralMotor(pMotor.m_nMotorTypeID))
-                    pInputs.SetControl(_FS_ENUMS.eCONTROL_TYPE.IM);
+                    pInputs.SetControl(_FS_ENUMS.eCONTROL_TYPE.CtIm);
                 nFrequency = pMotor.m_Frequency;
                 break; // break after the first record since this is an existing model selection
             }
@@ -186,13 +186,13 @@ public class MotorSelection
         int nMaxiumSpeedSelection = -1; // in this value, the lower the number the higher in priority it is
         switch (eControlTypeID)
         {
-            case _FS_ENUMS.eCONTROL_TYPE.DIRECT:
-            case _FS_ENUMS.eCONTROL_TYPE.IM:
+            case _FS_ENUMS.eCONTROL_TYPE.CtNone:
+            case _FS_ENUMS.eCONTROL_TYPE.CtIm:
             case _FS_ENUMS.eCONTROL_TYPE.TWO_SPEED:
             case _FS_ENUMS.eCONTROL_TYPE.WAVE_INVERTERLESS:
                 nMaxiumSpeedSelection = 1;
                 break;
-            case _FS_ENUMS.eCONTROL_TYPE.VFD:
+            case _FS_ENUMS.eCONTROL_TYPE.CtFc:
                 nMaxiumSpeedSelection = 2;
                 break;
             default:
@@ -302,7 +302,7 @@ public class MotorSelection
                             continue;
                         float dCalculatedVariableMotorSpeed = dNewFanRPM / dMotorSyncSpeedRPM;
 
-                        if (eControlTypeID == _FS_ENUMS.eCONTROL_TYPE.IM || eControlTypeID == _FS_ENUMS.eCONTROL_TYPE.DIRECT ||
+                        if (eControlTypeID == _FS_ENUMS.eCONTROL_TYPE.CtIm || eControlTypeID == _FS_ENUMS.eCONTROL_TYPE.CtNone ||
                             eControlTypeID == _FS_ENUMS.eCONTROL_TYPE.TWO_SPEED || eControlTypeID == _FS_ENUMS.eCONTROL_TYPE.WAVE_INVERTERLESS)
                         {
                             // skip motors that should not be used with constant Hz - not valid combo when motor size
@@ -327,7 +327,7 @@ public class MotorSelection
 
                                     float dAtexCorrection = 1.0f;
 
-                                    if (nEnv == _FS_ENUMS.eENVIRONMENT.HAZARDOUS_LOCATION)
+                                    if (nEnv == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                                     {
                                         dAtexCorrection = CalculateAtexCorrection(dOperatingFrequency);
                                         // The ATEX curve gives the fraction of power that is
@@ -369,9 +369,9 @@ public class MotorSelection
                                         break;
 
                                     // Generate derated max Hz ( note: max Hz = operating Hz if applied to the same motor
-                                    if (dOperatingFrequency <= 10 || dOperatingFrequency >= 100 || ((nEnv == _FS_ENUMS.eENVIRONMENT.HAZARDOUS_LOCATION) && dOperatingFrequency < 15))
+                                    if (dOperatingFrequency <= 10 || dOperatingFrequency >= 100 || ((nEnv == _FS_ENUMS.eENVIRONMENT.EnvAtex) && dOperatingFrequency < 15))
                                     {
-                                        nErrCode = _FS_ENUMS.eFS_ERROR.FREQUENCY_OUT_OF_BOUND;
+                                        nErrCode = _FS_ENUMS.eFS_ERROR.ErrInvalidOperatingFreqForMotor;
                                         bUseMotorSet = false;
                                         continue;
                                     }
@@ -380,7 +380,7 @@ public class MotorSelection
                                     // fully used, because speed goes with the cube root of the
                                     // power ratio.
                                     dRecordMaxFrequency = (float)((dNewFanRPM / Math.Pow(nCorrectedSizeHP / combinedshaftpowermotoroutput, 0.33333)) / dMotorSyncSpeedRPM * nFrequency);
-                                    if (nEnv == _FS_ENUMS.eENVIRONMENT.HAZARDOUS_LOCATION)
+                                    if (nEnv == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                                     {
                                         float dPrevCorrection = dAtexCorrection;
                                         float dCurrHz = 0;
@@ -431,7 +431,7 @@ public class MotorSelection
                                                 // that matches the lower of the fan and motor
                                                 // maximum speed. In hazardous locations this cap
                                                 // only lowers the ATEX value and never raises it.
-                                                if (nEnv != _FS_ENUMS.eENVIRONMENT.HAZARDOUS_LOCATION || dRecordMaxFrequency > dMaxAllowedRPM / dMotorSyncSpeedRPM * nFrequency)
+                                                if (nEnv != _FS_ENUMS.eENVIRONMENT.EnvAtex || dRecordMaxFrequency > dMaxAllowedRPM / dMotorSyncSpeedRPM * nFrequency)
                                                     dRecordMaxFrequency = dMaxAllowedRPM / dMotorSyncSpeedRPM * nFrequency;
                                             }
 
@@ -448,7 +448,7 @@ public class MotorSelection
                                             // For IEC size;
                                             if (bUseMotorSet && (pMotor.m_ShaftHeight > 0.0f))
                                             {
-                                                int nThisShaftHeight = pMotor.m_ShaftHeight;
+                                                int nThisShaftHeight = (int)pMotor.m_ShaftHeight;
                                                 bUseMotorSet = pCalcRoutines.CheckMotorIEC(pThisFanData.m_minIEC, pThisFanData.m_maxIEC,
                                                     (float)nThisShaftHeight);
                                             }
@@ -607,7 +607,7 @@ public class MotorSelection
                                 if (!bUsingLinkedMotors && !bNoRestriction && pInputs.GetMotorPower() != -1)
                                 {
                                     bUseMotorSet = false;
-                                    nErrCode = _FS_ENUMS.eFS_ERROR.MOTOR_PART_LOAD_TOO_LOW;
+                                    nErrCode = _FS_ENUMS.eFS_ERROR.ErrMotorLessThanPartLoadLimit;
 
                                     // For a custom selection the search skips this motor and tries
                                     // the next. Otherwise the search stops, because the motors are
@@ -636,7 +636,7 @@ public class MotorSelection
                         // For IEC size;
                         if (pMotor.m_ShaftHeight > 0.0f)
                         {
-                            int nThisShaftHeight = pMotor.m_ShaftHeight;
+                            int nThisShaftHeight = (int)pMotor.m_ShaftHeight;
                             bUseMotorSet = pCalcRoutines.CheckMotorIEC(pThisFanData.m_minIEC, pThisFanData.m_maxIEC, (float)nThisShaftHeight);
                         }
                         else
@@ -644,7 +644,7 @@ public class MotorSelection
                     }
 
                     // check ATEX IEC size criteria
-                    if (bUseMotorSet && pInputs.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.HAZARDOUS_LOCATION)
+                    if (bUseMotorSet && pInputs.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                     {
                         float fMaxATEXMotorKW = (float)pThisFanData.m_atexMaxKw;
 
@@ -682,18 +682,18 @@ public class MotorSelection
                         bool bMotorHasThermistor = (pMotor.m_TempSensorAvailable == 2 || pMotor.m_TempSensorAvailable == 3);
                         bool bMotorHasBimetalicThermoContact = (pMotor.m_TempSensorAvailable == 1 || pMotor.m_TempSensorAvailable == 3);
 
-                        if ((pMotor.m_Thermistor == (int)_FS_ENUMS.eTHERMISTOR.THERMISTOR) || (pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.THERMISTOR && bMotorHasThermistor))
+                        if ((pMotor.m_Thermistor == (int)_FS_ENUMS.eTHERMISTOR.Thermistor) || (pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.Thermistor && bMotorHasThermistor))
                             pThisResultAfterCheckAgainstMotorTable.SetThermistor(true);
                         else
                             pThisResultAfterCheckAgainstMotorTable.SetThermistor(false);
 
-                        if ((pMotor.m_Thermistor == (int)_FS_ENUMS.eTHERMISTOR.TEMPERATURE_CONTACT) || (pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.TEMPERATURE_CONTACT && bMotorHasBimetalicThermoContact))
+                        if ((pMotor.m_Thermistor == (int)_FS_ENUMS.eTHERMISTOR.BiMetallicThermoContact) || (pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.BiMetallicThermoContact && bMotorHasBimetalicThermoContact))
                             pThisResultAfterCheckAgainstMotorTable.SetBimetalicThermoContact(true);
                         else
                             pThisResultAfterCheckAgainstMotorTable.SetBimetalicThermoContact(false);
 
                         // 'L' Model option chosen, but not available; regardless, move on
-                        if (((pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.THERMISTOR) && !pThisResultAfterCheckAgainstMotorTable.GetThermistor()) || ((pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.TEMPERATURE_CONTACT) && !pThisResultAfterCheckAgainstMotorTable.GetBimetalicThermoContact()))
+                        if (((pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.Thermistor) && !pThisResultAfterCheckAgainstMotorTable.GetThermistor()) || ((pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.BiMetallicThermoContact) && !pThisResultAfterCheckAgainstMotorTable.GetBimetalicThermoContact()))
                         {
                             nErrCode = _FS_ENUMS.eFS_ERROR.THERMISTOR_OPTION_UNAVAILABLE;
                             bUseMotorSet = false;
@@ -703,7 +703,7 @@ public class MotorSelection
                         {
                             // Warning 2 marks a motor that has a built-in sensor the user did not
                             // ask for.
-                            if ((pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.NONE) && (pMotor.m_Thermistor > 0))
+                            if ((pInputs.GetThermistor() == _FS_ENUMS.eTHERMISTOR.NoThermistor) && (pMotor.m_Thermistor > 0))
                                 pThisResultAfterCheckAgainstMotorTable.AddWarning(2);
 
                             pThisResultAfterCheckAgainstMotorTable.SetMotorRatedSpeed(pMotor.m_RPM1);
@@ -781,7 +781,7 @@ public class MotorSelection
                             // remove used pole record 
                             if (pInputs.GetMotorPower() != -1.0 && !bUsingLinkedMotors)
                                 RemovePoleRecord(radwPoles, nPole);
-                            nErrCode = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+                            nErrCode = _FS_ENUMS.eFS_ERROR.ErrOk;
                         }
                     }
                 }
@@ -867,9 +867,9 @@ public class MotorSelection
                 outputCode = outputCode.Substring(0, thermistorPosition) + "2" + outputCode.Substring(thermistorPosition + 1);
             else if (bMotorHasBimetalicThermoContact)
                 outputCode = outputCode.Substring(0, thermistorPosition) + "1" + outputCode.Substring(thermistorPosition + 1);
-            else if (nInputThermistor == _FS_ENUMS.eTHERMISTOR.TEMPERATURE_CONTACT && bThermoContactCalc)
+            else if (nInputThermistor == _FS_ENUMS.eTHERMISTOR.BiMetallicThermoContact && bThermoContactCalc)
                 outputCode = outputCode.Substring(0, thermistorPosition) + "1" + outputCode.Substring(thermistorPosition + 1);
-            else if (nInputThermistor == _FS_ENUMS.eTHERMISTOR.THERMISTOR && bTempContactCalc)
+            else if (nInputThermistor == _FS_ENUMS.eTHERMISTOR.Thermistor && bTempContactCalc)
                 outputCode = outputCode.Substring(0, thermistorPosition) + "2" + outputCode.Substring(thermistorPosition + 1);
             else
                 outputCode = outputCode.Substring(0, thermistorPosition) + "0" + outputCode.Substring(thermistorPosition + 1);
@@ -930,7 +930,7 @@ public class MotorSelection
             int vendorID = currMotor.m_nMotorTypeID;
             string useMotorCode = "*";
             string userInputs = "*";
-            _FS_ENUMS.eCONTROL_TYPE eControlT = _FS_ENUMS.eCONTROL_TYPE.NONE;
+            _FS_ENUMS.eCONTROL_TYPE eControlT = _FS_ENUMS.eCONTROL_TYPE.CtUseAvailable;
             // FormatID 8 takes the full code from the database lookup. If the lookup fails, the
             // unchanged database code is returned.
             if (pDataManager.LookUpMotorFromFanCode(fanCode, ref vendorID,

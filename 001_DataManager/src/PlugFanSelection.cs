@@ -4,9 +4,9 @@ using System.Data;
 using System.Linq;
 using System.IO;
 using DataManager;
-using ListStruct;
 using System.Diagnostics;
 using Newtonsoft.Json;
+using TalveNia;
 
 public class PlugFanSelection 
 {
@@ -37,7 +37,7 @@ public class PlugFanSelection
 
     public _FS_ENUMS.eFS_ERROR SelectFans(SelectionData pSelectionData)
     {
-        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.ErrOk;
         m_strDataVersion = GetVersionString() + " - " + m_pDataManager.GetVersionData();
         InputSelectionData pInputData = pSelectionData.GetInputData();
         int nLocalFanID = -1;
@@ -57,7 +57,7 @@ public class PlugFanSelection
 
         if (String.IsNullOrEmpty(this.m_strCustomerCode))
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.UNABLE_TO_READ_CUSTOMERCODE;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrInvalidPassword;
         }
         else
         {
@@ -65,12 +65,12 @@ public class PlugFanSelection
         }
         bool bFanFound = false;
         nLocalFanID = pInputData.GetUserSpecFanID();
-        bool bFanWallConnection = _FS_ENUMS.eCONNECTION_METHOD.CONTROL_DAMPER_FANWALL == pInputData.GetConnectionMethod() || _FS_ENUMS.eCONNECTION_METHOD.FANWALL == pInputData.GetConnectionMethod();
+        bool bFanWallConnection = _FS_ENUMS.eCONNECTION_METHOD.CmRal == pInputData.GetConnectionMethod() || _FS_ENUMS.eCONNECTION_METHOD.CmRlt == pInputData.GetConnectionMethod();
 
         FanWallUtility fanWallUtil = new FanWallUtility();
         bool selectingFanWall = fanWallUtil.IsSelectingFanWall(pInputData);
 
-        if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+        if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
         {
             List<FanPerfItem> pFanPerfData = new List<FanPerfItem>();
             bool bUsingLinkedMotors = false;
@@ -128,7 +128,7 @@ public class PlugFanSelection
             }
             if (!bFanFound)
             {
-                eReturn = _FS_ENUMS.eFS_ERROR.SELECTION_FAILED;
+                eReturn = _FS_ENUMS.eFS_ERROR.ErrNoFanFoundToRun;
             }
         }
 
@@ -141,7 +141,7 @@ public class PlugFanSelection
 
     public _FS_ENUMS.eFS_ERROR CalculateSingleFan(SelectionData pSelectionData, FanPerfItem pThisFanData, ResultSelectionData pFanResult, bool bUsingLinkedMotors, PlugFanWallArrangementItem pArrangement = null)
     {
-        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.ErrOk;
         int lFanID = pThisFanData.m_FanID;
         InputSelectionData pInputData = pSelectionData.GetInputData();
         List<FanCurveDataItem> vFanCurveData = new List<FanCurveDataItem>();
@@ -158,14 +158,14 @@ public class PlugFanSelection
         {
             eReturn = this.m_pDataManager.GetFanCurveData(vFanCurveData, lFanID, numFans);
 
-            if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+            if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
             {
                 if (vFanCurveData.Count > 0)
                 {
                     List<SoundCorrectionFactorsItem> vSoundData = new List<SoundCorrectionFactorsItem>();
                    
                     this.m_pDataManager.GetSoundData(vSoundData, lFanID);
-                    if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+                    if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
                     {
                         // The fan code is generated before the performance run, so the result
                         // already carries it if the run fails.
@@ -179,11 +179,11 @@ public class PlugFanSelection
                         bool hubSelectionValid = this.IsHubSelectionValidForFan(pThisFanData, pInputData);
                         if (!hubSelectionValid)
                         {
-                            eReturn = _FS_ENUMS.eFS_ERROR.WHEEL_SIZE_RESTRICTION;
+                            eReturn = _FS_ENUMS.eFS_ERROR.ErrTaperHubUnavailableForFan;
                         }
-                        if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+                        if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
                         {
-                            if (pFanResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+                            if (pFanResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.ErrOk)
                             {
                                 this.CalculateSoundPerformance(lFanID, pSelectionData, pFanResult, vSoundData, vFanCurveData, numFans);
                                 List<ResultSelectionData> pMotorSolutionSet = new List<ResultSelectionData>();
@@ -254,7 +254,7 @@ public class PlugFanSelection
                                         {
                                             int nReferenceRPM = (int)pThisFanData.m_MaximumRPM;
                                             double dMotorEfficiency = 1.0;
-                                            if (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECI || pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PLUG_FAN)
+                                            if (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECI || pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorzEc)
                                             {
                                                 if (pFanResult.GetSelectedMotor() != null)
                                                 {
@@ -302,7 +302,7 @@ public class PlugFanSelection
 
                                             float fPowerFraction = fPowerFromMains;
 
-                                            if ((pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECI) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO))
+                                            if ((pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECI) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO))
                                             {
                                                 // The fraction is scaled by how far the fan runs
                                                 // below motor speed. The 0.042 threshold chooses
@@ -341,7 +341,7 @@ public class PlugFanSelection
                                         if (bUsingLinkedMotors)
                                         {
                                             localLinkedData6 = new FanMotorLinkDataItem();
-                                            if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
+                                            if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
                                             {
                                                 string strLinkedFanCode = GenerateFanCode(pInputData, pFanResult, pThisFanData, pThisFanData.m_strFanCode);
                                                 this.m_pDataManager.GetLinkedFanData(pThisFanData.m_strFanCode, pFanResult.GetMotorCode(), localLinkedData6);
@@ -396,11 +396,11 @@ public class PlugFanSelection
                                         string strTestStandard = "";
                                         string strImpeller = "Smoke";
 
-                                        if (pInputData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.NORMAL_IEC)
+                                        if (pInputData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvNormal)
                                         {
                                             strImpeller = "Normal";
                                         }
-                                        else if (pInputData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+                                        else if (pInputData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                                         {
                                             strImpeller = "Atex";
                                         }
@@ -504,7 +504,7 @@ public class PlugFanSelection
                                         pFanResult.SetIsOptimalSolution(false);
 
                                         pFanResult.SetAtexMaxPower(0.0);
-                                        if (pInputData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+                                        if (pInputData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                                         {
                                             // Cube law from fan speed to motor maximum speed,
                                             // scaled by maximum impeller power and density. A
@@ -528,7 +528,7 @@ public class PlugFanSelection
                 }
                 else//If Fan Curve data fails to load
                 {
-                    eReturn = _FS_ENUMS.eFS_ERROR.FAN_CURVE_NONE;
+                    eReturn = _FS_ENUMS.eFS_ERROR.ErrNoDataFoundForFan;
                 }
             }
         }
@@ -538,7 +538,7 @@ public class PlugFanSelection
 
     public _FS_ENUMS.eFS_ERROR CalculateFanPerformance(SelectionData pSelectionData, ResultSelectionData pFanResult, FanPerfItem pThisFanData, List<FanCurveDataItem> fanCurveData, List<SoundCorrectionFactorsItem> soundData, int nFanQuantity, PlugFanWallArrangementItem pArrangement = null)
     {
-        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.ErrOk;
         InputSelectionData pInputs = pSelectionData.GetInputData();
 
         SharedFunctions.FunctionTimer ftCalcFanPerf = new SharedFunctions.FunctionTimer("CalculateFanPerformance");
@@ -554,7 +554,7 @@ public class PlugFanSelection
         int lFanType = pThisFanData.m_FanConstruction;
         bool bIsRalravoFan = false;
         if (lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.ECI ||
-            lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.EC_PLUG_FAN ||
+            lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcHorzEc ||
             lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.SCROLL_FAN ||
             lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.ECEI_EXTERNAL_ROTOR_OUTLET_BOX ||
             lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.LARGE_BLADE_EVO ||
@@ -580,7 +580,7 @@ public class PlugFanSelection
         double lossesFactorPressure = 0;
         float minRPM = 0f;
 
-        bool bSelectingFanWall = _FS_ENUMS.eCONNECTION_METHOD.CONTROL_DAMPER_FANWALL == pInputs.GetConnectionMethod() || _FS_ENUMS.eCONNECTION_METHOD.FANWALL == pInputs.GetConnectionMethod();
+        bool bSelectingFanWall = _FS_ENUMS.eCONNECTION_METHOD.CmRal == pInputs.GetConnectionMethod() || _FS_ENUMS.eCONNECTION_METHOD.CmRlt == pInputs.GetConnectionMethod();
 
         if (bSelectingFanWall)
         {
@@ -593,7 +593,7 @@ public class PlugFanSelection
                 // is below the recommended size and only a warning is added.
                 if (cssEFanQty == 2)
                 {
-                    eReturn = _FS_ENUMS.eFS_ERROR.AHU_HEIGHT_PRESSURE_LOSSES;
+                    eReturn = _FS_ENUMS.eFS_ERROR.ErrAhuCasingTooSmallForFan;
                     pFanResult.SetSuccessFlag(eReturn);
                     return eReturn;
                 }
@@ -601,7 +601,7 @@ public class PlugFanSelection
                 {
                     pFanResult.AddWarning(9);
                 }
-                if (_FS_ENUMS.eCONNECTION_METHOD.CONTROL_DAMPER_FANWALL == pInputs.GetConnectionMethod())
+                if (_FS_ENUMS.eCONNECTION_METHOD.CmRal == pInputs.GetConnectionMethod())
                 {
                     this.CalculateRALPressureLosses(pSelectionData, pThisFanData, pFanResult);
                 }
@@ -613,7 +613,7 @@ public class PlugFanSelection
                 double dTmpV = this.CalculateRALPressureLosses(pSelectionData, pThisFanData, pFanResult);
                 if (dTmpV < 0.2)
                 {
-                    eReturn = _FS_ENUMS.eFS_ERROR.AHU_HEIGHT_PRESSURE_LOSSES;
+                    eReturn = _FS_ENUMS.eFS_ERROR.ErrAhuCasingTooSmallForFan;
                     pFanResult.SetSuccessFlag(eReturn);
                     return eReturn;
                 }
@@ -621,7 +621,7 @@ public class PlugFanSelection
         }
         internalPressureLoss = pInputs.GetLossesFactor();
 
-        if (_FS_ENUMS.eCONNECTION_METHOD.FANWALL == pInputs.GetConnectionMethod())
+        if (_FS_ENUMS.eCONNECTION_METHOD.CmRlt == pInputs.GetConnectionMethod())
         {
             // On a plain fan wall the casing loss comes only from the RLT curve. A -1 from that
             // curve makes lossesFactorPressure negative and triggers the rejection below.
@@ -649,7 +649,7 @@ public class PlugFanSelection
         // impeller.
         if (lossesFactorPressure < 0.0)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.AHU_HEIGHT_PRESSURE_LOSSES;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrAhuCasingTooSmallForFan;
             pFanResult.SetSuccessFlag(eReturn);
             return eReturn;
         }
@@ -662,7 +662,7 @@ public class PlugFanSelection
             fInletScreenLossFactor = 0.35F;
             if (bIsRalravoFan)
             {
-                if (_FS_ENUMS.eCONNECTION_METHOD.FANWALL == pInputs.GetConnectionMethod())
+                if (_FS_ENUMS.eCONNECTION_METHOD.CmRlt == pInputs.GetConnectionMethod())
                 {
                     fInletScreenLossFactor = 0.409F;
                 }
@@ -738,7 +738,7 @@ public class PlugFanSelection
         double fanRPM = 0.0;
         double fanMaxPower = 0.0;
         float fFanMaxRPM = 0;
-        if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+        if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
         {
             // The operating point is found at static pressure plus all added losses. Velocity
             // pressure is only added to totalPressureFactor.
@@ -751,7 +751,7 @@ public class PlugFanSelection
             List<FanCurveData> newData = this.ExtractCurveData(fanCurveData);
             if (!m_calcRoutines.CalculateOperatingPoint(lThisFanID, newData, testRPM, adr, airFlow, dPressure, ref fanRPM, ref fanMaxPower))
             {
-                eReturn = _FS_ENUMS.eFS_ERROR.POINT_FALLS_OUTSIDE_CURVE;
+                eReturn = _FS_ENUMS.eFS_ERROR.ErrFanFailedToConverge;
                 
                 String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
                 pFanResult.SetRunMessage(strErrorMessage);
@@ -759,7 +759,7 @@ public class PlugFanSelection
             else
             {
                 // Speed correction applies only to the EB and EV impellers, and never to PM fans.
-                bool bApplySpeedCorrection = (pThisFanData.m_strImpeller == "EB" || pThisFanData.m_strImpeller == "EV") && lFanType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN && lFanType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN;
+                bool bApplySpeedCorrection = (pThisFanData.m_strImpeller == "EB" || pThisFanData.m_strImpeller == "EV") && lFanType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz && lFanType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded;
                 double dRpmCorrection = 1.0;
                 float fSoundPerformanceScaleFactor = 0f;
 
@@ -773,12 +773,12 @@ public class PlugFanSelection
                 {
                     fSoundPerformanceScaleFactor = (float)(fanRPM * pThisFanData.m_fSpeedCorrection);
                     bApplySpeedCorrection = true;
-                    if (pInputs.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+                    if (pInputs.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                     {
                         fSoundPerformanceScaleFactor *= 1.003f;
                     }
                 }
-                if (lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+                if (lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                 {
                     if (pThisFanData.m_fSpeedCorrection == 1.0f)
                     {
@@ -817,7 +817,7 @@ public class PlugFanSelection
                     }
                     if (fanRPM > (double)fFanMaxRpm2)
                     {
-                        eReturn = _FS_ENUMS.eFS_ERROR.FAN_ABOVE_MAX_RPM;
+                        eReturn = _FS_ENUMS.eFS_ERROR.ErrMaxRpmExceededForFan;
                         String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
                         pFanResult.SetRunMessage(strErrorMessage);
                     }
@@ -825,13 +825,13 @@ public class PlugFanSelection
                     {
                         if (fanRPM < (double)minRPM)
                         {
-                            eReturn = _FS_ENUMS.eFS_ERROR.FAN_BELOW_MIN_RPM;
+                            eReturn = _FS_ENUMS.eFS_ERROR.ErrMinRpmNotReachedForFan;
                             String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
                             pFanResult.SetRunMessage(strErrorMessage);
                         }
                     }
 
-                    if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+                    if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
                     {
                         float fanMax = pThisFanData.m_MaximumKW;
                         float fanMin = pThisFanData.m_MinimumKW;
@@ -839,13 +839,13 @@ public class PlugFanSelection
                         // count times the limit.
                         if (fanMaxPower > nFanQuantity * fanMax)
                         {
-                            eReturn = _FS_ENUMS.eFS_ERROR.FAN_POWER_ABOVE_MAX;
+                            eReturn = _FS_ENUMS.eFS_ERROR.ErrKwGreaterThanMaxForFan;
                             String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
                             pFanResult.SetRunMessage(strErrorMessage);
                         }
                         else if (fanMaxPower < nFanQuantity * fanMin)
                         {
-                            eReturn = _FS_ENUMS.eFS_ERROR.FAN_POWER_BELOW_MIN;
+                            eReturn = _FS_ENUMS.eFS_ERROR.ErrKwLessThanMinForFan;
                             String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
                             pFanResult.SetRunMessage(strErrorMessage);
                         }
@@ -861,7 +861,7 @@ public class PlugFanSelection
                 pFanResult.SetFanMotorStaticEfficiency(totalEfficiency);
                 pFanResult.SetFanMotorTotalEfficiency(0.0);
                 pFanResult.SetMaxFanEfficiency(dFanMaxCurveEfficiency2);
-                if (_FS_ENUMS.eFS_ERROR.NO_ERROR == eReturn)
+                if (_FS_ENUMS.eFS_ERROR.ErrOk == eReturn)
                 {
                     int nCurveDataCount = fanCurveData.Count;
                     double[] airflow = new double[nCurveDataCount];
@@ -903,7 +903,7 @@ public class PlugFanSelection
                     // uncorrected maximum.
                     if (fanRPM > (double)fFanMaxRPM)
                     {
-                        eReturn = _FS_ENUMS.eFS_ERROR.FAN_ABOVE_MAX_RPM;
+                        eReturn = _FS_ENUMS.eFS_ERROR.ErrMaxRpmExceededForFan;
                         String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
                         pFanResult.SetRunMessage(strErrorMessage);
                     }
@@ -911,7 +911,7 @@ public class PlugFanSelection
                     {
                         if (fanRPM < (double)minRPM)
                         {
-                            eReturn = _FS_ENUMS.eFS_ERROR.FAN_BELOW_MIN_RPM;
+                            eReturn = _FS_ENUMS.eFS_ERROR.ErrMinRpmNotReachedForFan;
                             String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
                             pFanResult.SetRunMessage(strErrorMessage);
                         }
@@ -938,7 +938,7 @@ public class PlugFanSelection
             }
         }
         pFanResult.SetSuccessFlag(eReturn);
-        if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+        if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
         {
             pFanResult.SetReferencePressure(velocityPressure);
             pFanResult.SetTotalStaticPressure(systemfullPresssure + staticPressureFactor);
@@ -1269,7 +1269,7 @@ public class PlugFanSelection
         strFanDataPath = pInputs.GetDataPath();
         strDataFilePath = pInputs.GetDataPath();
 
-        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.ErrOk;
         if (String.IsNullOrEmpty(strFileName))
         {
             // Without a file name the data manager is only initialised, and no persistent data is
@@ -1281,7 +1281,7 @@ public class PlugFanSelection
             this.m_pDataManager.Initialise(strDataFilePath, strFanDataPath, strFileName);
             eReturn = this.m_pDataManager.LoadPersistentData();
         }
-        if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+        if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
         {
             string strPassword = pInputs.GetPassword();
             string customerPassword = "";
@@ -1337,7 +1337,7 @@ public class PlugFanSelection
 
     public void GetValidFanMotorCombinations(SelectionData pSelectionData,ref string strResultXML)
     {
-        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.ErrOk;
 
         List<string> vsResults = new List<string>();
         List<string> vsUniqueList = new List<string>();
@@ -1404,7 +1404,7 @@ public class PlugFanSelection
                                     {
                                         break;
                                     }
-                                    pInputData.SetMotorManufacturer(pMotorTypeInfo.MotorTypeID);
+                                    pInputData.SetMotorManufacturer((int)pMotorTypeInfo.MotorTypeID);
                                     foreach (FanPerfItem pThisFanData in pFanPerfData)
                                     {
                                         if (!this.IsHubSelectionValidForFan(pThisFanData, pInputData))
@@ -1430,13 +1430,13 @@ public class PlugFanSelection
                                         if (tType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.LARGE_BLADE_EVO || tType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.VAV_EVOLUTION)
                                         {
                                             List<FanCurveDataItem> localFanCurveData = new List<FanCurveDataItem>();
-                                            if (this.GetDataManager().GetFanCurveData(localFanCurveData, pThisFanData.m_FanID, 1) == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+                                            if (this.GetDataManager().GetFanCurveData(localFanCurveData, pThisFanData.m_FanID, 1) == _FS_ENUMS.eFS_ERROR.ErrOk)
                                             {
                                                 fMaxFanPowerReturn = this.GetMaxPowerFromFanCurveData(localFanCurveData);
                                             }
                                         }
                                         this.m_motorSelect.DoSelectMotor(this.m_pDataManager, pLocalSelectionData, pThisFanData, ref pMotorSolutionSet, _FS_ENUMS.eFAN_FAMILY.FAN_ALL, nCustomerID, ref eReturn, true, bUsingLinkedMotors, fMaxFanPowerReturn, 1 );
-                                        if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+                                        if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
                                         {
                                             bool firstSolution = true;
                                             foreach(ResultSelectionData pThisFanResult in pMotorSolutionSet )
@@ -1624,7 +1624,7 @@ public class PlugFanSelection
 
     public _FS_ENUMS.eFS_ERROR CalculateForcedFanSelection(SelectionData pSelectionData, FanPerfItem pThisFanData, List<FanCurveDataItem> fanCurveData, int nFanQuantity)
     {
-        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.ErrOk;
         int lFanID = pThisFanData.m_FanID;
         InputSelectionData pInputData = pSelectionData.GetInputData();
         ResultSelectionData pFanResult = pSelectionData.GetResultHeadPosition();
@@ -1635,9 +1635,9 @@ public class PlugFanSelection
             List<SoundCorrectionFactorsItem> vSoundData = new List<SoundCorrectionFactorsItem>();
             this.m_pDataManager.GetSoundData(vSoundData, lFanID);
             eReturn = this.CalculateFanPerformance(pSelectionData, pFanResult, pThisFanData, fanCurveData, vSoundData, nFanQuantity, null);
-            if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+            if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
             {
-                if (pFanResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+                if (pFanResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.ErrOk)
                 {
                     List<ResultSelectionData> pMotorList = new List<ResultSelectionData>();
                     pMotorList.Add(pFanResult);
@@ -1814,7 +1814,7 @@ public class PlugFanSelection
     {
         bool hubSelectionOk = true;
 
-        if ((pThisFanData.m_bTaperHubAvailable == false) && (pInputData.GetHubType() == _FS_ENUMS.eHUB_TYPE.TAPER_HUB))
+        if ((pThisFanData.m_bTaperHubAvailable == false) && (pInputData.GetHubType() == _FS_ENUMS.eHUB_TYPE.HtTaper))
         {
             hubSelectionOk = false;
         }
@@ -1878,7 +1878,7 @@ public class PlugFanSelection
 
         string sizeCode = "";
         string fanOddEven = "-0";
-        if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC && fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN)
+        if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex && fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz)
         {
             return GetAtexFanCode(fanConstruction);
         }
@@ -1886,7 +1886,7 @@ public class PlugFanSelection
         // These builds first try a table lookup by fan code, manufacturer and control. The built
         // code is the fallback.
         if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECI ||
-            fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN ||
+            fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz ||
             fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN ||
             fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO)
         {
@@ -1899,14 +1899,14 @@ public class PlugFanSelection
             {
                 return modelCodeFromLookUp;
             }
-            else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
+            else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
             {
                 modelCodeFromLookUp = pThisFanData.m_strFanCode;
                 dFanSize = pResult.GetIECSize();
                 fanSize = (int)(dFanSize / 10.0);
-                if ((fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN) || (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO))
+                if ((fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz) || (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO))
                 {
-                    if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+                    if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                     {
                         sizeCode = "13";
                         modelCodeFromLookUp = modelCodeFromLookUp.Replace("EB", "LB");
@@ -1918,7 +1918,7 @@ public class PlugFanSelection
                 }
                 modelCodeFromLookUp += sizeCode;
                 fanOddEven = "-0";
-                if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
+                if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
                 {
                     fanOddEven = "-1";
                 }
@@ -1954,10 +1954,10 @@ public class PlugFanSelection
         {
             switch (fanConstruction)
             {
-                case _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN:
+                case _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz:
                 case _FS_ENUMS.eFAN_CONSTRUCTION.ECIS_IEC:
                 case _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR:
-                    if (_FS_ENUMS.eENVIRONMENT.ATEX_IEC == fanEnvironment)
+                    if (_FS_ENUMS.eENVIRONMENT.EnvAtex == fanEnvironment)
                     {
                         strSpecialFan += "LB";
                     }
@@ -1972,18 +1972,18 @@ public class PlugFanSelection
                     {
                         strSpecialFan += "EV";
                     }
-                    else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+                    else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                     {
                         strSpecialFan += "PM";
                     }
                     break;
             }
 
-            bool hubSelectionIsTaper = pInputs.GetHubType() != _FS_ENUMS.eHUB_TYPE.STANDARD_HUB;
+            bool hubSelectionIsTaper = pInputs.GetHubType() != _FS_ENUMS.eHUB_TYPE.HtStandard;
             switch (fanEnvironment)
             {
-                case _FS_ENUMS.eENVIRONMENT.NORMAL_IEC:
-                    if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO)
+                case _FS_ENUMS.eENVIRONMENT.EnvNormal:
+                    if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO)
                     {
                         strSpecialFan += hubSelectionIsTaper ? "-2-" : "-1-";
                     }
@@ -1992,10 +1992,10 @@ public class PlugFanSelection
                         strSpecialFan += "-3-";
                     }
                     break;
-                case _FS_ENUMS.eENVIRONMENT.ATEX_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvAtex:
                     strSpecialFan += "-8-";
                     break;
-                case _FS_ENUMS.eENVIRONMENT.SMOKE_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvMarine:
                     strSpecialFan += "-9-";
                     break;
                 default:
@@ -2010,10 +2010,10 @@ public class PlugFanSelection
             }
             switch (fanConstruction)
             {
-                case _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN:
+                case _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz:
                 case _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR:
                 case _FS_ENUMS.eFAN_CONSTRUCTION.ECI:
-                    if (_FS_ENUMS.eENVIRONMENT.ATEX_IEC == fanEnvironment)
+                    if (_FS_ENUMS.eENVIRONMENT.EnvAtex == fanEnvironment)
                     {
                         strSpecialFan += "LB";
                     }
@@ -2032,18 +2032,18 @@ public class PlugFanSelection
                     {
                         strSpecialFan += "EV";
                     }
-                    else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+                    else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                     {
                         strSpecialFan += "PM";
                     }
                     break;
             }
 
-            bool hubSelectionIsTaper = pInputs.GetHubType() != _FS_ENUMS.eHUB_TYPE.STANDARD_HUB;
+            bool hubSelectionIsTaper = pInputs.GetHubType() != _FS_ENUMS.eHUB_TYPE.HtStandard;
             switch (fanEnvironment)
             {
-                case _FS_ENUMS.eENVIRONMENT.NORMAL_IEC:
-                    if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+                case _FS_ENUMS.eENVIRONMENT.EnvNormal:
+                    if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                     {
                         strSpecialFan += hubSelectionIsTaper ? "-2-" : "-1-";
                     }
@@ -2056,10 +2056,10 @@ public class PlugFanSelection
                         strSpecialFan += "-3-";
                     }
                     break;
-                case _FS_ENUMS.eENVIRONMENT.ATEX_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvAtex:
                     strSpecialFan += "-8-";
                     break;
-                case _FS_ENUMS.eENVIRONMENT.SMOKE_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvMarine:
                     strSpecialFan += "-9-";
                     break;
                 default:
@@ -2079,9 +2079,9 @@ public class PlugFanSelection
         dFanSize = pResult.GetIECSize();
         fanSize = (int)(dFanSize / 10.0);
         sizeCode = "";
-        if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR)
+        if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR)
         {
-            if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+            if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex)
             {
                 sizeCode = "13";
             }
@@ -2090,7 +2090,7 @@ public class PlugFanSelection
                 sizeCode = String.Format("{0:00}", fanSize);
             }
         }
-        else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+        else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
         {
             // PM fans with IEC size 71 use "06" instead of "07".
             if (dFanSize == 71.0)
@@ -2112,7 +2112,7 @@ public class PlugFanSelection
         }
         strSpecialFan += sizeCode;
         fanOddEven = "-0";
-        if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
+        if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
         {
             fanOddEven = "-1";
         }
@@ -2136,13 +2136,13 @@ public class PlugFanSelection
         {
             return GetCustomMotorFanCode(pInputs, pResult, pThisFanData, pThisFanData.m_strFanCode);
         }
-        if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC && fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN)
+        if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex && fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz)
         {
             return GetAtexFanCode(fanConstruction);
         }
 
         if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECI ||
-            fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN ||
+            fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz ||
             fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO ||
             fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
         {          
@@ -2155,15 +2155,15 @@ public class PlugFanSelection
             {
                 return modelCodeFromLookUp;
             }
-            else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
+            else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
             {
                 modelCodeFromLookUp = pThisFanData.m_strFanCode;
                 fanSize = (int)(pResult.GetIECSize() / 10.0);
                 if ((fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN ||
-                     fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN ||
+                     fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz ||
                      fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR))
                 {
-                    if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+                    if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                     {
                         sizeCode = "13";
                         modelCodeFromLookUp = modelCodeFromLookUp.Replace("EB", "LB");
@@ -2177,7 +2177,7 @@ public class PlugFanSelection
                 modelCodeFromLookUp += "-";
                 modelCodeFromLookUp += sizeCode;
                 fanOddEven = "-0";
-                if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC ||
+                if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex ||
                     fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
                 {
                     fanOddEven = "-1";
@@ -2210,10 +2210,10 @@ public class PlugFanSelection
         {
             switch (fanConstruction)
             {
-                case _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN:
+                case _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz:
                 case _FS_ENUMS.eFAN_CONSTRUCTION.ECIS_IEC:
                 case _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR:
-                    if (_FS_ENUMS.eENVIRONMENT.ATEX_IEC == fanEnvironment)
+                    if (_FS_ENUMS.eENVIRONMENT.EnvAtex == fanEnvironment)
                     {
                         strSpecialFan += "LB";
                     }
@@ -2228,22 +2228,22 @@ public class PlugFanSelection
                     {
                         strSpecialFan += "EV";
                     }
-                    else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+                    else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                     {
                         strSpecialFan += "PM";
                     }
                     break;
             }
 
-            bool hubSelectionIsTaper = pInputs.GetHubType() != _FS_ENUMS.eHUB_TYPE.STANDARD_HUB;
+            bool hubSelectionIsTaper = pInputs.GetHubType() != _FS_ENUMS.eHUB_TYPE.HtStandard;
             switch (fanEnvironment)
             {
-                case _FS_ENUMS.eENVIRONMENT.NORMAL_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvNormal:
                     if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN ||
-                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN ||
+                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz ||
                         fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR ||
-                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN ||
-                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz ||
+                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                     {
                         strSpecialFan += hubSelectionIsTaper ? "-2-" : "-1-";
                     }
@@ -2252,10 +2252,10 @@ public class PlugFanSelection
                         strSpecialFan += "-3-";
                     }
                     break;
-                case _FS_ENUMS.eENVIRONMENT.ATEX_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvAtex:
                     strSpecialFan += "-8-";
                     break;
-                case _FS_ENUMS.eENVIRONMENT.SMOKE_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvMarine:
                     strSpecialFan += "-9-";
                     break;
                 default:
@@ -2270,10 +2270,10 @@ public class PlugFanSelection
             }
             switch (fanConstruction)
             {
-                case _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN:
+                case _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz:
                 case _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR:
                 case _FS_ENUMS.eFAN_CONSTRUCTION.ECI:
-                    if (_FS_ENUMS.eENVIRONMENT.ATEX_IEC == fanEnvironment)
+                    if (_FS_ENUMS.eENVIRONMENT.EnvAtex == fanEnvironment)
                     {
                         strSpecialFan += "LB";
                     }
@@ -2292,22 +2292,22 @@ public class PlugFanSelection
                     {
                         strSpecialFan += "EV";
                     }
-                    else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+                    else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                     {
                         strSpecialFan += "PM";
                     }
                     break;
             }
 
-            bool hubSelectionIsTaper = pInputs.GetHubType() != _FS_ENUMS.eHUB_TYPE.STANDARD_HUB;
+            bool hubSelectionIsTaper = pInputs.GetHubType() != _FS_ENUMS.eHUB_TYPE.HtStandard;
             switch (fanEnvironment)
             {
-                case _FS_ENUMS.eENVIRONMENT.NORMAL_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvNormal:
                     if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN ||
-                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN ||
+                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz ||
                         fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR ||
-                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN ||
-                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz ||
+                        fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                     {
                         strSpecialFan += hubSelectionIsTaper ? "-2-" : "-1-";
                     }
@@ -2320,10 +2320,10 @@ public class PlugFanSelection
                         strSpecialFan += "-3-";
                     }
                     break;
-                case _FS_ENUMS.eENVIRONMENT.ATEX_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvAtex:
                     strSpecialFan += "-8-";
                     break;
-                case _FS_ENUMS.eENVIRONMENT.SMOKE_IEC:
+                case _FS_ENUMS.eENVIRONMENT.EnvMarine:
                     strSpecialFan += "-9-";
                     break;
                 default:
@@ -2343,9 +2343,9 @@ public class PlugFanSelection
         dFanSize = pResult.GetIECSize();
         fanSize = (int)(dFanSize / 10.0);
         sizeCode = "";
-        if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR)
+        if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR)
         {
-            if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+            if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex)
             {
                 sizeCode = "13";
             }
@@ -2354,7 +2354,7 @@ public class PlugFanSelection
                 sizeCode = String.Format("{0:00}", fanSize);
             }
         }
-        else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+        else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
         {
             if (dFanSize == 71.0)
             {
@@ -2374,7 +2374,7 @@ public class PlugFanSelection
         }
         strSpecialFan += sizeCode;
         fanOddEven = "-0";
-        if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.ATEX_IEC || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
+        if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
         {
             fanOddEven = "-1";
         }
@@ -2480,7 +2480,7 @@ public class PlugFanSelection
             pInputData.SetAirflow(fActualCurveAirflow);
             pInputData.SetStaticPressure(fActualCurvePressure);
             _FS_ENUMS.eFS_ERROR nFanCalcError = this.CalculateSingleFan(pSelData, pFanPerfItem, pThisFanResult, usingLinkedMotors, null);
-            if (nFanCalcError == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+            if (nFanCalcError == _FS_ENUMS.eFS_ERROR.ErrOk)
             {
                 fanMotorComboTested = true;
                 fanResultOkToTest = false;
@@ -2496,7 +2496,7 @@ public class PlugFanSelection
             pInputData.SetAirflow(fActualCurveAirflow);
             pInputData.SetStaticPressure(fActualCurvePressure);
             _FS_ENUMS.eFS_ERROR nFanCalcError = this.CalculateSingleFan(pSelData, pFanPerfItem, pThisFanResult, usingLinkedMotors, null);
-            if (nFanCalcError == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+            if (nFanCalcError == _FS_ENUMS.eFS_ERROR.ErrOk)
             {
                 fanMotorComboTested = true;
                 fanResultOkToTest = false;
@@ -2560,7 +2560,7 @@ public class PlugFanSelection
 
         _FS_ENUMS.eFAN_CONSTRUCTION fanConstruction = (_FS_ENUMS.eFAN_CONSTRUCTION)nFanConstruction;
         if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECI ||
-            fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PLUG_FAN || 
+            fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorzEc || 
             fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.SCROLL_FAN ||
             fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_BLADE_EVO ||
             fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.VAV_EVOLUTION ||
@@ -2603,63 +2603,63 @@ public class PlugFanSelection
 
     private _FS_ENUMS.eFS_ERROR CheckInputs(InputSelectionData pInputSelectionData)
     {
-        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.ErrOk;
         string strPassword;
 
-        if (pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECI || pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PLUG_FAN)
+        if (pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECI || pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorzEc)
         {
-            if (pInputSelectionData.GetControl() == _FS_ENUMS.eCONTROL_TYPE.NO_CONTROL)
+            if (pInputSelectionData.GetControl() == _FS_ENUMS.eCONTROL_TYPE.CtNone)
             {
                 // EC builds without control return at once, before any other check.
                 return _FS_ENUMS.eFS_ERROR.SLIDERS_REQUIRE_CONTROL;
             }
         }
 
-        if (pInputSelectionData.GetEnvironment() != _FS_ENUMS.eENVIRONMENT.NORMAL_IEC && pInputSelectionData.GetEnvironment() != _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+        if (pInputSelectionData.GetEnvironment() != _FS_ENUMS.eENVIRONMENT.EnvNormal && pInputSelectionData.GetEnvironment() != _FS_ENUMS.eENVIRONMENT.EnvAtex)
         {
             // Each later failing check overwrites eReturn, so the reported error is the last rule
             // broken, not the first.
-            eReturn = _FS_ENUMS.eFS_ERROR.NOT_IEC_OR_ATEX_DEFINED;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrInvalidEnvironment;
         }
 
         _FS_ENUMS.eCONTROL_TYPE eControlStatus = pInputSelectionData.GetControl();
 
-        if (eControlStatus == _FS_ENUMS.eCONTROL_TYPE.THREE_SPEEDS && pInputSelectionData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.ATEX_IEC)
+        if (eControlStatus == _FS_ENUMS.eCONTROL_TYPE.THREE_SPEEDS && pInputSelectionData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex)
         {
             eReturn = _FS_ENUMS.eFS_ERROR.ATEX_NOT_THREE_SPEED;
         }
-        if (pInputSelectionData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.ATEX_IEC && pInputSelectionData.GetHubType() == _FS_ENUMS.eHUB_TYPE.TAPER_HUB)
+        if (pInputSelectionData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex && pInputSelectionData.GetHubType() == _FS_ENUMS.eHUB_TYPE.HtTaper)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.ATEX_HUBS_NOT_AVAILABLE;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrTaperNotAvailableWithAtex;
         }
-        if (pInputSelectionData.GetMotorSelectMethod() != _FS_ENUMS.eMOTOR_SEL_METHOD.DUTY_VOLTAGE)
+        if (pInputSelectionData.GetMotorSelectMethod() != _FS_ENUMS.eMOTOR_SEL_METHOD.MsmOperationPoint)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.MOTOR_SELECTION_METHOD_WRONG;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrMotorSelectMethodInvalid;
         }
         if (pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.SCROLL_FAN && pInputSelectionData.GetInletScreen())
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.MOTOR_SELECTION_INLET_SCREEN_OPTION_NOT_SET;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrInletScreenInvalid;
         }
-        if (pInputSelectionData.GetHubType() != _FS_ENUMS.eHUB_TYPE.STANDARD_HUB && pInputSelectionData.GetHubType() != _FS_ENUMS.eHUB_TYPE.TAPER_HUB)
+        if (pInputSelectionData.GetHubType() != _FS_ENUMS.eHUB_TYPE.HtStandard && pInputSelectionData.GetHubType() != _FS_ENUMS.eHUB_TYPE.HtTaper)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.HUB_SELECTION_INVALID;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrTaperSelectionInvalid;
         }
-        if (pInputSelectionData.GetHubType() != _FS_ENUMS.eHUB_TYPE.STANDARD_HUB && (pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO))
+        if (pInputSelectionData.GetHubType() != _FS_ENUMS.eHUB_TYPE.HtStandard && (pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || pInputSelectionData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO))
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.HUB_SELECTION_INVALID;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrTaperSelectionInvalid;
         }
-        if (pInputSelectionData.GetConnectionMethod() == _FS_ENUMS.eCONNECTION_METHOD.CONTROL_DAMPER_FANWALL || pInputSelectionData.GetConnectionMethod() == _FS_ENUMS.eCONNECTION_METHOD.FANWALL)
+        if (pInputSelectionData.GetConnectionMethod() == _FS_ENUMS.eCONNECTION_METHOD.CmRal || pInputSelectionData.GetConnectionMethod() == _FS_ENUMS.eCONNECTION_METHOD.CmRlt)
         {
             if (pInputSelectionData.GetAhuHeight() < 100 || pInputSelectionData.GetAhuWidth() < 100)
             {
-                eReturn = _FS_ENUMS.eFS_ERROR.FANWALL_DIMENSIONS_INVALID;
+                eReturn = _FS_ENUMS.eFS_ERROR.ErrConnectionMethodInvalid;
             }
             FanWallUtility fanWallUtil = new FanWallUtility();
             if (fanWallUtil.IsSelectingFanWall(pInputSelectionData))
             {
-                if (pInputSelectionData.GetConnectionMethod() != _FS_ENUMS.eCONNECTION_METHOD.FANWALL)
+                if (pInputSelectionData.GetConnectionMethod() != _FS_ENUMS.eCONNECTION_METHOD.CmRlt)
                 {
-                    eReturn = _FS_ENUMS.eFS_ERROR.FANWALL_DIMENSIONS_INVALID;
+                    eReturn = _FS_ENUMS.eFS_ERROR.ErrConnectionMethodInvalid;
                 }
             }
         }
@@ -2667,31 +2667,31 @@ public class PlugFanSelection
         {
             if (pInputSelectionData.GetAhuHeight() != 0 || pInputSelectionData.GetAhuWidth() != 0)
             {
-                eReturn = _FS_ENUMS.eFS_ERROR.FANWALL_DIMENSIONS_INVALID;
+                eReturn = _FS_ENUMS.eFS_ERROR.ErrConnectionMethodInvalid;
             }
         }
-        if (pInputSelectionData.GetThermistor() != _FS_ENUMS.eTHERMISTOR.Thermistor_Not_Supplied && pInputSelectionData.GetThermistor() != _FS_ENUMS.eTHERMISTOR.Thermistor_Supplied && pInputSelectionData.GetThermistor() != _FS_ENUMS.eTHERMISTOR.Thermistor_Wired_Out)
+        if (pInputSelectionData.GetThermistor() != _FS_ENUMS.eTHERMISTOR.NoThermistor && pInputSelectionData.GetThermistor() != _FS_ENUMS.eTHERMISTOR.Thermistor && pInputSelectionData.GetThermistor() != _FS_ENUMS.eTHERMISTOR.Thermistor_Wired_Out)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.THERMISTOR_OPTION_INVALID;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrThermistorSelectionInvalid;
         }
-        if (pInputSelectionData.GetStartingtimeCalculation() != _FS_ENUMS.eSTART_TIME_METHOD.START_TIME_NONE)
+        if (pInputSelectionData.GetStartingtimeCalculation() != _FS_ENUMS.eSTART_TIME_METHOD.StcDirect)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.STARTINGTIME_CALCULATION_METHOD_INVALID;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrStartcalcSelectionInvalid;
         }
         if (pInputSelectionData.GetMinFanSize() != 0 && pInputSelectionData.GetMaxFanSize() != 0)
         {
             if (pInputSelectionData.GetMinFanSize() > pInputSelectionData.GetMaxFanSize())
             {
-                eReturn = _FS_ENUMS.eFS_ERROR.MIN_GTR_THAN_MAX;
+                eReturn = _FS_ENUMS.eFS_ERROR.ErrMinFanSizeGtMax;
             }
             if (pInputSelectionData.GetMinFanSize() < 0 || pInputSelectionData.GetMaxFanSize() < 0)
             {
-                eReturn = _FS_ENUMS.eFS_ERROR.BOTH_MAX_AND_MIN_NEGATIVE;
+                eReturn = _FS_ENUMS.eFS_ERROR.ErrMinMaxValueInvalid;
             }
         }
-        if (pInputSelectionData.GetMotorSelectionMargin() < 0 || (pInputSelectionData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.ATEX_IEC && pInputSelectionData.GetMotorSelectionMargin() < 5))
+        if (pInputSelectionData.GetMotorSelectionMargin() < 0 || (pInputSelectionData.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex && pInputSelectionData.GetMotorSelectionMargin() < 5))
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.MOTOR_SELECTION_MARGIN;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrInvMotorMargin;
         }
 
         TalveNia.MotorSelect.MotorTypes pMotorTypes = new TalveNia.MotorSelect.MotorTypes();
@@ -2706,11 +2706,11 @@ public class PlugFanSelection
         // Manufacturer 0 means any and is never rejected.
         if (!SharedFunctions.UtilityFunctions.IsNumberIdInArray((long)manufacturerId, customerMotorIds) && manufacturerId != 0)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.INVALID_MOTOR;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrMotorTypeNotAvailable;
         }
         if (pMotorTypes.Motor.Count == 0)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.INVALID_MOTOR;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrMotorTypeNotAvailable;
         }
 
         if (pInputSelectionData.GetModelCode().Length < 3 && !pInputSelectionData.IsCustomMotorSelection)
@@ -2722,14 +2722,14 @@ public class PlugFanSelection
             {
                 if ((pInputSelectionData.GetMotorFrequency() != 50 && pInputSelectionData.GetMotorFrequency() != 60) || ((pInputSelectionData.GetMotorVoltage() != 230 && pInputSelectionData.GetMotorVoltage() != 0 && pInputSelectionData.GetMotorVoltage() != 400 && pInputSelectionData.GetMotorVoltage() != 440) || (pInputSelectionData.GetMotorPhase() != 1 && pInputSelectionData.GetMotorPhase() != 3 && pInputSelectionData.GetMotorPhase() != 0)))
                 {
-                    eReturn = _FS_ENUMS.eFS_ERROR.MOTOR_PHASE_VOLTAGE_FREQUENCY_INVALID;
+                    eReturn = _FS_ENUMS.eFS_ERROR.ErrVoltagePhaseFreqEntered;
                 }
             }
             else
             {
                 if ((pInputSelectionData.GetMotorFrequency() != 50 && pInputSelectionData.GetMotorFrequency() != 60 && pInputSelectionData.GetMotorFrequency() != 0) || ((pInputSelectionData.GetMotorPhase() != 1 && pInputSelectionData.GetMotorPhase() != 3) || (pInputSelectionData.GetMotorVoltage() != 230 && pInputSelectionData.GetMotorVoltage() != 380 && pInputSelectionData.GetMotorVoltage() != 400 && pInputSelectionData.GetMotorVoltage() != 440 && pInputSelectionData.GetMotorVoltage() != 690)))
                 {
-                    eReturn = _FS_ENUMS.eFS_ERROR.MOTOR_PHASE_VOLTAGE_FREQUENCY_INVALID;
+                    eReturn = _FS_ENUMS.eFS_ERROR.ErrVoltagePhaseFreqEntered;
                 }
             }
         }
@@ -2740,11 +2740,11 @@ public class PlugFanSelection
 
         int fanTempMin = -50;
         String strFanTempLabel = "";
-        if (fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.ECI || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO)
+        if (fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.ECI || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO)
         {
             switch (eControlStatus)
             {
-                case _FS_ENUMS.eCONTROL_TYPE.NO_CONTROL:
+                case _FS_ENUMS.eCONTROL_TYPE.CtNone:
                 case _FS_ENUMS.eCONTROL_TYPE.INLET_CONTROL:
                 case _FS_ENUMS.eCONTROL_TYPE.POTENTIOMETER:
                     fanTempMax = 80;
@@ -2758,21 +2758,21 @@ public class PlugFanSelection
 
         if (temperature < fanTempMin || temperature > fanTempMax)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.OPERATING_TEMPERATURE_INVALID;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrInvTemperature;
         }
 
         double elevation = pInputSelectionData.GetElevation();
         if (elevation < 0.0 || elevation > 4000.0)
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.ELEVATION_INVALID;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrInvElevation;
         }
         if ((pInputSelectionData.GetMinOperatingHz() != 0 && pInputSelectionData.GetMinOperatingHz() < 10) || (pInputSelectionData.GetMaxOperatingHz() != 0 && pInputSelectionData.GetMaxOperatingHz() > 100))
         {
-            eReturn = _FS_ENUMS.eFS_ERROR.MIN_MAX_INVERTER_FREQ_INVALID;
+            eReturn = _FS_ENUMS.eFS_ERROR.ErrInvOperatinFreqRange;
         }
         // Density is only calculated and checked when all earlier checks have passed. A calculated
         // density is written back into the inputs.
-        if (eReturn == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+        if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
         {
             double humidity = pInputSelectionData.GetHumidity();
             double density = pInputSelectionData.GetAirDensity();
@@ -2784,7 +2784,7 @@ public class PlugFanSelection
             // Accepted density range is 0.5–2.0 kg/m³.
             if (density < 0.5 || density > 2.0)
             {
-                eReturn = _FS_ENUMS.eFS_ERROR.AIR_DENSITY_EXCEEDS_LIMITS;
+                eReturn = _FS_ENUMS.eFS_ERROR.ErrInvDensity;
             }
         }
         // Control rules apply only to free selections; a model code fixes the control itself.
@@ -2797,25 +2797,25 @@ public class PlugFanSelection
                     eReturn = _FS_ENUMS.eFS_ERROR.ECI_IS_ONLY_EC_NOT_EC;
                 }
             }
-            else if (fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.VAV_EVOLUTION)
+            else if (fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.VAV_EVOLUTION)
             {
-                if (eControlStatus != _FS_ENUMS.eCONTROL_TYPE.THREE_SPEEDS && eControlStatus != _FS_ENUMS.eCONTROL_TYPE.UNSET)
+                if (eControlStatus != _FS_ENUMS.eCONTROL_TYPE.THREE_SPEEDS && eControlStatus != _FS_ENUMS.eCONTROL_TYPE.CtUseAvailable)
                 {
-                    eReturn = _FS_ENUMS.eFS_ERROR.NO_CONTROL_METHOD;
+                    eReturn = _FS_ENUMS.eFS_ERROR.ErrInvalidContType;
                 }
             }
             else
             {
                 switch (eControlStatus)
                 {
-                    case _FS_ENUMS.eCONTROL_TYPE.NO_CONTROL:
+                    case _FS_ENUMS.eCONTROL_TYPE.CtNone:
                     case _FS_ENUMS.eCONTROL_TYPE.INLET_CONTROL:
                     case _FS_ENUMS.eCONTROL_TYPE.POTENTIOMETER:
                     case _FS_ENUMS.eCONTROL_TYPE.THREE_SPEEDS:
-                    case _FS_ENUMS.eCONTROL_TYPE.UNSET:
+                    case _FS_ENUMS.eCONTROL_TYPE.CtUseAvailable:
                         break;
                     default:
-                        eReturn = _FS_ENUMS.eFS_ERROR.NO_CONTROL_METHOD;
+                        eReturn = _FS_ENUMS.eFS_ERROR.ErrInvalidContType;
                         break;
                 }
             }
@@ -2832,9 +2832,9 @@ public class PlugFanSelection
         string strFanCode = pResult.GetFanCode();
         // Hub codes exist only for ATEX plug fans with a code of at least 13 characters; otherwise
         // the result is empty.
-        if (_FS_ENUMS.eENVIRONMENT.ATEX_IEC == fanEnvironment && fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN && strFanCode.Length >= 13)
+        if (_FS_ENUMS.eENVIRONMENT.EnvAtex == fanEnvironment && fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz && strFanCode.Length >= 13)
         {
-            if (pInputs.GetHubType() == _FS_ENUMS.eHUB_TYPE.STANDARD_HUB)
+            if (pInputs.GetHubType() == _FS_ENUMS.eHUB_TYPE.HtStandard)
             {
                 strHubCode = "HUJP-";
             }
@@ -2873,7 +2873,7 @@ public class PlugFanSelection
             {
                 modelCode += "01";
             }
-            else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN)
+            else if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
             {
                 modelCode += "02";
             }
@@ -2883,7 +2883,7 @@ public class PlugFanSelection
             }
             modelCode += "1";
             modelCode += strFanCode.Substring(10, 3);
-            if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR)
+            if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR)
             {
                 strWeightCode = modelCode;
             }
@@ -2900,7 +2900,7 @@ public class PlugFanSelection
     private void CalculateSoundPerformance(int lFanID, SelectionData pSelectionData, ResultSelectionData pFanResult, List<SoundCorrectionFactorsItem> soundData, List<FanCurveDataItem> pFanCurveData, int nFanQuantity)
     {
         InputSelectionData pInputData = pSelectionData.GetInputData();
-        bool bSelectingFanWall = _FS_ENUMS.eCONNECTION_METHOD.CONTROL_DAMPER_FANWALL == pInputData.GetConnectionMethod() || _FS_ENUMS.eCONNECTION_METHOD.FANWALL == pInputData.GetConnectionMethod();
+        bool bSelectingFanWall = _FS_ENUMS.eCONNECTION_METHOD.CmRal == pInputData.GetConnectionMethod() || _FS_ENUMS.eCONNECTION_METHOD.CmRlt == pInputData.GetConnectionMethod();
         float fDistance = 0f;
         SOUND_CORRECTION_TYPE nAHUCorrection = SOUND_CORRECTION_TYPE.ScNoCorrection;
         List<RALBasedSoundCorrectionItem> vRALSoundData = new List<RALBasedSoundCorrectionItem>();
@@ -2955,7 +2955,7 @@ public class PlugFanSelection
             SoundBoundaryCalcs boundaryCalcs = new SoundBoundaryCalcs();
             boundaryCalcs.SetDataManager(this.m_pDataManager);
             boundaryCalcs.GetKFactorValues(lFanID, ref pFanCurveData, kFactors);
-            if (bSelectingFanWall & bIsRalravoFan && pInputData.GetConnectionMethod() != _FS_ENUMS.eCONNECTION_METHOD.FANWALL)
+            if (bSelectingFanWall & bIsRalravoFan && pInputData.GetConnectionMethod() != _FS_ENUMS.eCONNECTION_METHOD.CmRlt)
             {
                 boundaryCalcs.ApplyAHUEffectToBoundaryData(pInputData, pFanResult, ref pFanCurveData, ref vRALSoundData, fRAL, vBoundaryData, kFactors);
             }
@@ -2984,15 +2984,15 @@ public class PlugFanSelection
         string strTemp = modelCode.Substring(5, 1);
         if (strTemp == "1" || strTemp == "2" || strTemp == "3" || strTemp == "4")
         {
-            pInputs.SetEnvironment(_FS_ENUMS.eENVIRONMENT.NORMAL_IEC);
+            pInputs.SetEnvironment(_FS_ENUMS.eENVIRONMENT.EnvNormal);
         }
         else if (strTemp == "8")
         {
-            pInputs.SetEnvironment(_FS_ENUMS.eENVIRONMENT.ATEX_IEC);
+            pInputs.SetEnvironment(_FS_ENUMS.eENVIRONMENT.EnvAtex);
         }
         else if (strTemp == "9")
         {
-            pInputs.SetEnvironment(_FS_ENUMS.eENVIRONMENT.SMOKE_IEC);
+            pInputs.SetEnvironment(_FS_ENUMS.eENVIRONMENT.EnvMarine);
         }
 
         // APPM codes set PM builds straight away. Anything other than "-0" at positions 17–18
@@ -3002,10 +3002,10 @@ public class PlugFanSelection
         {
             if (modelCode.Substring(16, 2) != "-0")
             {
-                pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN);
+                pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded);
                 return true;
             }
-            pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN);
+            pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz);
             return true;
         }
         if (strTemp == "1" || strTemp == "2" || strTemp == "3")
@@ -3029,12 +3029,12 @@ public class PlugFanSelection
             }
             else
             {
-                pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN);
+                pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.FcHorz);
             }
         }
         else if (strTemp == "8")
         {
-            if ((pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN))
+            if ((pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded))
             {
                 return true;
             }
@@ -3044,12 +3044,12 @@ public class PlugFanSelection
             }
             else
             {
-                pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN);
+                pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.FcHorz);
             }
         }
         else if (strTemp == "9")
         {
-            if ((pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.PM_FAN || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EC_PM_FAN))
+            if ((pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded))
             {
                 return true;
             }
@@ -3059,7 +3059,7 @@ public class PlugFanSelection
             }
             else
             {
-                pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.PLUG_FAN);
+                pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.FcHorz);
             }
         }
 
@@ -3111,15 +3111,15 @@ public class PlugFanSelection
     private _FS_ENUMS.eFS_ERROR SetInputsBasedOnModelCode(SelectionData pSelectionData, List<long> adwCustomerFanIDs, bool bIsJonkoping)
     {
         InputSelectionData pInputData = pSelectionData.GetInputData();
-        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.NO_ERROR;
+        _FS_ENUMS.eFS_ERROR eReturn = _FS_ENUMS.eFS_ERROR.ErrOk;
         int nMotorManufacturer = -1;
-        _FS_ENUMS.eCONTROL_TYPE nControlType = _FS_ENUMS.eCONTROL_TYPE.UNSET;
+        _FS_ENUMS.eCONTROL_TYPE nControlType = _FS_ENUMS.eCONTROL_TYPE.CtUseAvailable;
         string strProdCode = "*";
         string strCountryCode = "*";
         string strFanCode = "";
         if (this.m_pDataManager.LookUpBaseModelCode(pInputData.GetModelCode(), ref nMotorManufacturer, ref nControlType, ref strProdCode, ref strCountryCode, ref strFanCode))
         {
-            if (nControlType != _FS_ENUMS.eCONTROL_TYPE.UNSET)
+            if (nControlType != _FS_ENUMS.eCONTROL_TYPE.CtUseAvailable)
             {
                 pInputData.SetControl(nControlType);
             }
@@ -3158,7 +3158,7 @@ public class PlugFanSelection
         }
         if (nFanID == -1)
         {
-            return _FS_ENUMS.eFS_ERROR.MODELCODE_ERR_INVALID_MODEL;
+            return _FS_ENUMS.eFS_ERROR.ErrInvModelCode;
         }
         
         pInputData.SetUserSpecFanID(nFanID);
@@ -3219,7 +3219,7 @@ public class PlugFanSelection
             {
                 foreach (ResultSelectionData pResult in vMatchingResults)
                 {
-                    if (pResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+                    if (pResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.ErrOk)
                     {
                         pResult.SetArrangementCode(arrangement.m_ArrangementCode);
                         pResult.SetFanQuantity(nNumFans);
@@ -3252,7 +3252,7 @@ public class PlugFanSelection
         for (int nResultIdx = 0; nResultIdx < pSelectionData.GetResultCount(); nResultIdx++)
         {
             ResultSelectionData pThisFanResult = pSelectionData.GetNextResult(nResultIdx);
-            if (pThisFanResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.NO_ERROR)
+            if (pThisFanResult.GetSuccessFlag() == _FS_ENUMS.eFS_ERROR.ErrOk)
             {
                 if (motorGroup == MOTOR_GROUP.MgPmMotor || motorGroup == MOTOR_GROUP.MgEcMotor)
                 {

@@ -179,7 +179,7 @@ public class ResultSelectionData
     {
         // Goes through the SuccessFlag property, so RunMessage is also filled from the translated
         // NOT_INITIALIZED text.
-        SuccessFlag = _FS_ENUMS.eFS_ERROR.NOT_INITIALIZED;
+        SuccessFlag = _FS_ENUMS.eFS_ERROR.ErrUndefined;
         isOptimalSolution = 0;
         ImpellerDiameter = 0;
         FanShaftPower = 0;
@@ -238,9 +238,9 @@ public class ResultSelectionData
         Width = 0;
         Height = 0;
         Length = 0;
-        BimetalicThermoContact = _FS_ENUMS.eYES_NO.NO;
-        Thermistor = _FS_ENUMS.eYES_NO.NO;
-        ThermoElement = _FS_ENUMS.eYES_NO.NO;
+        BimetalicThermoContact = _FS_ENUMS.eYES_NO.No;
+        Thermistor = _FS_ENUMS.eYES_NO.No;
+        ThermoElement = _FS_ENUMS.eYES_NO.No;
         m_dRALFactor = 0;
         FanID = 0;
         MotorID = 0;
@@ -271,7 +271,7 @@ public class ResultSelectionData
         VSDInputCurrent = 0;
         FanPower = 0;
         // Stored as the int isOptimalSolution; this overrides the plain 0 assigned above with the
-        // eYES_NO.NO value.
+        // eYES_NO.No value.
         IsOptimalSolution = false;
         // One fan is the default; every other count starts at zero.
         FanQuantity = 1;
@@ -746,17 +746,17 @@ public class ResultSelectionData
 
     public bool GetBimetalicThermoContact()
     {
-        return BimetalicThermoContact == _FS_ENUMS.eYES_NO.YES;
+        return BimetalicThermoContact == _FS_ENUMS.eYES_NO.Yes;
     }
 
     public bool GetThermistor()
     {
-        return Thermistor == _FS_ENUMS.eYES_NO.YES;
+        return Thermistor == _FS_ENUMS.eYES_NO.Yes;
     }
 
     public bool GetThermoElement()
     {
-        return ThermoElement == _FS_ENUMS.eYES_NO.YES;
+        return ThermoElement == _FS_ENUMS.eYES_NO.Yes;
     }
 
     public double GetRALFactor()
@@ -1273,23 +1273,23 @@ public class ResultSelectionData
     /// </summary>
     public void SetBimetalicThermoContact(bool bBimetalicThermoContact)
     {
-        BimetalicThermoContact = _FS_ENUMS.eYES_NO.NO;
+        BimetalicThermoContact = _FS_ENUMS.eYES_NO.No;
         if (bBimetalicThermoContact)
-            BimetalicThermoContact = _FS_ENUMS.eYES_NO.YES;
+            BimetalicThermoContact = _FS_ENUMS.eYES_NO.Yes;
     }
 
     public void SetThermistor(bool bThermistor)
     {
-        Thermistor = _FS_ENUMS.eYES_NO.NO;
+        Thermistor = _FS_ENUMS.eYES_NO.No;
         if (bThermistor)
-            Thermistor = _FS_ENUMS.eYES_NO.YES;
+            Thermistor = _FS_ENUMS.eYES_NO.Yes;
     }
 
     public void SetThermoElement(bool bThermoElement)
     {
-        ThermoElement = _FS_ENUMS.eYES_NO.NO;
+        ThermoElement = _FS_ENUMS.eYES_NO.No;
         if (bThermoElement)
-            ThermoElement = _FS_ENUMS.eYES_NO.YES;
+            ThermoElement = _FS_ENUMS.eYES_NO.Yes;
     }
 
     public void SetMotorEfficiencyInPartLoad(double dMotorEfficiencyInPartLoad)
@@ -2066,12 +2066,12 @@ public class ResultSelectionData
         get
         {
             // Only the exact YES code counts as true; any other stored number reads as false.
-            return isOptimalSolution == (int)_FS_ENUMS.eYES_NO.YES;
+            return isOptimalSolution == (int)_FS_ENUMS.eYES_NO.Yes;
         }
         set
         {
             // Writes the enum's int code, so the XML holds that number rather than true or false.
-            isOptimalSolution = value ? ((int)_FS_ENUMS.eYES_NO.YES) : ((int)_FS_ENUMS.eYES_NO.NO);
+            isOptimalSolution = value ? ((int)_FS_ENUMS.eYES_NO.Yes) : ((int)_FS_ENUMS.eYES_NO.No);
         }
     }
 

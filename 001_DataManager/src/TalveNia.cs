@@ -126,7 +126,7 @@ public class Translation
 
     public eFS_ERROR TransferMotorTypesToXMLString(ref string strOutputXML, TalveNia.MotorSelect.MotorTypes motorTypes)
     {
-        eFS_ERROR nErr = eFS_ERROR.NOERROR;
+        eFS_ERROR nErr = eFS_ERROR.ErrOk;
 
         var xs = new XmlSerializer(motorTypes.GetType());
 
@@ -140,7 +140,7 @@ public class Translation
 
                 strOutputXML = sw.ToString();
 
-                nErr = eFS_ERROR.NOERROR;
+                nErr = eFS_ERROR.ErrOk;
             }
         }
 
@@ -195,7 +195,7 @@ public class Translation
                                                     , string strXMLInputs
                                                     , bool bSaveToFile = false)
     {
-        eFS_ERROR nErr = eFS_ERROR.NOERROR;
+        eFS_ERROR nErr = eFS_ERROR.ErrOk;
 
         var xs = new XmlSerializer(selectionData.GetType());
 
@@ -209,7 +209,7 @@ public class Translation
 
                 strXML = sw.ToString();
 
-                nErr = eFS_ERROR.NOERROR;
+                nErr = eFS_ERROR.ErrOk;
             }
         }
 
@@ -218,7 +218,7 @@ public class Translation
 
     public eFS_ERROR TransferXMLToInputData(string strXML, ref InputSelectionData pInputData)
     {
-        eFS_ERROR nErr = eFS_ERROR.XML_Bad;
+        eFS_ERROR nErr = eFS_ERROR.ErrBadFormedXml;
         pInputData.SetMinNumberOfFans(1);
         pInputData.SetMaxNumberOfFans(1);
 
@@ -226,7 +226,7 @@ public class Translation
         using (StringReader sr = new StringReader(strXML))
         {
             pInputData = (InputSelectionData) xs.Deserialize(sr);
-            nErr = eFS_ERROR.NOERROR;
+            nErr = eFS_ERROR.ErrOk;
         }
 
         return nErr;
@@ -234,13 +234,13 @@ public class Translation
 
     internal eFS_ERROR TransferXMLToMotorData(string strMotors, ref CustomMotorData customMotors)
     {
-        eFS_ERROR nErr = eFS_ERROR.Motor_Custom_XML_bad;
+        eFS_ERROR nErr = eFS_ERROR.ErrMissingCustomMotorData;
 
         var xs = new XmlSerializer(typeof(CustomMotorData));
         using (StringReader sr = new StringReader(strMotors))
         {
             customMotors = (CustomMotorData)xs.Deserialize(sr);
-            nErr = eFS_ERROR.NOERROR;
+            nErr = eFS_ERROR.ErrOk;
         }
 
         return nErr;
@@ -249,7 +249,7 @@ public class Translation
 
     public eFS_ERROR TransferXMLToSelectionData(string strXML, ref SelectionData pSelectionData)
     {
-        eFS_ERROR nErr = eFS_ERROR.XML_Bad;
+        eFS_ERROR nErr = eFS_ERROR.ErrBadFormedXml;
 
         InputSelectionData pInputData = (pSelectionData.GetInputData());
         pInputData.SetMinNumberOfFans(1);
@@ -259,7 +259,7 @@ public class Translation
         using (StringReader sr = new StringReader(strXML))
         {
             pSelectionData = (SelectionData)xs.Deserialize(sr);
-            nErr = eFS_ERROR.NOERROR;
+            nErr = eFS_ERROR.ErrOk;
         }
 
         return nErr;
@@ -268,13 +268,13 @@ public class Translation
 
     public eFS_ERROR TransferXMLToMotorTypeData(string strXML, ref TalveNia.MotorSelect.MotorTypes motors)
     {
-        eFS_ERROR nErr = eFS_ERROR.XML_Bad;
+        eFS_ERROR nErr = eFS_ERROR.ErrBadFormedXml;
 
         var xs = new XmlSerializer(typeof(TalveNia.MotorSelect.MotorTypes));
         using (StringReader sr = new StringReader(strXML))
         {
             motors = (TalveNia.MotorSelect.MotorTypes)xs.Deserialize(sr);
-            nErr = eFS_ERROR.NOERROR;
+            nErr = eFS_ERROR.ErrOk;
         }
 
         return nErr;
@@ -348,7 +348,18 @@ public class Translation
                                                         "Unspecified Error",
                                                         "Unspecified Error",
                                                         "Unspecified Error",
-                                                        "Cannot selection motor with Freq Conv. Attached" };
+                                                        "Cannot selection motor with Freq Conv. Attached",
+                                                        "Unspecified Error",
+                                                        "Unspecified Error",
+                                                        "Unspecified Error",
+                                                        "Missing custom motor data",
+                                                        "Three speed control is not available with ATEX fans",
+                                                        "This construction must use direct control",
+                                                        "EC fans require a control",
+                                                        "Operating point is outside the fan's low airflow limit",
+                                                        "Operating point is outside the fan's high airflow limit",
+                                                        "Motor data not available",
+                                                        "Thermistor option not available for this motor" };
 
         if ((int)nErr < strErrList.Count)
         {

@@ -1,7 +1,7 @@
 using System.Xml.Serialization;
 
 using SharedFunctions;
-namespace CydaniaFan
+namespace DataManager
 {
 /// <summary>
 /// One row of octave-band sound correction factors for one fan and sound point, covering the RPM

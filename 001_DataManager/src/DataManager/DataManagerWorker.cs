@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using _FS;
 using _FS_ENUMS;
 using System.IO;
 using SharedFunctions;
@@ -81,6 +80,12 @@ namespace DataManager
 
             MotorData = new MotorDataManager();
             fanData = new FanEngineData();
+        }
+
+        public void Dispose()
+        {
+            fanData = null;
+            MotorData = null;
         }
 
         public virtual bool Initialise(string strDLLPath, string strDataPath, string strDataFileName)
@@ -294,7 +299,7 @@ namespace DataManager
 
         public virtual eFS_ERROR LoadPersistentData()
         {
-            eFS_ERROR lErr = eFS_ERROR.FS_OK;
+            eFS_ERROR lErr = eFS_ERROR.ErrOk;
 
             // Loading happens once. After a successful load, later calls return FS_OK without
             // touching the file, even if DataPath has changed.
@@ -311,7 +316,7 @@ namespace DataManager
                     // lErr is always FS_OK here. A failure to unzip or parse throws instead, and
                     // the catch turns that into FS_DATA_ERROR with DataLoaded still false, so the
                     // next call tries again.
-                    if(lErr == eFS_ERROR.FS_OK )
+                    if(lErr == eFS_ERROR.ErrOk )
                     {
                         lErr = MotorData.LoadPersistentData();
                     }
@@ -321,14 +326,14 @@ namespace DataManager
 
                 catch (Exception)
                 {
-                    lErr = eFS_ERROR.FS_DATA_ERROR;
+                    lErr = eFS_ERROR.ErrUnableToOpenDataFile;
                 }
             }
 
             return lErr;
         }
 
-        public eFS_ERROR SetCustomMotors(SharedFunctions.CustomMotorData customMotors)
+        public eFS_ERROR SetCustomMotors(CustomMotorData customMotors)
         {
          return   MotorData.AddCustomMotors(customMotors);
         }
@@ -477,7 +482,7 @@ namespace DataManager
             }
             else
             {
-                GetFansForFanFamily(eFAN_FAMILY.eGP, candidateFanIds);
+                GetFansForFanFamily(eFAN_FAMILY.FfGp, candidateFanIds);
             }
 
             List<Int64> radwFanIDs = new List<Int64>();
@@ -673,7 +678,7 @@ namespace DataManager
 
         public eFS_ERROR GetFanCurveData(List<FanCurveDataItem> rFanCurveData, int lFanID,int nFanQuantity)
         {
-            eFS_ERROR lErr = eFS_ERROR.FS_OK;
+            eFS_ERROR lErr = eFS_ERROR.ErrOk;
 
             Int64 translatedFanID = 0;
             // Curve data and the power/voltage coefficients are looked up through the curve
@@ -1297,26 +1302,26 @@ namespace DataManager
             eENVIRONMENT nEnvironment = pInputs.GetEnvironment();
 
             bool bWantATEX = false;
-            if (nEnvironment == eENVIRONMENT.eENVIRONMENT_ATEX)
+            if (nEnvironment == eENVIRONMENT.EnvAtex)
                 bWantATEX = true;
 
             bool bWantSmoke = false;
-            if (nEnvironment == eENVIRONMENT.eENVIRONMENT_SMOKE)
+            if (nEnvironment == eENVIRONMENT.EnvMarine)
                 bWantSmoke = true;
 
             bool bWantIM = false;
-            if (nControlType == eCONTROL_TYPE.eCONTROL_INTEGRAL_MOTOR)
+            if (nControlType == eCONTROL_TYPE.CtIm)
                 bWantIM = true;
 
-            foreach (MotorAvailabilityItem row in fanData.m_motorAvailabilityItemList.Where(cm => cm.m_nFanFamilyID == (int)eFAN_FAMILY.eGP))
+            foreach (MotorAvailabilityItem row in fanData.m_motorAvailabilityItemList.Where(cm => cm.m_nFanFamilyID == (int)eFAN_FAMILY.FfGp))
             {
                 // With an undefined control type every row passes. Otherwise "im" rows pass only
                 // when an integral motor is wanted, and non-"im" rows only when it is not.
-                if ((nControlType == eCONTROL_TYPE.eCONTROL_UNDEFINED) || ((row.m_ControlType == "im" && bWantIM != false) || (row.m_ControlType != "im" && !bWantIM)))
+                if ((nControlType == eCONTROL_TYPE.CtUseAvailable) || ((row.m_ControlType == "im" && bWantIM != false) || (row.m_ControlType != "im" && !bWantIM)))
                 {
                     // With a defined environment the ATEX and smoke flags must both match exactly,
                     // so a normal environment excludes ATEX and smoke motors.
-                    if ((nEnvironment == eENVIRONMENT.eENVIRONMENT_UNDEFINED) ||
+                    if ((nEnvironment == eENVIRONMENT.EnvNotDefined) ||
                         (((row.m_ATEXMotor != 0) == bWantATEX) && ((row.m_SmokeMotor != 0) == bWantSmoke)))
                     {
                         if (row.m_CustomerID == "*" || UtilityFunctions.ParseInteger(row.m_CustomerID) == nCustomerID)
@@ -1868,13 +1873,13 @@ namespace DataManager
 
             string strControlType = "";
 
-            if (eControlType == eCONTROL_TYPE.eCONTROL_FREQCONV)
+            if (eControlType == eCONTROL_TYPE.CtFc)
                 strControlType = "FreqConv";
-            else if (eControlType == eCONTROL_TYPE.eFREQCONV_LOOSE)
+            else if (eControlType == eCONTROL_TYPE.CtFcLoose)
                 strControlType = "FCLoose";
-            else if (eControlType == eCONTROL_TYPE.eFREQCONV_NOT_SUPPLIED)
+            else if (eControlType == eCONTROL_TYPE.CtFcNotSupplied)
                 strControlType = "FCNotSupplied";
-            else if (eControlType == eCONTROL_TYPE.eCONTROL_INTEGRAL_MOTOR)
+            else if (eControlType == eCONTROL_TYPE.CtIm)
                 strControlType = "IntegralMotor";
 
             foreach (ModelCodeLookupItem row in fanData.m_modelCodeLookupItemList)
@@ -1885,7 +1890,7 @@ namespace DataManager
                     {
                         // An undefined control type skips the connection check. A "*" in the input
                         // variants matches any stored variant.
-                        if (row.m_strFreqConvConnection == strControlType || eControlType == eCONTROL_TYPE.eCONTROL_UNDEFINED)
+                        if (row.m_strFreqConvConnection == strControlType || eControlType == eCONTROL_TYPE.CtUseAvailable)
                         {
                             if (row.m_strVariant1 == rstrVar1 || rstrVar1 == "*")
                             {
@@ -1897,19 +1902,19 @@ namespace DataManager
 
                                     if (row.m_strFreqConvConnection == "FreqConv")
                                     {
-                                        eControlType = eCONTROL_TYPE.eCONTROL_FREQCONV;
+                                        eControlType = eCONTROL_TYPE.CtFc;
                                     }
                                     else if (row.m_strFreqConvConnection == "FCLoose")
                                     {
-                                        eControlType = eCONTROL_TYPE.eFREQCONV_LOOSE;
+                                        eControlType = eCONTROL_TYPE.CtFcLoose;
                                     }
                                     else if (row.m_strFreqConvConnection == "FCNotSupplied")
                                     {
-                                        eControlType = eCONTROL_TYPE.eFREQCONV_NOT_SUPPLIED;
+                                        eControlType = eCONTROL_TYPE.CtFcNotSupplied;
                                     }
                                     else if (row.m_strFreqConvConnection == "IntegralMotor")
                                     {
-                                        eControlType = eCONTROL_TYPE.eCONTROL_INTEGRAL_MOTOR;
+                                        eControlType = eCONTROL_TYPE.CtIm;
                                     }
                                     else if(row.m_strFreqConvConnection != "*")
                                     {
@@ -2006,13 +2011,13 @@ namespace DataManager
         {
             string strControlType = "";
 
-            if (eControlType == eCONTROL_TYPE.eCONTROL_FREQCONV)
+            if (eControlType == eCONTROL_TYPE.CtFc)
                 strControlType = "FreqConv";
-            else if (eControlType == eCONTROL_TYPE.eFREQCONV_LOOSE)
+            else if (eControlType == eCONTROL_TYPE.CtFcLoose)
                 strControlType = "FCLoose";
-            else if (eControlType == eCONTROL_TYPE.eFREQCONV_NOT_SUPPLIED)
+            else if (eControlType == eCONTROL_TYPE.CtFcNotSupplied)
                 strControlType = "FCNotSupplied";
-            else if (eControlType == eCONTROL_TYPE.eCONTROL_INTEGRAL_MOTOR)
+            else if (eControlType == eCONTROL_TYPE.CtIm)
                 strControlType = "IntegralMotor";
 
             return strControlType;

@@ -95,7 +95,7 @@ namespace DataManager
         public eFS_ERROR LoadPersistentData(string fileName)
         {
             string strFilePath = Path.Combine(DataPath, this.DataFileName);
-            eFS_ERROR retVal = eFS_ERROR.FlsNoError;
+            eFS_ERROR retVal = eFS_ERROR.ErrOk;
 
             if (!m_mapStrToObDataLoaded.Contains(strFilePath))
             {
@@ -109,7 +109,7 @@ namespace DataManager
                 }
                 catch
                 {
-                    retVal = eFS_ERROR.DmErrUnableToloadPersistentData;
+                    retVal = eFS_ERROR.ErrUnableToOpenDataFile;
                 }
             }
 
@@ -423,7 +423,7 @@ namespace DataManager
                 LoadedMotorData.m_CustomMotorPerfItemList.Add(new MotorPerfItem(customMotor));
             }
 
-            return eFS_ERROR.FlsNoError;
+            return eFS_ERROR.ErrOk;
         }
     }
 }

@@ -226,10 +226,10 @@ namespace DataManager
 
             switch (connectionMethod)
             {
-                case _FS_ENUMS.eCONNECTION_METHOD.filAhuToRlt:
+                case _FS_ENUMS.eCONNECTION_METHOD.CmRal:
                     strConnectionMethod = "RAL";
                     break;
-                case _FS_ENUMS.eCONNECTION_METHOD.filRltToGadget:
+                case _FS_ENUMS.eCONNECTION_METHOD.CmRlt:
                     // For this connection method, a fan wall and a single fan are stored under
                     // different codes.
                     if (bFanWall)

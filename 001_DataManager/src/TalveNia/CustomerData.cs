@@ -1,4 +1,4 @@
-namespace TalveNia
+namespace DataManager
 {
 	using System;
 	using System.Collections.Generic;

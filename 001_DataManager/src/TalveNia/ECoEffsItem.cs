@@ -1,4 +1,4 @@
-namespace TalveNia
+namespace DataManager
 {
 	/// <summary>
 	/// Per-fan power and voltage coefficients, keyed by frequency, motor kW and poles.

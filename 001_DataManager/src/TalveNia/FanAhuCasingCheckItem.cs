@@ -1,4 +1,4 @@
-namespace TalveNia
+namespace DataManager
 {
 	/// <summary>
 	/// Minimum and warning casing width and height for a fan size, construction and connection

@@ -1,4 +1,4 @@
-namespace TalveNia
+namespace DataManager
 {
 	/// <summary>
 	/// Marks a fan as available to a customer, keyed by the customer ID as a string.

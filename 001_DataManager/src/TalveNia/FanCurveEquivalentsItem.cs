@@ -1,4 +1,4 @@
-namespace TalveNia
+namespace DataManager
 {
 	/// <summary>
 	/// Maps a fan to another fan whose curve is used as equivalent.

@@ -1,4 +1,4 @@
-namespace TalveNia
+namespace DataManager
 {
 	/// <summary>
 	/// Fan length, width and height as whole numbers.

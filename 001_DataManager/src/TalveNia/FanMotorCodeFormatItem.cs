@@ -1,4 +1,4 @@
-namespace TalveNia
+namespace DataManager
 {
 	/// <summary>
 	/// Per-customer code formats for fans, motors and fan-motor combinations.

@@ -1,4 +1,4 @@
-namespace TalveNia
+namespace DataManager
 {
 	/// <summary>
 	/// A fan-motor combination with its rated duty point, efficiency data and classifications.

@@ -29,12 +29,12 @@ namespace TalveNia
             if (strInputs == "hello")
             {
                 strOutputs = "How do you do";
-                return (int)eFS_ERROR.NOERROR;
+                return (int)eFS_ERROR.ErrOk;
             }
 
             strInputs = ConvertInputsToInternalNumbers(strInputs);
 
-            eFS_ERROR nErr = eFS_ERROR.NOERROR;
+            eFS_ERROR nErr = eFS_ERROR.ErrOk;
 
             Translation pTrans = new Translation();
 
@@ -46,21 +46,21 @@ namespace TalveNia
             }
             catch (Exception)
             {
-                nErr = eFS_ERROR.XML_Bad;
+                nErr = eFS_ERROR.ErrBadFormedXml;
             }
 
             PlugDataManager pDataMgr = new PlugDataManager();
 
             SelectionData selectionData = new SelectionData();
 
-            if (nErr == eFS_ERROR.NOERROR)
+            if (nErr == eFS_ERROR.ErrOk)
             {
                 pDataMgr.Initialise(pInputData.DLLPath, pInputData.DataPath, pInputData.DataFileName);
                 nErr = pDataMgr.LoadPersistentData();
                 selectionData.m_inputData = pInputData;
             }
 
-            if (nErr == eFS_ERROR.NOERROR)
+            if (nErr == eFS_ERROR.ErrOk)
             {
                 PlugFanSelection pSelection = new PlugFanSelection();
 
@@ -83,13 +83,13 @@ namespace TalveNia
             if (strInputs == "hello")
             {
                 strOutputs = "How do you do";
-                return (int)eFS_ERROR.NOERROR;
+                return (int)eFS_ERROR.ErrOk;
             }
 
             strInputs = ConvertInputsToInternalNumbers(strInputs);
             strMotors = ConvertInputsToInternalNumbers(strMotors);
 
-            eFS_ERROR nErr = eFS_ERROR.NOERROR;
+            eFS_ERROR nErr = eFS_ERROR.ErrOk;
 
             Translation pTrans = new Translation();
 
@@ -100,20 +100,20 @@ namespace TalveNia
             {
                 nErr = pTrans.TransferXMLToInputData((string)strInputs, ref pInputData);
 
-                if (nErr == eFS_ERROR.NOERROR)
+                if (nErr == eFS_ERROR.ErrOk)
                 {
                     nErr = pTrans.TransferXMLToMotorData(strMotors, ref customMotors);
                 }
 
                 if (string.IsNullOrEmpty(strMotors) || (customMotors != null && customMotors.MotorPerfItem.Count() <= 0))
                 {
-                    nErr = eFS_ERROR.Motor_Custom_XML_bad;
+                    nErr = eFS_ERROR.ErrMissingCustomMotorData;
                 }
                 
             }
             catch (Exception)
             {
-                nErr = eFS_ERROR.XML_Bad;
+                nErr = eFS_ERROR.ErrBadFormedXml;
             }
 
             pInputData.IsCustomMotorSelection = true;
@@ -122,18 +122,18 @@ namespace TalveNia
 
             SelectionData selectionData = new SelectionData();
             
-            if (nErr == eFS_ERROR.NOERROR)
+            if (nErr == eFS_ERROR.ErrOk)
             {
                 pDataMgr.Initialise(pInputData.DLLPath, pInputData.DataPath, pInputData.DataFileName);
                 nErr = pDataMgr.LoadPersistentData();
-                if (nErr == eFS_ERROR.NOERROR)
+                if (nErr == eFS_ERROR.ErrOk)
                 {
                     nErr = pDataMgr.SetCustomMotors(customMotors);
                 }
                 selectionData.m_inputData = pInputData;
             }
             
-            if (nErr == eFS_ERROR.NOERROR)
+            if (nErr == eFS_ERROR.ErrOk)
             {
                 PlugFanSelection pSelection = new PlugFanSelection();
 
@@ -153,7 +153,7 @@ namespace TalveNia
 
         private void GenerateErrorResultIfRequired(SelectionData pSelectionData, eFS_ERROR err)
         {
-            if(err != eFS_ERROR.NOERROR && pSelectionData.GetResultCount() == 0)
+            if(err != eFS_ERROR.ErrOk && pSelectionData.GetResultCount() == 0)
             {
                 ResultSelectionData pResultSel = new ResultSelectionData();
                 pResultSel.SetSuccessFlag(err);

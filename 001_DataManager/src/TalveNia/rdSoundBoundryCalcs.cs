@@ -99,7 +99,7 @@ namespace TalveNia
 			float			fSelAirPressure;
 			float			fK_FactorAtOP;
 
-			fSelAirPressure		= pFanResult.GetTotalStaticPressure();
+			fSelAirPressure		= (float)pFanResult.GetTotalStaticPressure();
 			// The k factor at the operating point is pressure over airflow squared; zero airflow
 			// gives infinity or NaN, which then falls into the LOW branch of the boundary lookup.
 			fK_FactorAtOP		= (float)(fSelAirPressure/Math.Pow(pInputData.GetAirflow(), 2));

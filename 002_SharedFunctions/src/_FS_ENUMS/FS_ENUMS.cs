@@ -86,6 +86,13 @@ namespace _FS_ENUMS
         ErrPkgOnlyAvailWInsualted,
         ErrPkgOnlyAvailWNormal,
         ErrMissingCustomMotorData,
+        ATEX_NOT_THREE_SPEED,
+        ECI_IS_ONLY_EC_NOT_EC,
+        SLIDERS_REQUIRE_CONTROL,
+        POINT_INSIDE_LIMITS,
+        POINT_OUTSIDE_LIMITS_ANY_MOTOR,
+        MOTOR_DATA_NOT_AVAILABLE,
+        THERMISTOR_OPTION_UNAVAILABLE,
 
         /// <summary>
         /// Fixed at 99, which is past the end of the message table, so it translates to an empty
@@ -127,7 +134,11 @@ namespace _FS_ENUMS
         [XmlEnum("RAL")]
         CmRal,
         [XmlEnum("RLT")]
-        CmRlt
+        CmRlt,
+        [XmlEnum("eVERTICAL_UP")]
+        eVERTICAL_UP,
+        [XmlEnum("eVERTICAL_DOWN")]
+        eVERTICAL_DOWN,
     };
 
     /// <summary>
@@ -158,7 +169,31 @@ namespace _FS_ENUMS
         [XmlEnum("FCLoose")]
         CtFcLoose, // loose frequency controller
         [XmlEnum("FCNotSupplied")]
-        CtFcNotSupplied   // not supplied frequency controller
+        CtFcNotSupplied,   // not supplied frequency controller
+        [XmlEnum("DIRECT_CONTROL")]
+        DIRECT_CONTROL,
+        [XmlEnum("INLET_CONTROL")]
+        INLET_CONTROL,
+        [XmlEnum("POTENTIOMETER")]
+        POTENTIOMETER,
+        [XmlEnum("THREE_SPEEDS")]
+        THREE_SPEEDS,
+        [XmlEnum("TWO_SPEED")]
+        TWO_SPEED,
+        [XmlEnum("WAVE_INVERTERLESS")]
+        WAVE_INVERTERLESS,
+        [XmlEnum("eCT_DIRECT_ON_LINE_STARTER")]
+        eCT_DIRECT_ON_LINE_STARTER,
+        [XmlEnum("eCT_REVERSIABLE")]
+        eCT_REVERSIABLE,
+        [XmlEnum("eCT_STAR_DELTA")]
+        eCT_STAR_DELTA,
+        [XmlEnum("eCT_SOFT_STARTER")]
+        eCT_SOFT_STARTER,
+        [XmlEnum("eCT_VARIABLE_SPEED")]
+        eCT_VARIABLE_SPEED,
+        [XmlEnum("eCT_SINGLE_TWO_SPEED")]
+        eCT_SINGLE_TWO_SPEED,
     };
 
     /// <summary>
@@ -230,7 +265,137 @@ namespace _FS_ENUMS
         FcGpmbHighPress = 30,
 
         [XmlEnum("STD_AND_GMEB_HORZ")]
-        FcStdAndGmebHorz = 100
+        FcStdAndGmebHorz = 100,
+        [XmlEnum("ECI")]
+        ECI = 101,
+        [XmlEnum("ECEI_INTERNAL_ROTOR")]
+        ECEI_INTERNAL_ROTOR,
+        [XmlEnum("ECEI_EXTERNAL_ROTOR_OUTLET_BOX")]
+        ECEI_EXTERNAL_ROTOR_OUTLET_BOX,
+        [XmlEnum("ECIS_IEC")]
+        ECIS_IEC,
+        [XmlEnum("ECIS_EC")]
+        ECIS_EC,
+        [XmlEnum("EVOLUTION_FAN")]
+        EVOLUTION_FAN,
+        [XmlEnum("LARGE_EVO")]
+        LARGE_EVO,
+        [XmlEnum("LARGE_BLADE_EVO")]
+        LARGE_BLADE_EVO,
+        [XmlEnum("VAV_EVOLUTION")]
+        VAV_EVOLUTION,
+        [XmlEnum("SCROLL_FAN")]
+        SCROLL_FAN,
+        [XmlEnum("TUBEAXIAL")]
+        TUBEAXIAL,
+        [XmlEnum("VANEAXIAL")]
+        VANEAXIAL,
+        [XmlEnum("TUBEAXIAL_NO_ROOF_CAP")]
+        TUBEAXIAL_NO_ROOF_CAP,
+        [XmlEnum("VANEAXIAL_NO_ROOF_CAP")]
+        VANEAXIAL_NO_ROOF_CAP,
+        [XmlEnum("MIXED_FLOW_NO_ROOF_CAP")]
+        MIXED_FLOW_NO_ROOF_CAP,
+        [XmlEnum("D50_CAD_HOOD")]
+        D50_CAD_HOOD,
+        [XmlEnum("D65_CAD_HOOD")]
+        D65_CAD_HOOD,
+        [XmlEnum("D50_CAD_NO_HOOD")]
+        D50_CAD_NO_HOOD,
+        [XmlEnum("D65_CAD_NO_HOOD")]
+        D65_CAD_NO_HOOD,
+        [XmlEnum("eConstructionWall")]
+        eConstructionWall,
+        [XmlEnum("eConstructionWallHorizontal")]
+        eConstructionWallHorizontal,
+        [XmlEnum("eConstructionFan")]
+        eConstructionFan,
+        [XmlEnum("eConstructionPlug")]
+        eConstructionPlug,
+        [XmlEnum("eConstructionTown")]
+        eConstructionTown,
+        [XmlEnum("eConstructionMobile")]
+        eConstructionMobile,
+        [XmlEnum("eConstructionPond")]
+        eConstructionPond,
+        [XmlEnum("eConstructionIntegrated")]
+        eConstructionIntegrated,
+        [XmlEnum("eConstructionIndoor")]
+        eConstructionIndoor,
+        [XmlEnum("eConstructionCustomer")]
+        eConstructionCustomer,
+        [XmlEnum("eConstructionRectangularBox")]
+        eConstructionRectangularBox,
+        [XmlEnum("eFC_SPARK_RESISTANT")]
+        eFC_SPARK_RESISTANT,
+        [XmlEnum("eFC_CONTROLLED_SPARK_RESISTANT")]
+        eFC_CONTROLLED_SPARK_RESISTANT,
+        [XmlEnum("eFC_PLUG_ON_AN_AHU_WALL")]
+        eFC_PLUG_ON_AN_AHU_WALL,
+        [XmlEnum("eFC_QUAVEVEL_ONE_ELEMENT")]
+        eFC_QUAVEVEL_ONE_ELEMENT,
+        [XmlEnum("eFC_FAN_SECTION_FERMER")]
+        eFC_FAN_SECTION_FERMER,
+        [XmlEnum("eFC_WALLFLEX")]
+        eFC_WALLFLEX,
+        [XmlEnum("eFC_WALLFLEX_ECHO")]
+        eFC_WALLFLEX_ECHO,
+        [XmlEnum("eFC_HYGRATION")]
+        eFC_HYGRATION,
+        [XmlEnum("eFC_HYGRATION_ECHO")]
+        eFC_HYGRATION_ECHO,
+        [XmlEnum("eFC_PROVAIR")]
+        eFC_PROVAIR,
+        [XmlEnum("eFC_UVFLEX")]
+        eFC_UVFLEX,
+        [XmlEnum("eFC_UVFLEX_UVLocking")]
+        eFC_UVFLEX_UVLocking,
+        [XmlEnum("eFC_UVLocking")]
+        eFC_UVLocking,
+        [XmlEnum("eAXIAL_CENT_PITCH")]
+        eAXIAL_CENT_PITCH,
+        [XmlEnum("eAXIAL_CENT_FIXED")]
+        eAXIAL_CENT_FIXED,
+        [XmlEnum("eAXIAL_FLO_VAR_PITCH")]
+        eAXIAL_FLO_VAR_PITCH,
+        [XmlEnum("eMIXED_FLOW_AERO")]
+        eMIXED_FLOW_AERO,
+        [XmlEnum("eMIXED_FLOW_FBERO")]
+        eMIXED_FLOW_FBERO,
+        [XmlEnum("eCENTRIFUGAL")]
+        eCENTRIFUGAL,
+        [XmlEnum("eCENTRIFUGAL_35S")]
+        eCENTRIFUGAL_35S,
+        [XmlEnum("eCENTRIFUGAL_35STA")]
+        eCENTRIFUGAL_35STA,
+        [XmlEnum("nPlugFanPM")]
+        nPlugFanPM,
+        [XmlEnum("nPlugFanPMBB")]
+        nPlugFanPMBB,
+        [XmlEnum("nPlugFanMPM")]
+        nPlugFanMPM,
+        [XmlEnum("nPlugFanMPMBB")]
+        nPlugFanMPMBB,
+        [XmlEnum("nPlugFanEC")]
+        nPlugFanEC,
+        [XmlEnum("nPlugFanECBB")]
+        nPlugFanECBB,
+        [XmlEnum("nPlugFanMEC")]
+        nPlugFanMEC,
+        [XmlEnum("nPlugFanMECBB")]
+        nPlugFanMECBB,
+        [XmlEnum("nPlugFanPGYM")]
+        nPlugFanPGYM,
+        [XmlEnum("nPlugFanZPGM")]
+        nPlugFanZPGM,
+        [XmlEnum("nPlugFanMPGYM")]
+        nPlugFanMPGYM,
+        [XmlEnum("nPlugFanMZPGM")]
+        nPlugFanMZPGM,
+        [XmlEnum("nPlugFanRB")]
+        nPlugFanRB,
+        [XmlEnum("nPlugFanRBBB")]
+        nPlugFanRBBB,
     };
 
     /// <summary>
@@ -264,7 +429,13 @@ namespace _FS_ENUMS
         [XmlEnum("BDMX_AC")]
         FfBdmxAc = 11,
         [XmlEnum("BDMX_EC")]
-        FfBdmxEc = 12
+        FfBdmxEc = 12,
+        [XmlEnum("FAN_ALL")]
+        FAN_ALL = 0,
+        [XmlEnum("BACKWARD_CURVED_CENTRIFUGAL")]
+        BACKWARD_CURVED_CENTRIFUGAL = 13,
+        [XmlEnum("DIRECT_DRIVE_AXIAL")]
+        DIRECT_DRIVE_AXIAL,
     };
 
     /// <summary>
@@ -318,7 +489,9 @@ namespace _FS_ENUMS
         BiMetallicThermoContact,	// Bimetallic sensor type
         [XmlEnum("THERM")]
         Thermistor,
-    };
+
+        [XmlEnum("Thermistor_Wired_Out")]
+        Thermistor_Wired_Out,    };
 
     /// <summary>
     /// This class contains the enumeration of the codes that hold YES or NO

@@ -25,7 +25,7 @@ namespace TalveNia.MotorSelect
     [Serializable]
     public class MotorTypeInfo
     {
-        public int MotorTypeID;
+        public long MotorTypeID;
 
         public string MotorTypeDesc;
 
