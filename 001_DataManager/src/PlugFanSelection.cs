@@ -3317,7 +3317,7 @@ public class PlugFanSelection
 
     public string GetVersionString()
     {
-        string strVersion = "";
+        string strVersion = typeof(PlugFanSelection).Assembly.GetName().Version.ToString(2);
         return strVersion;
     }
 }

@@ -142,6 +142,8 @@ public class PluginEngine
         if (_DataManager == null)
         {
             _DataManager = new PlugDataManager();
+            _DataManager.Initialise("");
+            _DataManager.LoadPersistentData();
         }
         return _DataManager;
     }
