@@ -234,8 +234,8 @@ namespace DataManager
 
                 m_FanEquivalentsRecSet.GetRelevantData(ref m_fanEquivalentsItemItemList, rstrCriteria);
                 fanData.m_FanEquivalentsMap = CreateMap(m_fanEquivalentsItemItemList);
-                m_FanCurveEquivalentsRecSet.GetRelevantData(ref m_fanCurveEquivalentsItemList, rstrCriteria);
-                fanData.m_FanCurveEquivalentsMap = CreateMap(m_fanCurveEquivalentsItemList);
+                m_FanCurveEquivalentsRecSet.GetRelevantData(ref fanData.m_FanCurveEquivalentsItemList, rstrCriteria);
+                fanData.m_FanCurveEquivalentsMap = CreateMap(fanData.m_FanCurveEquivalentsItemList);
 
                 m_soundCorrectionFactorsRecSet.GetRelevantData(ref fanData.m_soundCorrectionFactorsItemList, rstrCriteria);
                 m_fanCurveDataRecSet.GetRelevantData(ref fanData.m_fanCurveDataItemList, rstrCriteria);

@@ -59,7 +59,7 @@ namespace DataManager
 
 			DataTable tableSchema = new DataTable();
 			List<List<string>> dataRead = new List<List<string>>();
-			ReadTable(GetDefaultSQL(), strFilter, sort, ref dataRead, ref tableSchema);
+			bRetVal = ReadTable(GetDefaultSQL(), strFilter, sort, ref dataRead, ref tableSchema);
 			foreach(List<string> read in dataRead)
 			{
 				DataManagerItemBase newItem = CreateDataItem(); 

@@ -74,7 +74,7 @@ namespace DataManager
                 ((FrequencyConverterItem)item).m_strInputOutputSignals = row[(int)ColumnNames.InputOutputSignals].ToString();
                 ((FrequencyConverterItem)item).m_strSTYRCode = row[(int)ColumnNames.STYRcode].ToString();
                 ((FrequencyConverterItem)item).m_strManufacturerCode = row[(int)ColumnNames.ManufactureCode].ToString();
-                ((FrequencyConverterItem)item).m_nSupplyVoltage = UtilityFunctions.ParseInteger(row[(int)ColumnNames.PhaseNumber]);
+                ((FrequencyConverterItem)item).m_nPhase = UtilityFunctions.ParseInteger(row[(int)ColumnNames.PhaseNumber]);
                 ((FrequencyConverterItem)item).m_nSupplyVoltage = UtilityFunctions.ParseInteger(row[(int)ColumnNames.SupplyVoltage]);
                 ((FrequencyConverterItem)item).m_bStyrInstalled = bool.Parse(row[(int)ColumnNames.STYR_Installed]);
                 ((FrequencyConverterItem)item).m_dInputCurrent = double.Parse(row[(int)ColumnNames.InputCurrent]);
