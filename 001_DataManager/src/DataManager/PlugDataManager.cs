@@ -354,29 +354,29 @@ namespace DataManager
         {
             MOTOR_GROUP nMotorGroup = MOTOR_GROUP.MgUndefined;
 
-            if (nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanPM
-                || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanPMBB
-                || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanMPM
-                || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanMPMBB)
+            if (nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz
+                || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded
+                || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcGmebHorzPmFc
+                || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcGmebHorzPmIm)
             {
                 nMotorGroup = MOTOR_GROUP.MgPmMotor;
             }
             else if
-            (nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanEC
-               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanECBB
-               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanMEC
-               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanMECBB
+            (nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorzEc
+               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcVertEc
+               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcGmebHorzEc
+               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcGmebFloorEc
               )
             {
                 nMotorGroup = MOTOR_GROUP.MgEcMotor;
             }
             else if
-            (nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanPGYM
-               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanZPGM
-               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanMPGYM
-               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanMZPGM
-               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanRB
-               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.nPlugFanRBBB
+            (nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz
+               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcVert
+               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcGmebHorz
+               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcGmebVert
+               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHighPressureHorz
+               || nFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcGpmbHighPress
               )
             {
                 nMotorGroup = MOTOR_GROUP.MgAcMotor;

@@ -28,7 +28,7 @@ namespace SharedFunctions
             // The position in this array is the eCONTROL_TYPE value, so CtFc (0) gives "fi" and
             // CtFcLoose (5) gives "loose". Reordering the enum or this array changes every
             // mapping.
-            string[] controlMappings = { "fi", "im", "none", "voltage", "none", "loose" };
+            string[] controlMappings = { "fi", "im", "voltage", "none", "none", "loose" };
 
             // CtUseAvailable (-1) fails this check, as does any value from 6 upward such as
             // CtFcNotSupplied. Both return an empty string.

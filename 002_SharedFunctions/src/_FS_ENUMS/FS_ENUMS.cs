@@ -368,34 +368,6 @@ namespace _FS_ENUMS
         eCENTRIFUGAL_35S,
         [XmlEnum("eCENTRIFUGAL_35STA")]
         eCENTRIFUGAL_35STA,
-        [XmlEnum("nPlugFanPM")]
-        nPlugFanPM,
-        [XmlEnum("nPlugFanPMBB")]
-        nPlugFanPMBB,
-        [XmlEnum("nPlugFanMPM")]
-        nPlugFanMPM,
-        [XmlEnum("nPlugFanMPMBB")]
-        nPlugFanMPMBB,
-        [XmlEnum("nPlugFanEC")]
-        nPlugFanEC,
-        [XmlEnum("nPlugFanECBB")]
-        nPlugFanECBB,
-        [XmlEnum("nPlugFanMEC")]
-        nPlugFanMEC,
-        [XmlEnum("nPlugFanMECBB")]
-        nPlugFanMECBB,
-        [XmlEnum("nPlugFanPGYM")]
-        nPlugFanPGYM,
-        [XmlEnum("nPlugFanZPGM")]
-        nPlugFanZPGM,
-        [XmlEnum("nPlugFanMPGYM")]
-        nPlugFanMPGYM,
-        [XmlEnum("nPlugFanMZPGM")]
-        nPlugFanMZPGM,
-        [XmlEnum("nPlugFanRB")]
-        nPlugFanRB,
-        [XmlEnum("nPlugFanRBBB")]
-        nPlugFanRBBB,
     };
 
     /// <summary>
