@@ -238,7 +238,7 @@ public class CEnergyCalcs
             }
 
         }
-        else if (nContType == _FS_ENUMS.eCONTROL_TYPE.eCT_VARIABLE_SPEED)
+        else if (nContType == _FS_ENUMS.eCONTROL_TYPE.CtFc)
         {
             // Unlike the other formula this gives a fraction, not a percent; at ratio 1.0 it gives
             // about 0.95.

@@ -190,8 +190,6 @@ namespace _FS_ENUMS
         eCT_STAR_DELTA,
         [XmlEnum("eCT_SOFT_STARTER")]
         eCT_SOFT_STARTER,
-        [XmlEnum("eCT_VARIABLE_SPEED")]
-        eCT_VARIABLE_SPEED,
         [XmlEnum("eCT_SINGLE_TWO_SPEED")]
         eCT_SINGLE_TWO_SPEED,
     };

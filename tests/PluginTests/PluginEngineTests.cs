@@ -1,0 +1,74 @@
+using Xunit;
+
+public class PluginEngineTests
+{
+    public PluginEngineTests()
+    {
+        SampleData.Created();
+    }
+
+    [Fact]
+    public void VersionIsTheBuildFilesNumber()
+    {
+        double version = 0;
+
+        new PluginEngine().GetVersion(ref version);
+
+        Assert.Equal(1.0, version);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void PartLoadMotorAndFrequencyConverterEfficiencyAndMainsPower(bool fermer)
+    {
+        float motorEffy = 0, nominalEffy = 0, controlEffy = 0, mains1 = 0, mains2 = 0;
+
+        // Motor 1002: 4-pole 3.0 kW; 1.0 kW shaft power is a third of its rating.
+        new PluginEngine().CalculateMotorAndControlEffy(_FS_ENUMS.eCONTROL_TYPE.CtFc, 1002, 1.0f, 1000, false, fermer,
+            ref motorEffy, ref nominalEffy, ref controlEffy, ref mains1, ref mains2);
+
+        Assert.Equal(87.7f, nominalEffy);
+        Assert.InRange(motorEffy, 50f, nominalEffy - 0.1f);
+        Assert.InRange(controlEffy, 0.01f, 1f);
+        Assert.True(mains1 > 1.0f);
+        Assert.True(mains2 > 1.0f);
+    }
+
+    [Fact]
+    public void TheTwoMainsPowerMethodsDiffer()
+    {
+        float[] quavevel = MainsPower(false), fermer = MainsPower(true);
+
+        Assert.NotEqual(quavevel[0], fermer[0]);
+    }
+
+    private static float[] MainsPower(bool fermer)
+    {
+        float motorEffy = 0, nominalEffy = 0, controlEffy = 0, mains1 = 0, mains2 = 0;
+        new PluginEngine().CalculateMotorAndControlEffy(_FS_ENUMS.eCONTROL_TYPE.CtNone, 1002, 2.0f, 1400, false, fermer,
+            ref motorEffy, ref nominalEffy, ref controlEffy, ref mains1, ref mains2);
+        return new[] { mains1, mains2 };
+    }
+
+    [Fact]
+    public void MotorPhaseVoltageAndFrequencyByCodeAndByID()
+    {
+        int phase = 0, voltage = 0, frequency = 0;
+        Assert.True(new PluginEngine().GetMotorPhaseAndVoltage("AC4P0030-100-B-1-0-3", ref phase, ref voltage, ref frequency));
+        Assert.Equal((3, 400, 50), (phase, voltage, frequency));
+
+        phase = voltage = frequency = 0;
+        Assert.True(new PluginEngine().GetMotorPhaseAndVoltage(1002, ref phase, ref voltage, ref frequency));
+        Assert.Equal((3, 400, 50), (phase, voltage, frequency));
+    }
+
+    [Fact]
+    public void UnknownMotorCodeAnswersFalseAndLeavesTheOutputs()
+    {
+        int phase = 7, voltage = 8, frequency = 9;
+
+        Assert.False(new PluginEngine().GetMotorPhaseAndVoltage("XX9P9999-999-X-9-9-9", ref phase, ref voltage, ref frequency));
+        Assert.Equal((7, 8, 9), (phase, voltage, frequency));
+    }
+}
