@@ -9,7 +9,7 @@ set -euo pipefail
 DIR="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
 BUILD="$DIR/build"
 DB="$BUILD/plugin.db"
-ODBCINI=/etc/odbc.ini
+ODBCINI="${ODBCINI:-/etc/odbc.ini}"   # another file (unixODBC user DSNs) when ODBCINI is set
 DSNS="quavevelFans exampleFans FanCatalog PlugFanData"
 
 have_driver() { [ -f /etc/odbcinst.ini ] && grep -q '^\[SQLite3\]' /etc/odbcinst.ini; }
