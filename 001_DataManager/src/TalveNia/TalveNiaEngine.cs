@@ -238,7 +238,7 @@ namespace TalveNia
             if (string.IsNullOrEmpty(strDataFileName))
             {
                 pDataMgr.Initialise(strDataPath);
-               
+                pDataMgr.LoadPersistentData();
             }
             else
             {
