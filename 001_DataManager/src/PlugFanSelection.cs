@@ -201,6 +201,7 @@ public class PlugFanSelection
                                     string strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
                                     pFanResult.SetRunMessage(strErrorMessage);
                                     pFanResult.SetSuccessFlag(eReturn);
+                                    pFanResult.SetFanQuantity(numFans);
                                 }
                                 else
                                 {
@@ -2392,7 +2393,7 @@ public class PlugFanSelection
         {
             customMotorFanCode = strBaseFanCode.Substring(0, 6);
             customMotorFanCode += "-00-";
-            customMotorFanCode += strBaseFanCode.Substring(7, 3).ToString();
+            customMotorFanCode += strBaseFanCode.Substring(10, 3).ToString();
             customMotorFanCode += "-";
             customMotorFanCode += DeriveIECCode((int)pResult.m_selectedMotor.m_ShaftHeight);
             customMotorFanCode += "09";
