@@ -105,6 +105,10 @@ INSERT INTO SoundFanEquivalents VALUES (63630, 73630);
 -- is the overall static efficiency in %, VSD 2 = without drive, EfficiencyCategory 1 = static.
 INSERT INTO PlugFanMotorLink VALUES (101, 'GPEB-1-00-630-11-0', 'GPEB-1-00-630', 'AC4P0040-112-B-2-0-4', -1, 'AC4P0040-112-B-2-0-4', 12, 0, 630, 63.3, 68, 2.511, 790.1, 3.135, 1465, 'A', 1, 2, 'VDI 6022-1', 'DIN EN 1886');
 INSERT INTO PlugFanMotorLink VALUES (101, 'GPEB-1-00-500-10-E', 'GPEB-1-00-500', 'EC4P0030-100-B-1-0-5',  1, 'EC4P0030-100-B-1-0-5', 31, 0, 500, 62.4, 68, 1.799, 1022.7, 2.946, 2100, 'A', 1, 1, 'VDI 6022-1', 'DIN EN 1886');
+-- Model code (issue 6): the 630 + IE4 4 kW product with frequency converter (Control 0 = FreqConv,
+-- VSD 1), under the specific model code that ModelCodeLookup gives for it. A selection with that
+-- code takes its motors from the link row whose FanMotorCode is the code.
+INSERT INTO PlugFanMotorLink VALUES (101, 'GPEB-1-00-630-11-F', 'GPEB-1-00-630', 'AC4P0040-112-B-2-0-4',  0, 'AC4P0040-112-B-2-0-4', 12, 0, 630, 63.3, 68, 2.511, 790.1, 3.135, 1465, 'A', 1, 1, 'VDI 6022-1', 'DIN EN 1886');
 
 ------------------------------------------------------------------ FanCatalog
 
@@ -233,3 +237,8 @@ INSERT INTO PlugVSDData VALUES ('GPEB-1-00-630-13-0', 5.5, 11.2, 5.0);
 INSERT INTO PlugVSDData VALUES ('GPEB-1-00-800-13-0', 7.5, 15.0, 6.8);
 
 INSERT INTO VersionAll VALUES (1, 'DEMO-2025.1');
+
+-- ---------------------------------------------------------------- product list (issue 10)
+-- A 7.5 kW EC motor (integral motor control, motor type 31) that also suits the 800 fan, so the
+-- product list's integral-motor pass gives every sample fan a combination with peak figures.
+INSERT INTO MotorPerformance VALUES (3102, 31, '4PEC', 'EC4P0075-132-B-2-0-5', 5, 3, 400, 2, 4, 50, 'B3', 7.5, 0, 1850, 0, 11.6, 0, 1.5, 0, 1.8, 0, 38, 132, '132', 'IEC 132 EC B3', 80, 2300, 3, 44, 93.0, 93.2, 92.4, 89.0, 0, 0, 0, 0, 'M-EC-7.5-1850', 'ECM 132-75', 'B3', 'P-0075-EC', 'EC motor 7.5 kW', '400V 3~ 50Hz integrated drive', 0, 'PTC', 0, 'D132', 1850, 0.95, 0, 'Aluminium', '2025-01-15', '', 'EC4P0075-132-B-2-0-5', 'IE5', 0, 420);

@@ -87,7 +87,9 @@ public class MotorSelection
                 pDataManager.GetDataForMotorSelection(pSelectionData, strPartialModelCode, Motors, lCustomerID, bIsLinkedMotor);
             }
         }
-        else if ((string.IsNullOrEmpty(strPartialModelCode) && (nUserIDSpecified == -1)) || pInputs.IsCustomMotorSelection)
+        // A fan code carries no 18-character motor part for the customer-motor lookup below, so
+        // its motors are chosen as in a selection without a code.
+        else if (((string.IsNullOrEmpty(strPartialModelCode) || strPartialModelCode.Length < 18) && (nUserIDSpecified == -1)) || pInputs.IsCustomMotorSelection)
         {
             pDataManager.GetDataForMotorSelection(pSelectionData, Motors, lCustomerID);
         }

@@ -52,14 +52,14 @@ public class PlugFanSelection
         {
             // Inputs derived from a model code are applied before validation, so CheckInputs sees
             // the construction, control and fan ID taken from the code.
-            this.SetInputsBasedOnModelCode(pSelectionData, dwCustomerFanIDs, m_strCustomerCode == "JONKOPING2");
+            eReturn = this.SetInputsBasedOnModelCode(pSelectionData, dwCustomerFanIDs, m_strCustomerCode == "JONKOPING2");
         }
 
         if (String.IsNullOrEmpty(this.m_strCustomerCode))
         {
             eReturn = _FS_ENUMS.eFS_ERROR.ErrInvalidPassword;
         }
-        else
+        else if (eReturn == _FS_ENUMS.eFS_ERROR.ErrOk)
         {
             eReturn = CheckInputs(pInputData);
         }
@@ -1383,7 +1383,7 @@ public class PlugFanSelection
                     {
                         // ECIS builds are only combined with direct control. Every other build is
                         // tried with all three control types.
-                        if (tType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.ECIS_IEC && tType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.ECIS_EC || tControlIdx == (int)_FS_ENUMS.eCONTROL_TYPE.DIRECT_CONTROL)
+                        if (tType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.ECIS_IEC && tType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.ECIS_EC || tControlIdx == (int)_FS_ENUMS.eCONTROL_TYPE.CtVoltage)
                         {
                             pInputData.SetHubType((_FS_ENUMS.eHUB_TYPE)tHubIdx);
                             // Thermistor values step 0 then 2; value 1 is never exported.
@@ -1393,9 +1393,8 @@ public class PlugFanSelection
 
                                 pFanPerfData = new List<FanPerfItem>();
                                 bool bUsingLinkedMotors = false;
-                                m_pDataManager.GetDataForFanSelection(pSelectionData, dwCustomerFanIDs, pFanPerfData, nCustomerID, 0, ref bUsingLinkedMotors);
-
                                 pInputData.SetMotorManufacturer(0);
+                                m_pDataManager.GetDataForFanSelection(pSelectionData, dwCustomerFanIDs, pFanPerfData, nCustomerID, 0, ref bUsingLinkedMotors);
 
                                 TalveNia.MotorSelect.MotorTypes pMotorTypes = new TalveNia.MotorSelect.MotorTypes();
                                 this.GetMotorTypes(pSelectionData, pMotorTypes);
@@ -1917,6 +1916,7 @@ public class PlugFanSelection
                         sizeCode = String.Format("{0:00}", fanSize);
                     }
                 }
+                modelCodeFromLookUp += "-";
                 modelCodeFromLookUp += sizeCode;
                 fanOddEven = "-0";
                 if (fanEnvironment == _FS_ENUMS.eENVIRONMENT.EnvAtex || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
@@ -2174,7 +2174,6 @@ public class PlugFanSelection
                         sizeCode = String.Format("{0:00}", fanSize);
                     }
                 }
-                // Unlike the other overload, a dash is inserted before the size code.
                 modelCodeFromLookUp += "-";
                 modelCodeFromLookUp += sizeCode;
                 fanOddEven = "-0";
@@ -2793,9 +2792,9 @@ public class PlugFanSelection
         {
             if (fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.ECIS_IEC || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.ECIS_EC || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.SCROLL_FAN || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_EXTERNAL_ROTOR_OUTLET_BOX)
             {
-                if (eControlStatus != _FS_ENUMS.eCONTROL_TYPE.DIRECT_CONTROL)
+                if (eControlStatus != _FS_ENUMS.eCONTROL_TYPE.CtVoltage)
                 {
-                    eReturn = _FS_ENUMS.eFS_ERROR.ECI_IS_ONLY_EC_NOT_EC;
+                    eReturn = _FS_ENUMS.eFS_ERROR.ErrEcMotorsUseVoltCont;
                 }
             }
             else if (fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded || fanConstructionType == _FS_ENUMS.eFAN_CONSTRUCTION.VAV_EVOLUTION)
@@ -3148,6 +3147,12 @@ public class PlugFanSelection
         }
         else
         {
+            // The code itself is then read: the construction up to position 9 and the size digits
+            // at 10..12. A code without them names no fan.
+            if (strFanCode.Length < 13 || !Int32.TryParse(strFanCode.Substring(10, 3), out _))
+            {
+                return _FS_ENUMS.eFS_ERROR.ErrInvModelCode;
+            }
             this.GetFanConstructionFromModelCode(pInputData);
         }
 

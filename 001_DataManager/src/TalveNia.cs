@@ -354,7 +354,6 @@ public class Translation
                                                         "Unspecified Error",
                                                         "Missing custom motor data",
                                                         "Three speed control is not available with ATEX fans",
-                                                        "This construction must use direct control",
                                                         "EC fans require a control",
                                                         "Operating point is outside the fan's low airflow limit",
                                                         "Operating point is outside the fan's high airflow limit",

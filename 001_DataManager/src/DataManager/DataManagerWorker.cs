@@ -1069,9 +1069,10 @@ namespace DataManager
 
         public bool DoesMotorMatchInputRequirements(InputSelectionData input, MotorPerfItem motor)
         {
-            return input.GetMotorVoltage() == motor.m_Voltage &&
-                   input.GetMotorFrequency() == motor.m_Frequency &&
-                   motor.m_Phase == input.GetMotorPhase();
+            // As in CheckPhaseVoltageAndHz, 0 for voltage, frequency or phase means any.
+            return (input.GetMotorVoltage() == motor.m_Voltage || input.GetMotorVoltage() == 0) &&
+                   (input.GetMotorFrequency() == motor.m_Frequency || input.GetMotorFrequency() == 0) &&
+                   (motor.m_Phase == input.GetMotorPhase() || input.GetMotorPhase() == 0);
         }
 
         public bool GetDataForMotorSelection(List<MotorPerfItem> availableMotors, int nMotorID, int nMotorTypeID)

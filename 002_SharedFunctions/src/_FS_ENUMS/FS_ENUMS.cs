@@ -87,7 +87,6 @@ namespace _FS_ENUMS
         ErrPkgOnlyAvailWNormal,
         ErrMissingCustomMotorData,
         ATEX_NOT_THREE_SPEED,
-        ECI_IS_ONLY_EC_NOT_EC,
         SLIDERS_REQUIRE_CONTROL,
         POINT_INSIDE_LIMITS,
         POINT_OUTSIDE_LIMITS_ANY_MOTOR,
@@ -170,8 +169,6 @@ namespace _FS_ENUMS
         CtFcLoose, // loose frequency controller
         [XmlEnum("FCNotSupplied")]
         CtFcNotSupplied,   // not supplied frequency controller
-        [XmlEnum("DIRECT_CONTROL")]
-        DIRECT_CONTROL,
         [XmlEnum("INLET_CONTROL")]
         INLET_CONTROL,
         [XmlEnum("POTENTIOMETER")]
