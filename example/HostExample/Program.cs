@@ -37,7 +37,7 @@ public static class Program
             case "version":
                 double version = 0;
                 engine.GetVersion(ref version);
-                output = version.ToString();
+                output = version.ToString("0.0###");
                 code = 0;
                 break;
             case "motor-effy":
