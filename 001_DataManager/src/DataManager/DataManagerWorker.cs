@@ -67,7 +67,6 @@ namespace DataManager
 
         protected List<FanEquivalentsItem> m_fanEquivalentsItemItemList = new List<FanEquivalentsItem>();
 
-        protected List<FanCurveEquivalentsItem> m_fanCurveEquivalentsItemList = new List<FanCurveEquivalentsItem>();
 
         protected HashSet<long> m_adwLoadedMotors = new HashSet<long>();
 
