@@ -182,19 +182,20 @@ public class MotorSelection
         _FS_ENUMS.eCONTROL_TYPE eControlTypeID = pInputs.GetControl();
         _FS_ENUMS.eFAN_CONSTRUCTION eFanConstruction = pInputs.GetFanConstruction();
 
-        // The chosen value picks a branch of the sizing switch: 1 is constant-Hz blower sizing, 2
-        // is VFD and 5 is CAD. Values 3 and 4 accept no motor unless bJustGetValidCode is set, and
-        // 99 rejects the motor.
+        // The chosen value picks a branch of the sizing switch: 1 sizes by frequency (constant Hz
+        // or frequency converter), 2 by voltage and 5 is CAD. Values 3 and 4 accept no motor
+        // unless bJustGetValidCode is set, and 99 rejects the motor.
         int nMaxiumSpeedSelection = -1; // in this value, the lower the number the higher in priority it is
         switch (eControlTypeID)
         {
             case _FS_ENUMS.eCONTROL_TYPE.CtNone:
+            case _FS_ENUMS.eCONTROL_TYPE.CtFc:
             case _FS_ENUMS.eCONTROL_TYPE.CtIm:
             case _FS_ENUMS.eCONTROL_TYPE.TWO_SPEED:
             case _FS_ENUMS.eCONTROL_TYPE.WAVE_INVERTERLESS:
                 nMaxiumSpeedSelection = 1;
                 break;
-            case _FS_ENUMS.eCONTROL_TYPE.CtFc:
+            case _FS_ENUMS.eCONTROL_TYPE.CtVoltage:
                 nMaxiumSpeedSelection = 2;
                 break;
             default:
@@ -478,10 +479,10 @@ public class MotorSelection
                                     dOperatingVoltage = dVoltageSlope * dOperatingFrequency - 10f * dVoltageSlope;
                                     break;
                                 }
-                            case 2: // VFD 
+                            case 2: // voltage
                                 {
                                     float dDerate = pCalcRoutines.CalculateDerate((float)pInputs.GetTemperature(), (float)pInputs.GetElevation());
-                                    // The VFD branch checks the fan's shaft power against the
+                                    // The voltage branch checks the fan's shaft power against the
                                     // total maximum power of all fans, not against the motor
                                     // rating.
                                     double MaxFanPower = pThisFanData.m_MaximumKW * nNumFans;
@@ -719,9 +720,9 @@ public class MotorSelection
                             pThisResultAfterCheckAgainstMotorTable.SetMotorShaftDia(pMotor.m_ShaftDiameter);
 
                             double dMaxFanSpeedDueToMaxHz = 0;
-                            // For non-VFD controls, the fan's maximum speed comes from the maximum
-                            // frequency scaled by the rated speed, and is capped at the fan's own
-                            // maximum speed. For example, 60 Hz on a 50 Hz, 1450 rpm motor gives
+                            // Outside the voltage branch, the fan's maximum speed comes from the
+                            // maximum frequency scaled by the rated speed, and is capped at the
+                            // fan's own maximum speed. For example, 60 Hz on a 50 Hz, 1450 rpm motor gives
                             // 1740 rpm.
                             if (nMaxiumSpeedSelection != 2)
                             {

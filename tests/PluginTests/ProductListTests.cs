@@ -42,11 +42,13 @@ public class ProductListTests
             Assert.Equal(int.Parse(row[3].Substring(4, 4)) / 10.0, double.Parse(row[21]));
             Assert.Equal(int.Parse(row[3].Substring(9, 3)), int.Parse(row[20]));
             Assert.True(int.Parse(row[24]) > 1000, row[24]);
+            // Airflow, pressure, SFP, input power, rpm and efficiency at the peak, for every
+            // control, the frequency converter (0) included.
+            Assert.All(Enumerable.Range(28, 6), i => Assert.True(double.Parse(row[i]) > 0, row[1] + " " + row[i]));
         }
         foreach (string fanID in new[] { "73500", "73630", "73800" })
         {
-            // Airflow, pressure, SFP, input power, rpm and efficiency at the peak.
-            Assert.Contains(rows, r => r[23] == fanID && Enumerable.Range(28, 6).All(i => double.Parse(r[i]) > 0));
+            Assert.Contains(rows, r => r[23] == fanID && r[6] == "0");
         }
     }
 
