@@ -722,8 +722,8 @@ public class MotorSelection
                             double dMaxFanSpeedDueToMaxHz = 0;
                             // Outside the voltage branch, the fan's maximum speed comes from the
                             // maximum frequency scaled by the rated speed, and is capped at the
-                            // fan's own maximum speed. For example, 60 Hz on a 50 Hz, 1450 rpm motor gives
-                            // 1740 rpm.
+                            // fan's own maximum speed. For example, 60 Hz on a 50 Hz, 1450 rpm
+                            // motor gives 1740 rpm.
                             if (nMaxiumSpeedSelection != 2)
                             {
                                 dMaxFanSpeedDueToMaxHz = dRecordMaxFrequency / pMotor.m_Frequency * pMotor.m_RPM1;
