@@ -10,7 +10,7 @@ public class CustomMotorTests
     {
         string output = "";
         int code = new TalveNiaEngine().SelectFansCustomMotors(SampleData.Inputs("select.xml"), motors, ref output);
-        return (code, XDocument.Parse(output).Descendants("FanResult").ToList());
+        return (code, SelectFansTests.Results(output));
     }
 
     private static string Motors()
@@ -22,7 +22,7 @@ public class CustomMotorTests
     public void SelectsOnlyTheGivenMotors()
     {
         Dictionary<string, double> given = XDocument.Parse(Motors()).Descendants("MotorPerfItem")
-            .ToDictionary(m => m.Element("MotorID").Value, m => double.Parse(m.Element("Power1").Value, System.Globalization.CultureInfo.InvariantCulture));
+            .ToDictionary(m => m.Element("MotorID").Value, m => SelectFansTests.Number(m, "Power1"));
 
         var (code, results) = SelectCustom(Motors());
 

@@ -10,7 +10,12 @@ public class SelectFansTests
     {
         string output = "";
         int code = new TalveNiaEngine().SelectFans(inputs, ref output);
-        return (code, XDocument.Parse(output).Descendants("FanResult").ToList());
+        return (code, Results(output));
+    }
+
+    internal static List<XElement> Results(string output)
+    {
+        return XDocument.Parse(output).Descendants("FanResult").ToList();
     }
 
     internal static double Number(XElement result, string name)
