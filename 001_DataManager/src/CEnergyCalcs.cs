@@ -240,10 +240,9 @@ public class CEnergyCalcs
         }
         else if (nContType == _FS_ENUMS.eCONTROL_TYPE.CtFc)
         {
-            // Unlike the other formula this gives a fraction, not a percent; at ratio 1.0 it gives
-            // about 0.95.
-            controlEffy = (float)((5.0810186 * Math.Pow(inputUnitPerf, 3)) - (1.5520834 * Math.Pow(inputUnitPerf, 2)) +
-                (0.63287038 * Math.Pow(inputUnitPerf, 1)) - (3.2118056 * Math.Pow(inputUnitPerf, 4)));
+            // Gives percent like the starter formula; at ratio 1.0 it gives about 95.
+            controlEffy = (float)(100 * ((5.0810186 * Math.Pow(inputUnitPerf, 3)) - (1.5520834 * Math.Pow(inputUnitPerf, 2)) +
+                (0.63287038 * Math.Pow(inputUnitPerf, 1)) - (3.2118056 * Math.Pow(inputUnitPerf, 4))));
         }
         else
         {

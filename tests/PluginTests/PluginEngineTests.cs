@@ -24,15 +24,16 @@ public class PluginEngineTests
     {
         float motorEffy = 0, nominalEffy = 0, controlEffy = 0, mains1 = 0, mains2 = 0;
 
-        // Motor 1002: 4-pole 3.0 kW; 1.0 kW shaft power is a third of its rating.
-        new PluginEngine().CalculateMotorAndControlEffy(_FS_ENUMS.eCONTROL_TYPE.CtFc, 1002, 1.0f, 1000, false, fermer,
+        // Motor 1003: 4-pole 5.5 kW; 4.0 kW shaft power is 73% of its rating, between its 2/4 and
+        // 3/4 load efficiencies (89.6 and 90.1).
+        new PluginEngine().CalculateMotorAndControlEffy(_FS_ENUMS.eCONTROL_TYPE.CtFc, 1003, 4.0f, 1300, false, fermer,
             ref motorEffy, ref nominalEffy, ref controlEffy, ref mains1, ref mains2);
 
-        Assert.Equal(87.7f, nominalEffy);
-        Assert.InRange(motorEffy, 50f, nominalEffy - 0.1f);
-        Assert.InRange(controlEffy, 0.01f, 1f);
-        Assert.True(mains1 > 1.0f);
-        Assert.True(mains2 > 1.0f);
+        Assert.Equal(89.6f, nominalEffy);
+        Assert.InRange(motorEffy, 89.6f, 90.1f);
+        Assert.InRange(controlEffy, 1f, 100f);
+        Assert.InRange(mains1, 4.0f, 6.0f);
+        Assert.True(mains2 > 4.0f);
     }
 
     [Fact]
