@@ -107,10 +107,10 @@ namespace SharedFunctions
             {
                 if (regkey != null)
                 {
-                    // When the subkey exists but v2 does not, the result is 2, not defaultValue.
-                    // The stored value must be a DWORD, because any other kind fails this cast
-                    // with InvalidCastException.
-                    defaultValue = (int)((regkey.GetValue(v2, 2)));
+                    // When the subkey exists but v2 does not, defaultValue stays the result. The
+                    // stored value must be a DWORD, because any other kind fails this cast with
+                    // InvalidCastException.
+                    defaultValue = (int)((regkey.GetValue(v2, defaultValue)));
                 }
             }
 
@@ -161,8 +161,6 @@ namespace SharedFunctions
         /// <returns>_FS_ENUMS.eCONTROL_TYPE</returns>
         public static _FS_ENUMS.eCONTROL_TYPE GetControlFromID(string text)
         {
-            // CtUseAvailable and CtTrafo both carry the code "NotDef". Enum.GetValues orders
-            // members by unsigned value, which puts -1 last, so "NotDef" resolves to CtTrafo.
             return GetCode<_FS_ENUMS.eCONTROL_TYPE>(text);
         }
 
@@ -424,8 +422,8 @@ namespace SharedFunctions
         /// <returns>Internationalized string</returns>
         public static string FormatToInternationalNumber(string strToOutput)
         {
-            // Get the culture property of a new thread.
-            CultureInfo currentCulture = new Thread(() => { }).CurrentCulture;
+            // Get the culture property of the calling thread.
+            CultureInfo currentCulture = Thread.CurrentThread.CurrentCulture;
             // Get the NumberFormatInfo associated with the culture
             string decimalSeparator = currentCulture.NumberFormat.NumberDecimalSeparator;
 
@@ -492,8 +490,7 @@ namespace SharedFunctions
             List<string> items = new List<string>();
 
             // Members without XmlEnumAttribute are skipped, and an exception for one member is
-            // swallowed so the rest are still listed. Duplicate codes are not merged, so
-            // eCONTROL_TYPE yields "NotDef" twice unless it is in ignoreItems.
+            // swallowed so the rest are still listed. Duplicate codes are not merged.
             foreach (var value in GetValues<TEnum>())
             {
                 try
@@ -571,6 +568,7 @@ namespace SharedFunctions
                 if (key != null)
                 {
                     var ProgId = key.GetValue("ProgId");
+                    key.Close();
                     // The ProgId read there names the HKEY_CLASSES_ROOT entry whose
                     // shell\open\command default value holds the launch command.
                     key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(ProgId + @"\shell\open\command", false);

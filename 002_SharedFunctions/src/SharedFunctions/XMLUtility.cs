@@ -106,25 +106,19 @@ namespace SharedFunctions
 
             // A null object returns before this point, writing nothing and leaving any existing
             // file untouched.
-            try
-            {
-                XmlDocument xmlDocument = new XmlDocument();
-                // Built from the runtime type, so an object of a derived type passed as T is
-                // written with its own members. The output is parsed into an XmlDocument and saved
-                // from there.
-                XmlSerializer serializer = new XmlSerializer(serializableObject.GetType());
+            XmlDocument xmlDocument = new XmlDocument();
+            // Built from the runtime type, so an object of a derived type passed as T is written
+            // with its own members. The output is parsed into an XmlDocument and saved from there.
+            XmlSerializer serializer = new XmlSerializer(serializableObject.GetType());
 
-                using (MemoryStream stream = new MemoryStream())
-                {
-                    serializer.Serialize(stream, serializableObject);
-                    stream.Position = 0;
-                    xmlDocument.Load(stream);
-                    // Save overwrites fileName. The catch discards every error, so callers get no
-                    // signal when the file was not written.
-                    xmlDocument.Save(fileName);
-                }
+            using (MemoryStream stream = new MemoryStream())
+            {
+                serializer.Serialize(stream, serializableObject);
+                stream.Position = 0;
+                xmlDocument.Load(stream);
+                // Save overwrites fileName. A serializer or file error throws to the caller.
+                xmlDocument.Save(fileName);
             }
-            catch (Exception e) { }
         }
 
         /// <summary>
@@ -141,27 +135,23 @@ namespace SharedFunctions
             //  If object is null, immediately get out of here.
             if (serializableObject == null) { return; }
 
-            try
+            // Uses the declared T rather than the runtime type used by the two-argument overload.
+            // A serializer or file error throws to the caller.
+            XmlSerializer serializer = new XmlSerializer(typeof(T));
+
+            using (XmlWriter writer = XmlWriter.Create(fileName))
             {
-                // Uses the declared T rather than the runtime type used by the two-argument
-                // overload. Errors here are also discarded by the catch.
-                XmlSerializer serializer = new XmlSerializer(typeof(T));
-
-                using (XmlWriter writer = XmlWriter.Create(fileName))
+                // The stylesheet instruction has to precede the root element, and an empty string
+                // skips it. For example, type="text/xsl" href="report.xsl" gives
+                // <?xml-stylesheet type="text/xsl" href="report.xsl"?>.
+                if (processInstruction != "")
                 {
-                    // The stylesheet instruction has to precede the root element, and an empty
-                    // string skips it. For example, type="text/xsl" href="report.xsl" gives
-                    // <?xml-stylesheet type="text/xsl" href="report.xsl"?>.
-                    if (processInstruction != "")
-                    {
-                        // Write the stylesheet processing instruction to use the respective .XSL
-                        writer.WriteProcessingInstruction("xml-stylesheet", processInstruction);
-                    }
-
-                    serializer.Serialize(writer, serializableObject);
+                    // Write the stylesheet processing instruction to use the respective .XSL
+                    writer.WriteProcessingInstruction("xml-stylesheet", processInstruction);
                 }
+
+                serializer.Serialize(writer, serializableObject);
             }
-            catch (Exception e) { }
         }
 
         /// <summary>

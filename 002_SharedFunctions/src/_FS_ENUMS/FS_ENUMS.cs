@@ -145,10 +145,6 @@ namespace _FS_ENUMS
     /// </summary>
     public enum eCONTROL_TYPE : int
     {
-        /// <summary>
-        /// Two members share the XML code "NotDef". GetCode returns CtTrafo for it because
-        /// Enum.GetValues puts -1 last, and GetXMLValuesForEnum lists "NotDef" twice.
-        /// </summary>
         [XmlEnum("NotDef")]
         CtUseAvailable = -1,
         /// <summary>
@@ -163,7 +159,7 @@ namespace _FS_ENUMS
         CtVoltage,   // External Integral stepped speed
         [XmlEnum("NoControl")]
         CtNone,      // No control 1 speed envrm
-        [XmlEnum("NotDef")]
+        [XmlEnum("Trafo")]
         CtTrafo, // transformers - not used on enum list but used with code
         [XmlEnum("FCLoose")]
         CtFcLoose, // loose frequency controller
