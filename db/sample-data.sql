@@ -180,6 +180,7 @@ INSERT INTO MotorPoles VALUES ('GP', 'im', 50,  200, 2300, 4);
 INSERT INTO PartLoadTable VALUES ('GP', 'STD',    0.30, 0.25);
 INSERT INTO PartLoadTable VALUES ('GP', 'HPRESS', 0.30, 0.25);
 
+INSERT INTO PlugClassification VALUES ('GPEB-1-00-800-13-0*', '*', 'VDI 6022-1', 'DIN EN 1886');
 INSERT INTO PlugClassification VALUES ('GPEB*', '*', 'VDI 6022-1', 'DIN EN 1886');
 
 INSERT INTO PlugFanTempLimits VALUES (-1,  0,  0, 0, 'none', '*', 60, -20, '-20 to +60 °C');

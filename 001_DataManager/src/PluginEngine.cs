@@ -56,12 +56,14 @@ public class PluginEngine
         CEnergyCalcs energyCalc = new CEnergyCalcs();
 
         float fpNominal = 0;
+        bool success = false;
 
-        // With no motor found, every ref output keeps the caller's value and the method still
-        // returns true, so callers cannot tell a missing motor from a computed result.
+        // With no motor found, every ref output keeps the caller's value and the method returns
+        // false.
         if(pList.Count > 0 && pList[0] != null)
         {
             MotorPerfItem dataItem = pList[0];
+            success = true;
 
             energyCalc.CalculateMotorAndControlEffy(nContType, dataItem, fPower, fanSpeed, isTwoSpeed, 
                                                         ref motorEffy, ref nominalMotorEffy, ref controlEffy, ref fpNominal);
@@ -90,7 +92,7 @@ public class PluginEngine
             }
         }
        
-        return true;
+        return success;
     }
 
     public bool GetMotorPhaseAndVoltage(string strMotorCode, ref int nPhase, ref int nVoltage, ref int nFreq)
@@ -142,7 +144,10 @@ public class PluginEngine
         if (_DataManager == null)
         {
             _DataManager = new PlugDataManager();
-            _DataManager.Initialise("");
+            // The data path comes from the database. When it cannot be read, the data files are
+            // looked for in the current folder, and lookups without them find nothing.
+            if (!_DataManager.Initialise(""))
+                _DataManager.Initialise("", "", "CentriFlowData.djs");
             _DataManager.LoadPersistentData();
         }
         return _DataManager;

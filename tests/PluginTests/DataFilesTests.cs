@@ -32,6 +32,16 @@ public class DataFilesTests
         Assert.All(lists, list => Assert.True(list.List != null && list.List.Count > 0, list.Name + " is empty"));
     }
 
+    [Fact]
+    public void AManagerThatCreatedTheFilesLoadsThemBack()
+    {
+        PlugDataManager manager = new PlugDataManager();
+        manager.Initialise(SampleData.Folder);
+
+        Assert.StartsWith("Data created at: ", manager.CreateDataFiles());
+        Assert.Equal(_FS_ENUMS.eFS_ERROR.ErrOk, manager.LoadPersistentData());
+    }
+
     private static object Field(object owner, System.Type type, string name)
     {
         return type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);

@@ -254,11 +254,7 @@ namespace DataManager
                 m_PlugFanWallArrangementRecSet.GetRelevantData(ref fanData.m_PlugFanWallArrangementItemList, rstrCriteria);
                 m_frequencyConverterRecSet.GetRelevantData(ref fanData.m_frequencyConverterItemList, rstrCriteria);
 
-                // The assignment inside the argument appends the file name to DataPath itself. A
-                // second call would therefore write to a path ending in the file name twice. After
-                // this call, LoadPersistentData also combines the changed DataPath with
-                // DataFileName.
-                JsonObjectBuilder.ZipToFile<FanEngineData>(DataPath = DataPath + DataFileName, fanData);
+                JsonObjectBuilder.ZipToFile<FanEngineData>(FullDataPathAndFilename, fanData);
                 MotorData.CreateMotorData();
             }
             catch(Exception e)
@@ -914,12 +910,10 @@ namespace DataManager
 
             GetMotorsForCustomer(nCustomerID, motorTypes, pInputs);
 
-            // Both Substring calls run before the empty check below. The model code therefore
-            // needs at least 18 characters, and 9 for the pole digit, or it throws, so the empty
-            // branch can only be reached with a long enough code.
-            string strTempMCCheck = strModelCode.Substring(strModelCode.Length - 18);
+            // A code too short for its last 18 characters or its pole digit leaves them empty and 0.
+            string strTempMCCheck = strModelCode.Length >= 18 ? strModelCode.Substring(strModelCode.Length - 18) : "";
 
-            int nNumPoles = UtilityFunctions.ParseInteger(strModelCode.Substring(8, 1)); //pole count is the 9th col in model code = 8 in array
+            int nNumPoles = strModelCode.Length > 8 ? UtilityFunctions.ParseInteger(strModelCode.Substring(8, 1)) : 0; //pole count is the 9th col in model code = 8 in array
 
             int lUserSpecMotorID = pInputs.GetUserSpecMotorID();
 
@@ -1155,9 +1149,9 @@ namespace DataManager
             bool bRet = false;
 
             string strModifiedMotorCode = strMotorCode;
-            // Any non-empty motor code shorter than 14 characters makes Substring throw. Both the
-            // original and the "c"-modified code are tried against the link rows.
-            if (!String.IsNullOrEmpty(strModifiedMotorCode))
+            // A motor code of 14 characters or more gets a "c" at index 13. Both the original and
+            // the modified code are tried against the link rows.
+            if (!String.IsNullOrEmpty(strModifiedMotorCode) && strModifiedMotorCode.Length > 13)
                 strModifiedMotorCode = strModifiedMotorCode.Substring(0, 13) + "c" + strModifiedMotorCode.Substring(14);
 
             foreach (FanMotorLinkDataItem item in fanData.m_fanMotorLinkDataItemList)
@@ -1534,7 +1528,7 @@ namespace DataManager
             bool bRet = false;
 
             // The coefficients are zeroed first, so a failed lookup leaves zeros in the caller's
-            // item. On success rCoeffs points at the shared row rather than a copy.
+            // item. On success the row is copied into it, so the shared row is never written.
             rCoeffs.m_fPowerCoeffA = 0.0f;
             rCoeffs.m_fPowerCoeffB = 0.0f;
             rCoeffs.m_fPowerCoeffC = 0.0f;
@@ -1563,7 +1557,7 @@ namespace DataManager
                         {
                             if (row.m_nFreq == nFreq || row.m_nFreq == 0)
                             {
-                                rCoeffs = row;
+                                rCoeffs.CopyFrom(row);
                                 bRet = true;
                                 break;
                             }

@@ -18,36 +18,30 @@ namespace DataManager
 						ref List<List<string>> dataRead, ref DataTable tableSchema)
 		{
 			bool bRetVal = false;
-			try
+			// A connection or query failure throws to the caller; an empty table returns false.
+			using (OdbcConnection conn = new OdbcConnection())
 			{
-				using (OdbcConnection conn = new OdbcConnection())
+				conn.ConnectionString = GetDefaultConnect();
+				conn.Open();
+				OdbcDataReader queryResult = null;
+				string query = "SELECT * from  " + table;
+				if (filter.Length > 0)
+					query += " WHERE " + filter;
+				if (sort.Length > 0)
+					query += " ORDER BY " + sort;
+				OdbcCommand pCmd = new OdbcCommand(query, conn);
+				queryResult = pCmd.ExecuteReader();
+				tableSchema = queryResult.GetSchemaTable();
+				while (queryResult.Read())
 				{
-					conn.ConnectionString = GetDefaultConnect();
-					conn.Open();
-					OdbcDataReader queryResult = null;
-					string query = "SELECT * from  " + table;
-					if (filter.Length > 0)
-						query += " WHERE " + filter;
-					if (sort.Length > 0)
-						query += " ORDER BY " + sort;
-					OdbcCommand pCmd = new OdbcCommand(query, conn);
-					queryResult = pCmd.ExecuteReader();
-					tableSchema = queryResult.GetSchemaTable();
-					while (queryResult.Read())
+					List<string> row = new List<string>();
+					for (int i = 0; i < queryResult.FieldCount; ++i)
 					{
-						List<string> row = new List<string>();
-						for (int i = 0; i < queryResult.FieldCount; ++i)
-						{
-							row.Add(queryResult[i].ToString());
-						}
-						dataRead.Add(row);
-						bRetVal = true;
+						row.Add(queryResult[i].ToString());
 					}
+					dataRead.Add(row);
+					bRetVal = true;
 				}
-
-			}
-			catch (Exception)
-			{
 			}
 			return bRetVal;
 

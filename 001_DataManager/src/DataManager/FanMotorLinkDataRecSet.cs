@@ -51,12 +51,9 @@ namespace DataManager
             DIN
         }
 
-        /// <summary>
-        /// Unlike the other record sets, this Dispose has an empty body and does not call
-        /// base.Dispose, so the base's cleanup runs only if called directly.
-        /// </summary>
         public void Dispose()
         {
+            base.Dispose();
         }
 
         public override string GetDefaultConnect()

@@ -75,12 +75,8 @@ namespace DataManager
         }
         public override string GetDefaultSQL()
         {
-            return "FanPerformance";
+            return m_strDefaultSQL;
         }
-        /// <summary>
-        /// Stores the text but does not affect GetDefaultSQL, which always returns the fixed table
-        /// name.
-        /// </summary>
         public void SetDefaultSQL(string sql)
         {
             m_strDefaultSQL = sql;

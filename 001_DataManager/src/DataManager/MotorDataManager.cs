@@ -79,8 +79,9 @@ namespace DataManager
             // For Debug create a test file
             string xmlFilePath = Path.Combine(DataPath, "mtors.xml");
             XMLUtility DataBuilder = new XMLUtility();
-            // Reads item [0], so this throws when no motor rows were returned.
-            DataBuilder.SerializeObjectAsXML<MotorPerfItem>(LoadedMotorData.m_MotorPerfItemList[0], xmlFilePath);
+            // Writes the first motor row, when there is one.
+            if (LoadedMotorData.m_MotorPerfItemList.Count > 0)
+                DataBuilder.SerializeObjectAsXML<MotorPerfItem>(LoadedMotorData.m_MotorPerfItemList[0], xmlFilePath);
 
 
             // Writes the gzipped JSON that UnzipFromFileMotorData reads back.

@@ -90,7 +90,7 @@ namespace DataManager
                         }
                     }
 
-                    base.Initialise(strDataPath, strDataPath, DataFileName);
+                    ret = base.Initialise(strDataPath, strDataPath, DataFileName);
 
                     // This only changes the local parameter after the base call has used it, so it
                     // has no effect outside this method.
@@ -191,13 +191,12 @@ namespace DataManager
 
 				string strFanType = currClassItem.m_strParameter1;
 				// Only the pattern's length is compared, so the pattern works as a prefix. For
-				// example, "AB*" matches "ABXYZ". A fan code shorter than the pattern throws
-				// IndexOutOfRangeException.
+				// example, "AB*" matches "ABXYZ". A fan code shorter than the pattern does not match.
 				int nLen = strFanType.Length;
 				       
 				for (int i = 0; i < nLen && nCurrMatch; i++)
 				{
-					if (strFanType[i] != strFanCode[i] && strFanType[i] != '*')
+					if (i >= strFanCode.Length || (strFanType[i] != strFanCode[i] && strFanType[i] != '*'))
 						nCurrMatch = false;
 				}
 

@@ -46,8 +46,7 @@ namespace DataManager
 			foreach (DataRow it in tableSchema.Rows)
 			{
 				string colName = it["ColumnName"].ToString();
-				ColumnNames parseCol = (ColumnNames)Enum.Parse(typeof(ColumnNames), colName, true);
-				if ((int)parseCol != i)
+				if (!Enum.TryParse(colName, true, out ColumnNames parseCol) || (int)parseCol != i)
 				{
 					bRetVal = false;
 				}
