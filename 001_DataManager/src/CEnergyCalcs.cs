@@ -131,8 +131,8 @@ public class CEnergyCalcs
             fMotorPowerToUse = currMotor.m_Power1;
         }
 
-        // Load as a percentage of the motor power for the chosen speed; a zero motor power gives
-        // infinity and falls to the last branch.
+        // Load as a percentage of the motor power for the chosen speed; from 75% up, full load and
+        // overload included, the 3/4 to 4/4 line is used. A zero motor power gives infinity.
         fPercentage = (fPower / fMotorPowerToUse) * 100;
 
         
@@ -168,7 +168,7 @@ public class CEnergyCalcs
             lowerEffyPercentBoundary = 50;
             higherEffyPercentBoundary = 75;
         }
-        else if (fPercentage >= 75 && fPercentage < 100)
+        else if (fPercentage >= 75)
         {
             if (isTwoSpeed)
             {
@@ -186,8 +186,7 @@ public class CEnergyCalcs
         }
         else
         {
-            // Below 25% and at or above 100% both land here, interpolating from 0 up to the 1/4
-            // figure; at 100% or more the interpolation runs outside that span.
+            // Below 25% the efficiency is interpolated from 0 up to the 1/4 figure.
             if (isTwoSpeed)
             {
                 motorEffyLower = 0;
@@ -205,7 +204,7 @@ public class CEnergyCalcs
 
         nominalMotorEffy = currMotor.m_Efficiency4_4;
 
-        float percentDiffEffy = (float)Math.Abs(motorEffyHigher - motorEffyLower);
+        float percentDiffEffy = motorEffyHigher - motorEffyLower;
         // For example 60% load between 90 at 50% and 92 at 75%: adjEffy = (75-60)/25*2 = 1.2, so
         // motorEffy = 90.8.
         float adjEffy = ((higherEffyPercentBoundary - fPercentage) / (higherEffyPercentBoundary - lowerEffyPercentBoundary)) * percentDiffEffy;
@@ -418,7 +417,7 @@ public class CEnergyCalcs
         fSFPValue2 = powerFromMains2 / airflow;
         
         pFanResult.SetSFPValue1(fSFPValue1);
-        pFanResult.SetSFPValue2(0);
+        pFanResult.SetSFPValue2(fSFPValue2);
     }
 
 }

@@ -293,6 +293,7 @@ public class MotorDependencyItem : DataManagerItemBase
 	{
 		m_MotorManufacturerID = rhs.m_MotorManufacturerID;
 		m_FanConstruction = rhs.m_FanConstruction;
+		m_FanFamily = rhs.m_FanFamily;
 	}
 }
 
@@ -570,13 +571,13 @@ public class MotorPerfItem : DataManagerItemBase
 			else if (strElement == "Efficiency1_4")
 				m_Efficiency1_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency2speed4_4")
-				m_Efficiency2speed1_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
-			else if (strElement == "Efficiency2speed3_4")
-				m_Efficiency2speed2_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
-			else if (strElement == "Efficiency2speed2_4")
-				m_Efficiency2speed3_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
-			else if (strElement == "Efficiency2speed1_4")
 				m_Efficiency2speed4_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+			else if (strElement == "Efficiency2speed3_4")
+				m_Efficiency2speed3_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+			else if (strElement == "Efficiency2speed2_4")
+				m_Efficiency2speed2_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+			else if (strElement == "Efficiency2speed1_4")
+				m_Efficiency2speed1_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "OrderCode")
 				m_OrderCode = lstrValues[i];
 			else if (strElement == "ManufactureCode")

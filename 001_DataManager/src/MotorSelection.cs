@@ -624,7 +624,7 @@ public class MotorSelection
                                     pThisResultAfterCheckAgainstMotorTable.AddWarning(4);
                             }
                         }
-                        else if (bUsingLinkedMotors)
+                        else if (bUseMotorSet && bUsingLinkedMotors)
                         {
                             dPartLoad = (float)pThisResultAfterCheckAgainstMotorTable.GetFanShaftPower() / combinedshaftpowermotoroutput / (float)nNumFans;
                             if (pDataManager.GetPartLoadLimitForFanFamily(pInputs.GetFanConstruction()) > dPartLoad)
@@ -738,7 +738,7 @@ public class MotorSelection
                             if (nMaxiumSpeedSelection == 5)
                                 pThisResultAfterCheckAgainstMotorTable.SetSyncMotorRPM(pMotor.m_RPM2);
                             else
-                                pThisResultAfterCheckAgainstMotorTable.SetSyncMotorRPM(pMotor.m_RPM2);
+                                pThisResultAfterCheckAgainstMotorTable.SetSyncMotorRPM(pMotor.m_RPM1);
                             switch (eFanConstruction)
                             {
                                 case _FS_ENUMS.eFAN_CONSTRUCTION.MIXED_FLOW_NO_ROOF_CAP:

@@ -1568,8 +1568,9 @@ public class PlugFanSelection
 
     public int GetFanIDFromModelCode(string strModelCode, _FS_ENUMS.eFAN_CONSTRUCTION nFanConstruction, List<long> adwCustomerFanIDs, bool bIsJonkoping)
     {
-        // The result stays 0 when a known fan code has no fan for this customer.
-        int nReturnFanID = 0;
+        // The result is -1 when the code names no fan: a known fan code with no fan for this
+        // customer, or a code too short to carry the size digits at 10..12.
+        int nReturnFanID = -1;
         string strFanCode = "";
         if (this.m_pDataManager.GetFanCodeFromFanMotorCode(strModelCode, ref strFanCode))
         {
@@ -1579,11 +1580,11 @@ public class PlugFanSelection
                 nReturnFanID = (int)fan.m_FanID;
             }
         }
-        else
+        else if (strModelCode.Length >= 13)
         {
+            nReturnFanID = 0;
             string strFirst4 = strModelCode.Substring(0, 4);
-            // Character 9 of the code must be present. '1' there selects the internal-rotor ID
-            // range.
+            // '1' at character 9 selects the internal-rotor ID range.
             if (strModelCode[8] == '1')
             {
                 nReturnFanID = 75000;
@@ -1673,6 +1674,9 @@ public class PlugFanSelection
                         bool first = true;
                         foreach (ResultSelectionData tmp in pMotorList)
                         {
+                            // Each motor solution is worked on in turn; the first is the head
+                            // result, already in the selection.
+                            pFanResult = tmp;
                             if (!first)
                             {
                                 pSelectionData.AddResult(pFanResult);
@@ -3008,10 +3012,8 @@ public class PlugFanSelection
             pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz);
             return true;
         }
-        if (strTemp == "1" || strTemp == "2" || strTemp == "3")
+        if (strTemp == "1" || strTemp == "2" || strTemp == "3" || strTemp == "4")
         {
-            // This test sits inside a branch that admits only 1–3, so "4" never reaches the
-            // ECIS_EC assignment.
             if (strTemp == "3" || strTemp == "4")
             {
                 if (strTemp == "4")

@@ -288,8 +288,7 @@ public class ResultSelectionData
     }
 
     /// <summary>
-    /// Copy constructor; field initialisers run first, then Duplicate overwrites them, so fields
-    /// Duplicate skips keep their initial values rather than zero.
+    /// Copy constructor; field initialisers run first, then Duplicate overwrites them.
     /// </summary>
     public ResultSelectionData(ResultSelectionData rhs)
     {
@@ -297,11 +296,8 @@ public class ResultSelectionData
     }
 
     /// <summary>
-    /// Copies the values of rhs into this object. The acoustic bands and warnings get fresh copies
-    /// so later edits to one result do not show in the other. Fields it does not list, such as
-    /// MotorPriceCode, IECCode's neighbours MaxFrequency aside, m_fMinClearance, AtexMaxPower,
-    /// m_strAccessoryCode, m_strMotorDBCode, m_selectedMotor and ArrangementCode, keep this
-    /// object's current values.
+    /// Copies the values of rhs into this object. The acoustic bands, warnings and selected motor
+    /// get fresh copies so later edits to one result do not show in the other.
     /// </summary>
     public void Duplicate(ResultSelectionData rhs)
     {
@@ -417,6 +413,13 @@ public class ResultSelectionData
         m_nFanSizeID = rhs.m_nFanSizeID;
         VSDInputCurrent = rhs.VSDInputCurrent;
         ResultNumber = rhs.ResultNumber;
+        MotorPriceCode = rhs.MotorPriceCode;
+        AtexMaxPower = rhs.AtexMaxPower;
+        ArrangementCode = rhs.ArrangementCode;
+        m_fMinClearance = rhs.m_fMinClearance;
+        m_strAccessoryCode = rhs.m_strAccessoryCode;
+        m_strMotorDBCode = rhs.m_strMotorDBCode;
+        m_selectedMotor.CopyFrom(rhs.m_selectedMotor);
     }
 
     public _FS_ENUMS.eFS_ERROR GetSuccessFlag()

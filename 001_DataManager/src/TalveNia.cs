@@ -223,10 +223,17 @@ public class Translation
         pInputData.SetMaxNumberOfFans(1);
 
         var xs = new XmlSerializer(typeof(InputSelectionData));
-        using (StringReader sr = new StringReader(strXML))
+        try
         {
-            pInputData = (InputSelectionData) xs.Deserialize(sr);
-            nErr = eFS_ERROR.ErrOk;
+            using (StringReader sr = new StringReader(strXML))
+            {
+                pInputData = (InputSelectionData) xs.Deserialize(sr);
+                nErr = eFS_ERROR.ErrOk;
+            }
+        }
+        catch (Exception)
+        {
+            // Malformed or mismatched XML leaves the inputs as they were and nErr at ErrBadFormedXml.
         }
 
         return nErr;
@@ -256,10 +263,17 @@ public class Translation
         pInputData.SetMaxNumberOfFans(1);
 
         var xs = new XmlSerializer(typeof(SelectionData));
-        using (StringReader sr = new StringReader(strXML))
+        try
         {
-            pSelectionData = (SelectionData)xs.Deserialize(sr);
-            nErr = eFS_ERROR.ErrOk;
+            using (StringReader sr = new StringReader(strXML))
+            {
+                pSelectionData = (SelectionData)xs.Deserialize(sr);
+                nErr = eFS_ERROR.ErrOk;
+            }
+        }
+        catch (Exception)
+        {
+            // Malformed or mismatched XML leaves the selection as it was and nErr at ErrBadFormedXml.
         }
 
         return nErr;

@@ -50,6 +50,7 @@ public class CustomMotorTests
     [InlineData("<MotorData><Motors /></MotorData>", (int)_FS_ENUMS.eFS_ERROR.ErrMissingCustomMotorData, "Missing custom motor data")]
     [InlineData("<MotorData><Motors>", (int)_FS_ENUMS.eFS_ERROR.ErrBadFormedXml, "Input XML is badly formed")]
     [InlineData("", (int)_FS_ENUMS.eFS_ERROR.ErrBadFormedXml, "Input XML is badly formed")]
+    [InlineData(null, (int)_FS_ENUMS.eFS_ERROR.ErrBadFormedXml, "Input XML is badly formed")]
     public void MissingOrBadMotorsGiveTheirErrorResult(string motors, int expectedCode, string message)
     {
         var (code, results) = SelectCustom(motors);

@@ -36,6 +36,21 @@ public class PluginEngineTests
         Assert.True(mains2 > 4.0f);
     }
 
+    // Motor 1003's figures: 89.6 at full load, 90.1 at 3/4 load. At 80% load the efficiency lies
+    // between them; at full load it is the full-load figure.
+    [Theory]
+    [InlineData(4.4f, 89.6f, 90.1f)]
+    [InlineData(5.5f, 89.6f, 89.6f)]
+    public void MotorEfficiencyFromThreeQuarterLoadUpStaysBetweenItsFigures(float shaftPower, float low, float high)
+    {
+        float motorEffy = 0, nominalEffy = 0, controlEffy = 0, mains1 = 0, mains2 = 0;
+
+        new PluginEngine().CalculateMotorAndControlEffy(_FS_ENUMS.eCONTROL_TYPE.CtNone, 1003, shaftPower, 1465, false, false,
+            ref motorEffy, ref nominalEffy, ref controlEffy, ref mains1, ref mains2);
+
+        Assert.InRange(motorEffy, low - 0.001f, high + 0.001f);
+    }
+
     [Fact]
     public void TheTwoMainsPowerMethodsDiffer()
     {
@@ -71,5 +86,10 @@ public class PluginEngineTests
 
         Assert.False(new PluginEngine().GetMotorPhaseAndVoltage("XX9P9999-999-X-9-9-9", ref phase, ref voltage, ref frequency));
         Assert.Equal((7, 8, 9), (phase, voltage, frequency));
+
+        float motorEffy = 7, nominalEffy = 0, controlEffy = 0, mains1 = 0, mains2 = 0;
+        Assert.False(new PluginEngine().CalculateMotorAndControlEffy(_FS_ENUMS.eCONTROL_TYPE.CtNone, 9999, 2.0f, 1400, false, false,
+            ref motorEffy, ref nominalEffy, ref controlEffy, ref mains1, ref mains2));
+        Assert.Equal(7, motorEffy);
     }
 }

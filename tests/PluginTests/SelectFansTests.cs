@@ -38,10 +38,12 @@ public class SelectFansTests
         Assert.True(passed.Count >= 2);
         foreach (XElement result in passed)
         {
-            foreach (string name in new[] { "FanRPM", "FanShaftPower", "FanStaticEfficiency", "MotorRatedPower", "PowerFromMains1" })
+            foreach (string name in new[] { "FanRPM", "FanShaftPower", "FanStaticEfficiency", "MotorRatedPower", "PowerFromMains1", "SyncMotorRPM" })
             {
                 Assert.True(Number(result, name) > 0, name);
             }
+            // The sample's first classification pattern is longer than the fan codes.
+            Assert.Equal("VDI 6022-1", result.Element("TUVClassification").Value);
             Assert.StartsWith("GPEB-", result.Element("FanCode").Value);
             Assert.Equal(8, result.Element("InletSound").Elements().Count());
             Assert.Equal(8, result.Element("OutletSound").Elements().Count());

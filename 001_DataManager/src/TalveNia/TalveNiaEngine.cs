@@ -42,7 +42,7 @@ namespace TalveNia
             InputSelectionData pInputData = new InputSelectionData();
             try
             {
-                pTrans.TransferXMLToInputData((string)strInputs, ref pInputData);
+                nErr = pTrans.TransferXMLToInputData((string)strInputs, ref pInputData);
             }
             catch (Exception)
             {
@@ -180,7 +180,7 @@ namespace TalveNia
 
         private string ConvertInputsToInternalNumbers(string strInputs)
         {
-            return strInputs.Replace(',', '.');
+            return strInputs?.Replace(',', '.');
         }
 
 
