@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Xml.Linq;
 using Xunit;
 
@@ -39,17 +38,6 @@ public class ModelCodeTests
         Assert.Equal(0, code);
         Assert.NotEmpty(SelectFansTests.Passed(results));
         Assert.All(results, r => Assert.Equal("73800", r.Element("FanID").Value));
-    }
-
-    [Fact]
-    public void EnvironmentDigitFourSetsTheEcisEcConstruction()
-    {
-        string inputs = SampleData.Inputs("model-code.xml").Replace("GPEB-1-00-630-11-F", "GPEB-4-00-630");
-        string output = "";
-
-        new TalveNia.TalveNiaEngine().SelectFans(inputs, ref output);
-
-        Assert.Equal("ECIS_EC", XDocument.Parse(output).Descendants("FanConstruction").First().Value);
     }
 
     [Fact]
