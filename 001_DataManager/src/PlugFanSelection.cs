@@ -267,26 +267,26 @@ public class PlugFanSelection
                                             // sides are integers. nReferenceRPM is an int, but
                                             // GetFanRPM is read here as a double, so the ratio is
                                             // fractional.
-                                            double fan_rpm_us_mot_rpm = pFanResult.GetFanRPM() / nReferenceRPM;
+                                            double speedRatio = pFanResult.GetFanRPM() / nReferenceRPM;
                                             // Fifth-order polynomial in the speed ratio, giving a
                                             // mains-power multiplier for this fan-motor pair. At
                                             // full speed (ratio 1) it is the sum of the six
                                             // coefficients.
-                                            double main_coeff = pItem.m_fPowerCoeffA * Math.Pow(fan_rpm_us_mot_rpm, 5) +
-                                                pItem.m_fPowerCoeffB * Math.Pow(fan_rpm_us_mot_rpm, 4) +
-                                                pItem.m_fPowerCoeffC * Math.Pow(fan_rpm_us_mot_rpm, 3) +
-                                                pItem.m_fPowerCoeffD * Math.Pow(fan_rpm_us_mot_rpm, 2) +
-                                                pItem.m_fPowerCoeffE * fan_rpm_us_mot_rpm +
+                                            double mainsPowerFactor = pItem.m_fPowerCoeffA * Math.Pow(speedRatio, 5) +
+                                                pItem.m_fPowerCoeffB * Math.Pow(speedRatio, 4) +
+                                                pItem.m_fPowerCoeffC * Math.Pow(speedRatio, 3) +
+                                                pItem.m_fPowerCoeffD * Math.Pow(speedRatio, 2) +
+                                                pItem.m_fPowerCoeffE * speedRatio +
                                                 pItem.m_fPowerCoeffF;
                                             // For EC fans the multiplier is also divided by motor
                                             // efficiency. 90 % turns 2.0 kW into about 2.22 kW.
-                                            double fan_shaft_power_fan_rpm2 = pFanResult.GetFanShaftPower() * main_coeff / dMotorEfficiency;
+                                            double mainsPower = pFanResult.GetFanShaftPower() * mainsPowerFactor / dMotorEfficiency;
                                             // Same percentage form as fan efficiency: pressure ×
                                             // airflow / 10 over mains power.
-                                            double sel_qtt2 = pFanResult.GetTotalStaticPressure() * pInputData.GetAirflow() / 10.0 / fan_shaft_power_fan_rpm2;
+                                            double fanMotorStaticEfficiency = pFanResult.GetTotalStaticPressure() * pInputData.GetAirflow() / 10.0 / mainsPower;
                                             pFanResult.SetMaxImpellerPwr(pThisFanData.m_MaximumKW);
-                                            pFanResult.SetPowerFromMains1(fan_shaft_power_fan_rpm2);
-                                            pFanResult.SetFanMotorStaticEfficiency(sel_qtt2);
+                                            pFanResult.SetPowerFromMains1(mainsPower);
+                                            pFanResult.SetFanMotorStaticEfficiency(fanMotorStaticEfficiency);
                                             pFanResult.SetFanMotorTotalEfficiency(0.0);
                                         }
                                         else
@@ -1713,18 +1713,18 @@ public class PlugFanSelection
 
                             if (this.m_pDataManager.IsCombinedFanMotorPerf(pInputData.GetFanConstruction()) | bGotCoEffs)
                             {
-                                double fan_rpm_us_mot_rpm = pFanResult.GetFanRPM() / pThisFanData.m_MaximumRPM;
-                                double main_coeff = pItem.m_fPowerCoeffA * Math.Pow(fan_rpm_us_mot_rpm, 5) +
-                                    pItem.m_fPowerCoeffB * Math.Pow(fan_rpm_us_mot_rpm, 4) +
-                                    pItem.m_fPowerCoeffC * Math.Pow(fan_rpm_us_mot_rpm, 3) +
-                                    pItem.m_fPowerCoeffD * Math.Pow(fan_rpm_us_mot_rpm, 2) +
-                                    pItem.m_fPowerCoeffE * fan_rpm_us_mot_rpm +
+                                double speedRatio = pFanResult.GetFanRPM() / pThisFanData.m_MaximumRPM;
+                                double mainsPowerFactor = pItem.m_fPowerCoeffA * Math.Pow(speedRatio, 5) +
+                                    pItem.m_fPowerCoeffB * Math.Pow(speedRatio, 4) +
+                                    pItem.m_fPowerCoeffC * Math.Pow(speedRatio, 3) +
+                                    pItem.m_fPowerCoeffD * Math.Pow(speedRatio, 2) +
+                                    pItem.m_fPowerCoeffE * speedRatio +
                                     pItem.m_fPowerCoeffF;
-                                double fan_shaft_power_fan_rpm2 = pFanResult.GetFanShaftPower() * main_coeff;
-                                double sel_qtt2 = pFanResult.GetTotalStaticPressure() * pInputData.GetAirflow() / 10.0 / fan_shaft_power_fan_rpm2;
+                                double mainsPower = pFanResult.GetFanShaftPower() * mainsPowerFactor;
+                                double fanMotorStaticEfficiency = pFanResult.GetTotalStaticPressure() * pInputData.GetAirflow() / 10.0 / mainsPower;
                                 pFanResult.SetMaxImpellerPwr(pThisFanData.m_MaximumKW);
-                                pFanResult.SetPowerFromMains1(fan_shaft_power_fan_rpm2);
-                                pFanResult.SetFanMotorStaticEfficiency(sel_qtt2);
+                                pFanResult.SetPowerFromMains1(mainsPower);
+                                pFanResult.SetFanMotorStaticEfficiency(fanMotorStaticEfficiency);
                                 pFanResult.SetFanMotorTotalEfficiency(0.0);
                             }
                             else
