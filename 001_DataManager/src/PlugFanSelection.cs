@@ -241,7 +241,7 @@ public class PlugFanSelection
                                         float kwhPerAnnum = 0f;
                                         float fFanShaftPower = (float)pFanResult.GetFanShaftPower();
                                         float fPowerFromMainsReturn = 0;
-                                        float dFanEfficiency2 = 0;
+                                        float dFanEfficiency = 0;
 
                                         m_energyCalcs.DoEnergyCalculation(pSelectionData, pFanResult, this.m_nCustomerID == 999, fMinPowerForEnergyCalculations, customerCountry, ref energyCost, ref kwhPerAnnum);
                                         
@@ -294,21 +294,21 @@ public class PlugFanSelection
                                             // The load fraction is shaft power over rated motor
                                             // power per fan. Example: 3 kW on a 4 kW motor with 1
                                             // fan gives 0.75.
-                                            float fPowerFromMains = fFanShaftPower / selectedMotor.m_Power1 / numFans;
+                                            float fLoadFraction = fFanShaftPower / selectedMotor.m_Power1 / numFans;
                                         
                                             string strPowerType = selectedMotor.m_Poles.ToString();
                                             float[] fPowerFromMainsCoeffs = new float[9];
                                             string strModelType = "CALC_NEW";
                                             bool bCurve1 = true;
 
-                                            float fPowerFraction = fPowerFromMains;
+                                            float fPowerFraction = fLoadFraction;
 
                                             if ((pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECEI_INTERNAL_ROTOR) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.ECI) || (pInputData.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.LARGE_EVO))
                                             {
                                                 // The fraction is scaled by how far the fan runs
                                                 // below motor speed. The 0.042 threshold chooses
                                                 // between the two stored coefficient sets.
-                                                double dPowerFractionOfRPM = pFanResult.GetFanRPM() / selectedMotor.m_RPM1 * fPowerFromMains;
+                                                double dPowerFractionOfRPM = pFanResult.GetFanRPM() / selectedMotor.m_RPM1 * fLoadFraction;
                                                 if (dPowerFractionOfRPM >= 0.042)
                                                 {
                                                     strModelType = "GM_GTE042";
@@ -322,12 +322,12 @@ public class PlugFanSelection
 
                                             this.m_pDataManager.GetPowerFromMainsCoeffs(selectedMotor.m_Power1, strPowerType, strModelType, bCurve1, fPowerFromMainsCoeffs);
 
-                                            m_energyCalcs.CalculatePowerFromMainsQuavevel2011(pInputData.GetControl(), kwhPerAnnum, selectedMotor.m_Efficiency4_4, fFanShaftPower, fPowerFraction, fPowerFromMainsCoeffs, ref fPowerFromMainsReturn, ref dFanEfficiency2);
+                                            m_energyCalcs.CalculatePowerFromMainsQuavevel2011(pInputData.GetControl(), kwhPerAnnum, selectedMotor.m_Efficiency4_4, fFanShaftPower, fPowerFraction, fPowerFromMainsCoeffs, ref fPowerFromMainsReturn, ref dFanEfficiency);
 
                                             // Below the part-load limit, mains power from the
                                             // correlation is not stored, unless linked motors are
                                             // in use.
-                                            if (fPowerFromMains >= fMinPowerForEnergyCalculations | bUsingLinkedMotors)
+                                            if (fLoadFraction >= fMinPowerForEnergyCalculations | bUsingLinkedMotors)
                                             {
                                                 pFanResult.SetPowerFromMains1(fPowerFromMainsReturn);
                                             }
@@ -338,14 +338,14 @@ public class PlugFanSelection
 
                                         m_energyCalcs.DoSFPCalculation(pSelectionData, pFanResult);
 
-                                        FanMotorLinkDataItem localLinkedData6 = null;
+                                        FanMotorLinkDataItem linkedFanData = null;
                                         if (bUsingLinkedMotors)
                                         {
-                                            localLinkedData6 = new FanMotorLinkDataItem();
+                                            linkedFanData = new FanMotorLinkDataItem();
                                             if (fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz || fanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN)
                                             {
                                                 string strLinkedFanCode = GenerateFanCode(pInputData, pFanResult, pThisFanData, pThisFanData.m_strFanCode);
-                                                this.m_pDataManager.GetLinkedFanData(pThisFanData.m_strFanCode, pFanResult.GetMotorCode(), localLinkedData6);
+                                                this.m_pDataManager.GetLinkedFanData(pThisFanData.m_strFanCode, pFanResult.GetMotorCode(), linkedFanData);
                                                 // For AC plug and evolution fans the combined code
                                                 // is fan code plus motor code. For other builds the
                                                 // linked table's combined code is used instead.
@@ -356,11 +356,11 @@ public class PlugFanSelection
                                             {
                                                 // The lookup tries the motor database code first and
                                                 // falls back to the motor code.
-                                                if (!this.m_pDataManager.GetLinkedFanData(pThisFanData.m_strFanCode, pFanResult.GetMotorDBCode(), localLinkedData6))
+                                                if (!this.m_pDataManager.GetLinkedFanData(pThisFanData.m_strFanCode, pFanResult.GetMotorDBCode(), linkedFanData))
                                                 {
-                                                    this.m_pDataManager.GetLinkedFanData(pThisFanData.m_strFanCode, pFanResult.GetMotorCode(), localLinkedData6);
+                                                    this.m_pDataManager.GetLinkedFanData(pThisFanData.m_strFanCode, pFanResult.GetMotorCode(), linkedFanData);
                                                 }
-                                                string strLinkedFanCode = GenerateFanCode(pInputData, pFanResult, pThisFanData, localLinkedData6.m_strFanMotorCode);
+                                                string strLinkedFanCode = GenerateFanCode(pInputData, pFanResult, pThisFanData, linkedFanData.m_strFanMotorCode);
                                                 pFanResult.SetCombinedFanMotorCode(strLinkedFanCode);
                                                 pFanResult.SetFanCode(strLinkedFanCode);
                                             }
@@ -384,10 +384,9 @@ public class PlugFanSelection
                                         pFanResult.SetLength(0);
                                        
                                         pFanResult.SetDataVersion(this.m_strDataVersion);
-                                        _FS_ENUMS.eFAN_CONSTRUCTION tMotorType = pInputData.GetFanConstruction();
                                         // Combined fan-motor builds report no separate shaft power
                                         // or IEC range.
-                                        if (this.m_pDataManager.IsCombinedFanMotorPerf(tMotorType))
+                                        if (this.m_pDataManager.IsCombinedFanMotorPerf(pInputData.GetFanConstruction()))
                                         {
                                             pFanResult.SetFanShaftPower(0.0);
                                             pFanResult.SetFanMinIEC(0.0);
@@ -417,17 +416,17 @@ public class PlugFanSelection
                                         {
                                             pFanResult.SetFMEGMinNextValue(nNextFmeg);
                                             pFanResult.SetFMEGMinCurrValue(nFmegValue);
-                                            if (bUsingLinkedMotors && localLinkedData6 != null)
+                                            if (bUsingLinkedMotors && linkedFanData != null)
                                             {
-                                                pFanResult.SetFMEGValue(localLinkedData6.m_nFMEG);
-                                                pFanResult.SetInstallationCategory(localLinkedData6.m_strInstallationCategory);
+                                                pFanResult.SetFMEGValue(linkedFanData.m_nFMEG);
+                                                pFanResult.SetInstallationCategory(linkedFanData.m_strInstallationCategory);
                                                 string pressureType = "static";
-                                                if (localLinkedData6.m_nEfficiencyCategory == 2)
+                                                if (linkedFanData.m_nEfficiencyCategory == 2)
                                                 {
                                                     pressureType = "total";
                                                 }
                                                 pFanResult.SetFMEGPressureType(pressureType);
-                                                if (localLinkedData6.m_nVSD == 2)
+                                                if (linkedFanData.m_nVSD == 2)
                                                 {
                                                     pFanResult.SetVSDFlag("No");
                                                 }
@@ -435,20 +434,20 @@ public class PlugFanSelection
                                                 {
                                                     pFanResult.SetVSDFlag("Yes");
                                                 }
-                                                pFanResult.SetPeakAirflowForFMEGcalc(localLinkedData6.m_fAirflow);
-                                                pFanResult.SetPeakMainsPowerForFMEGcalc(localLinkedData6.m_fPower);
-                                                pFanResult.SetPeakNetaForFMEGcalc(localLinkedData6.m_fMaxNeta);
-                                                pFanResult.SetPeakPressureForFMEGcalc(localLinkedData6.m_fPressure);
-                                                pFanResult.SetPeakRPMForFMEGcalc(localLinkedData6.m_nRPM);
-                                                if (localLinkedData6.m_fAirflow > 0f)
+                                                pFanResult.SetPeakAirflowForFMEGcalc(linkedFanData.m_fAirflow);
+                                                pFanResult.SetPeakMainsPowerForFMEGcalc(linkedFanData.m_fPower);
+                                                pFanResult.SetPeakNetaForFMEGcalc(linkedFanData.m_fMaxNeta);
+                                                pFanResult.SetPeakPressureForFMEGcalc(linkedFanData.m_fPressure);
+                                                pFanResult.SetPeakRPMForFMEGcalc(linkedFanData.m_nRPM);
+                                                if (linkedFanData.m_fAirflow > 0f)
                                                 {
-                                                    pFanResult.SetPeakSFPForFMEGcalc(localLinkedData6.m_fPower / localLinkedData6.m_fAirflow);
+                                                    pFanResult.SetPeakSFPForFMEGcalc(linkedFanData.m_fPower / linkedFanData.m_fAirflow);
                                                 }
-                                                // localLinkedData6 cannot be null inside this
+                                                // linkedFanData cannot be null inside this
                                                 // branch, so it is always disposed here.
-                                                if (localLinkedData6 != null)
+                                                if (linkedFanData != null)
                                                 {
-                                                    localLinkedData6.Dispose();
+                                                    linkedFanData.Dispose();
                                                 }
                                             }
                                             else
@@ -1706,7 +1705,7 @@ public class PlugFanSelection
                             float dFanEfficiency = 0f;
                             m_energyCalcs.DoEnergyCalculation(pSelectionData, pFanResult, this.m_nCustomerID == 999, fMinPowerForEnergyCalculations, customerCountry, ref energyCost, ref kwhPerAnnum);
                             MotorPerfItem pSelectedMotor = pFanResult.GetSelectedMotor();
-                            float selectedKW = fFanShaftPower / pSelectedMotor.m_Power1;
+                            float loadFraction = fFanShaftPower / pSelectedMotor.m_Power1;
                             ECoEffsItem pItem = new ECoEffsItem();
 
                             bool bGotCoEffs = this.m_pDataManager.GetPowerVoltageCoEffs(pThisFanData.m_FanID, pFanResult.GetSelectedMotor().m_Frequency, pFanResult.GetSelectedMotor().m_Power1, pFanResult.GetSelectedMotor().m_Poles, ref pItem);
@@ -1736,8 +1735,8 @@ public class PlugFanSelection
 
                                 this.m_pDataManager.GetPowerFromMainsCoeffs(pSelectedMotor.m_Power1, strPowerType, strModelType, bCurve1, fPowerFromMainsCoeffs);
                                  
-                                m_energyCalcs.CalculatePowerFromMainsQuavevel2011(pInputData.GetControl(), kwhPerAnnum, pSelectedMotor.m_Efficiency4_4, fFanShaftPower, selectedKW, fPowerFromMainsCoeffs, ref powerFromMains, ref dFanEfficiency);
-                                if (selectedKW >= fMinPowerForEnergyCalculations)
+                                m_energyCalcs.CalculatePowerFromMainsQuavevel2011(pInputData.GetControl(), kwhPerAnnum, pSelectedMotor.m_Efficiency4_4, fFanShaftPower, loadFraction, fPowerFromMainsCoeffs, ref powerFromMains, ref dFanEfficiency);
+                                if (loadFraction >= fMinPowerForEnergyCalculations)
                                 {
                                     pFanResult.SetPowerFromMains1(powerFromMains);
                                 }
