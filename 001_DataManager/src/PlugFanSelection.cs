@@ -588,16 +588,16 @@ public class PlugFanSelection
             {
                 int tAhuHeight = pInputs.GetAhuHeight();
                 int tAhuWidth = pInputs.GetAhuWidth();
-                int cssEFanQty = CheckAHUCasingSize(lFanType, pInputs.GetConnectionMethod(), pThisFanData.m_nSize, pArrangement, tAhuWidth, tAhuHeight);
+                int casingSizeCheck = CheckAHUCasingSize(lFanType, pInputs.GetConnectionMethod(), pThisFanData.m_nSize, pArrangement, tAhuWidth, tAhuHeight);
                 // 2 means the casing is below the minimum size and the selection stops. 1 means it
                 // is below the recommended size and only a warning is added.
-                if (cssEFanQty == 2)
+                if (casingSizeCheck == 2)
                 {
                     eReturn = _FS_ENUMS.eFS_ERROR.ErrAhuCasingTooSmallForFan;
                     pFanResult.SetSuccessFlag(eReturn);
                     return eReturn;
                 }
-                else if (cssEFanQty == 1)
+                else if (casingSizeCheck == 1)
                 {
                     pFanResult.AddWarning(9);
                 }
@@ -610,8 +610,8 @@ public class PlugFanSelection
             {
                 // The returned ratio is clearance over twice the diameter. Under 0.2 the casing is
                 // treated as too small for this fan.
-                double dTmpV = this.CalculateRALPressureLosses(pSelectionData, pThisFanData, pFanResult);
-                if (dTmpV < 0.2)
+                double clearanceRatio = this.CalculateRALPressureLosses(pSelectionData, pThisFanData, pFanResult);
+                if (clearanceRatio < 0.2)
                 {
                     eReturn = _FS_ENUMS.eFS_ERROR.ErrAhuCasingTooSmallForFan;
                     pFanResult.SetSuccessFlag(eReturn);
@@ -708,7 +708,7 @@ public class PlugFanSelection
 
         // The system resistance is the k-factor p/q². Example: 500 Pa at 2 m³/s gives 125. It is
         // compared with the k-factors of the two limit points.
-        double minKFactorPressure = systemfullPresssure / airFlowSquared;
+        double systemKFactor = systemfullPresssure / airFlowSquared;
 
         if (fPressureMin != 0.0f && fAirflowMin != 0.0f)
         {
@@ -716,7 +716,7 @@ public class PlugFanSelection
             // A system parabola steeper than the low-airflow limit point lies outside the usable
             // area on that side. The error is set here but the method carries on to the later
             // checks.
-            if ((minKFactorPressure - pressureLimitsMin) > 0.0)
+            if ((systemKFactor - pressureLimitsMin) > 0.0)
             {
                 eReturn = _FS_ENUMS.eFS_ERROR.POINT_INSIDE_LIMITS;
                 pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
@@ -729,7 +729,7 @@ public class PlugFanSelection
             
             // A system parabola flatter than the high-airflow limit point lies past that side.
             // When both tests fail, this error overwrites the first.
-            if ((minKFactorPressure - pressureLimitsMax) < 0.0)
+            if ((systemKFactor - pressureLimitsMax) < 0.0)
             {
                 eReturn = _FS_ENUMS.eFS_ERROR.POINT_OUTSIDE_LIMITS_ANY_MOTOR;
                 pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
@@ -761,28 +761,28 @@ public class PlugFanSelection
                 // Speed correction applies only to the EB and EV impellers, and never to PM fans.
                 bool bApplySpeedCorrection = (pThisFanData.m_strImpeller == "EB" || pThisFanData.m_strImpeller == "EV") && lFanType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz && lFanType != (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded;
                 double dRpmCorrection = 1.0;
-                float fSoundPerformanceScaleFactor = 0f;
+                float fCorrectedRPM = 0f;
 
                 if (bApplySpeedCorrection)
                 {
-                    fSoundPerformanceScaleFactor = (float)calcRoutines.CalculateNCorrection(impDia, fanRPM, ref dRpmCorrection);
+                    fCorrectedRPM = (float)calcRoutines.CalculateNCorrection(impDia, fanRPM, ref dRpmCorrection);
                 }
                 // A stored speed correction other than 1 replaces the corrected speed with rpm ×
                 // factor. ATEX builds add a further 0.3 %.
                 if (pThisFanData.m_fSpeedCorrection != 1.0f && pThisFanData.m_fSpeedCorrection > 0)
                 {
-                    fSoundPerformanceScaleFactor = (float)(fanRPM * pThisFanData.m_fSpeedCorrection);
+                    fCorrectedRPM = (float)(fanRPM * pThisFanData.m_fSpeedCorrection);
                     bApplySpeedCorrection = true;
                     if (pInputs.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                     {
-                        fSoundPerformanceScaleFactor *= 1.003f;
+                        fCorrectedRPM *= 1.003f;
                     }
                 }
                 if (lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorz || lFanType == (int)_FS_ENUMS.eFAN_CONSTRUCTION.FcPmPlugHorzFcIncluded)
                 {
                     if (pThisFanData.m_fSpeedCorrection == 1.0f)
                     {
-                        fSoundPerformanceScaleFactor = (float)fanRPM;
+                        fCorrectedRPM = (float)fanRPM;
                     }
                 }
                 if (pThisFanData.m_fSpeedCorrection != 1.0f)
@@ -790,32 +790,32 @@ public class PlugFanSelection
                     // The cube law rescales power to the corrected speed. A ratio of 1.1
                     // multiplies power by 1.331. When PM fans have a factor of 1 this line is
                     // skipped, and the ratio would be 1 anyway.
-                    fanMaxPower = fanMaxPower * Math.Pow(fSoundPerformanceScaleFactor / fanRPM, 3);
+                    fanMaxPower = fanMaxPower * Math.Pow(fCorrectedRPM / fanRPM, 3);
                 }
                 
                 fFanMaxRPM = pThisFanData.m_MaximumRPM;
                 minRPM = pThisFanData.m_MinimumRPM;
-                double fanPow = 0;
+                double fanStaticEfficiency = 0;
                 double totalEfficiency = 0;
 
                 ECoEffsItem pItem = new ECoEffsItem();
                 bool bGotCoEffs = m_pDataManager.GetPowerVoltageCoEffs(pThisFanData.m_FanID, pFanResult.GetSelectedMotor().m_Frequency, pFanResult.GetSelectedMotor().m_Power1, pFanResult.GetSelectedMotor().m_Poles, ref pItem);
 
                 // Fans with combined fan-motor data or voltage coefficients skip the speed and
-                // power window checks here. fanPow then stays 0.
+                // power window checks here. fanStaticEfficiency then stays 0.
                 if (!(this.m_pDataManager.IsCombinedFanMotorPerf((_FS_ENUMS.eFAN_CONSTRUCTION)lFanType) | bGotCoEffs))
                 {
                     // The result is a percentage. Example: 500 Pa × 2 m³/s / 10 = 100, and over
                     // 1.25 kW that gives 80.
-                    fanPow = dPressure * airFlow / 10.0 / fanMaxPower;
-                    float fFanMaxRpm2 = fFanMaxRPM;
+                    fanStaticEfficiency = dPressure * airFlow / 10.0 / fanMaxPower;
+                    float fCorrectedMaxRPM = fFanMaxRPM;
                     if (fFanMaxRPM > testRPM)
                     {
                         // The maximum speed is only widened by the correction factor when the
                         // rated maximum is above the test speed.
-                        fFanMaxRpm2 = fFanMaxRPM * (float)dRpmCorrection;
+                        fCorrectedMaxRPM = fFanMaxRPM * (float)dRpmCorrection;
                     }
-                    if (fanRPM > (double)fFanMaxRpm2)
+                    if (fanRPM > (double)fCorrectedMaxRPM)
                     {
                         eReturn = _FS_ENUMS.eFS_ERROR.ErrMaxRpmExceededForFan;
                         String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
@@ -855,12 +855,12 @@ public class PlugFanSelection
                         }
                     }
                 }
-                double dFanMaxCurveEfficiency2 = 0.0;
-                pFanResult.SetFanStaticEfficiency(fanPow);
+                double dFanMaxCurveEfficiency = 0.0;
+                pFanResult.SetFanStaticEfficiency(fanStaticEfficiency);
                 pFanResult.SetFanTotalEfficiency(0.0);
                 pFanResult.SetFanMotorStaticEfficiency(totalEfficiency);
                 pFanResult.SetFanMotorTotalEfficiency(0.0);
-                pFanResult.SetMaxFanEfficiency(dFanMaxCurveEfficiency2);
+                pFanResult.SetMaxFanEfficiency(dFanMaxCurveEfficiency);
                 if (_FS_ENUMS.eFS_ERROR.ErrOk == eReturn)
                 {
                     int nCurveDataCount = fanCurveData.Count;
@@ -875,9 +875,9 @@ public class PlugFanSelection
                         airflow[i] = fFanCurveAirflow;
                         float fFanCurveSound = pCurveData.m_Sound;
                         sound[i] = fFanCurveSound;
-                        if (pCurveData.m_Efficiency > dFanMaxCurveEfficiency2)
+                        if (pCurveData.m_Efficiency > dFanMaxCurveEfficiency)
                         {
-                            dFanMaxCurveEfficiency2 = pCurveData.m_Efficiency;
+                            dFanMaxCurveEfficiency = pCurveData.m_Efficiency;
                         }
                     }
                     double[] airflowNew = new double[nCurveDataCount];
@@ -887,7 +887,7 @@ public class PlugFanSelection
                     {
                         // From here on, fanRPM holds the corrected speed. The sound scaling, the
                         // max and min speed checks, and the stored fan speed all use it.
-                        fanRPM = fSoundPerformanceScaleFactor;
+                        fanRPM = fCorrectedRPM;
                     }
 
                     for (int i = 0; i < nCurveDataCount; i++)
@@ -925,11 +925,11 @@ public class PlugFanSelection
                     soundNew = null;
                     // The sound power is corrected for air density with the same ratio used in the
                     // pressures.
-                    double dSoundPowerReturn2 = m_calcRoutines.DensityCorrections((float)fSoundPower, (float)adr, 0);
+                    double dSoundPowerReturn = m_calcRoutines.DensityCorrections((float)fSoundPower, (float)adr, 0);
 
-                    pFanResult.SetTotalSoundPower(dSoundPowerReturn2);
+                    pFanResult.SetTotalSoundPower(dSoundPowerReturn);
                     pFanResult.SetFanRPM(fanRPM);
-                    pFanResult.SetMaxFanEfficiency(dFanMaxCurveEfficiency2);
+                    pFanResult.SetMaxFanEfficiency(dFanMaxCurveEfficiency);
                     airflowNew = null;
                     airflow = null;
                     soundData = null;
@@ -951,8 +951,8 @@ public class PlugFanSelection
             pFanResult.SetCalcDensity(pInputs.GetAirDensity());
             // The measured pressure is (airflow × cone k / fans)². Example: 4 m³/s, k 50 and 2
             // fans give 100² = 10000.
-            float dAirflowSensorMeasPd2 = (float)(airFlow * pThisFanData.m_fConeKFactor / nFanQuantity) * (float)(airFlow * pThisFanData.m_fConeKFactor / nFanQuantity);
-            pFanResult.SetAirflowSensorMeasuredPD(dAirflowSensorMeasPd2);
+            float fAirflowSensorMeasPd = (float)(airFlow * pThisFanData.m_fConeKFactor / nFanQuantity) * (float)(airFlow * pThisFanData.m_fConeKFactor / nFanQuantity);
+            pFanResult.SetAirflowSensorMeasuredPD(fAirflowSensorMeasPd);
             pFanResult.SetAirflowSensorKFactor(pThisFanData.m_fConeKFactor);
         }
         else
