@@ -2450,36 +2450,36 @@ public class PlugFanSelection
         float fMaxEffyPower = 0f;
         float fMaxEffyEfficiency = 0f;
         this.GetOperationAtMaxEffy(rFanCurveData, ref fMaxEffyPressue, ref fMaxEffyAirflow, ref fMaxEffyPower, ref fMaxEffyEfficiency);
-        float fLocalPLimitsMin = pFanPerfItem.m_qLimMin;
-        float fLocalPLimitsMax = pFanPerfItem.m_qLimMax;
+        float fAirflowLimitMin = pFanPerfItem.m_qLimMin;
+        float fAirflowLimitMax = pFanPerfItem.m_qLimMax;
 
-        if (fLocalPLimitsMin == 9999f || fLocalPLimitsMax == 9999f)
+        if (fAirflowLimitMin == 9999f || fAirflowLimitMax == 9999f)
         {
             float pPUnusedMin = 0f;
             float pPUnusedMax = 0f;
-            this.GetFanLimits(rFanCurveData, ref pPUnusedMin, ref pPUnusedMax, ref fLocalPLimitsMin, ref fLocalPLimitsMax);
+            this.GetFanLimits(rFanCurveData, ref pPUnusedMin, ref pPUnusedMax, ref fAirflowLimitMin, ref fAirflowLimitMax);
         }
         // The sweep uses 100 equal steps over the airflow limits, worked out before those limits
         // are scaled to maximum speed.
-        double dPointSeperation = (fLocalPLimitsMax - fLocalPLimitsMin) / numTestPoints;
+        double dPointSeperation = (fAirflowLimitMax - fAirflowLimitMin) / numTestPoints;
         // k-factor of the best-efficiency point, used to place each test point.
-        double numerator = (double)fMaxEffyPressue / Math.Pow((double)fMaxEffyAirflow, 2.0);
-        CFMEGCalculation filterConfig = new CFMEGCalculation();
+        double maxEffyKFactor = (double)fMaxEffyPressue / Math.Pow((double)fMaxEffyAirflow, 2.0);
+        CFMEGCalculation fmegCalc = new CFMEGCalculation();
 
         // Airflow limits are moved to maximum speed by the fan law: 1.5 at test speed 1000 becomes
         // 2.25 at 1500.
-        fLocalPLimitsMin = pFanPerfItem.m_MaximumRPM / pFanPerfItem.m_TestRPM * fLocalPLimitsMin;
-        fLocalPLimitsMax = pFanPerfItem.m_MaximumRPM / pFanPerfItem.m_TestRPM * fLocalPLimitsMax;
+        fAirflowLimitMin = pFanPerfItem.m_MaximumRPM / pFanPerfItem.m_TestRPM * fAirflowLimitMin;
+        fAirflowLimitMax = pFanPerfItem.m_MaximumRPM / pFanPerfItem.m_TestRPM * fAirflowLimitMax;
 
         bool usingLinkedMotors = false;
 
         // Operating points are tried from low to high airflow until one full selection succeeds.
         // Each try overwrites the input airflow and pressure and the passed result.
-        for (double dAirflow = (double)fLocalPLimitsMin; dAirflow < fLocalPLimitsMax && fanResultOkToTest; dAirflow = dAirflow + dPointSeperation)
+        for (double dAirflow = (double)fAirflowLimitMin; dAirflow < fAirflowLimitMax && fanResultOkToTest; dAirflow = dAirflow + dPointSeperation)
         {
             float fActualCurveAirflow = 0f;
             float fActualCurvePressure = 0f;
-            filterConfig.GetNextOperatingPoint((float)dAirflow, (float)dAirflow, (float)numerator, ref fActualCurveAirflow, ref fActualCurvePressure);
+            fmegCalc.GetNextOperatingPoint((float)dAirflow, (float)dAirflow, (float)maxEffyKFactor, ref fActualCurveAirflow, ref fActualCurvePressure);
             pInputData.SetAirflow(fActualCurveAirflow);
             pInputData.SetStaticPressure(fActualCurvePressure);
             _FS_ENUMS.eFS_ERROR nFanCalcError = this.CalculateSingleFan(pSelData, pFanPerfItem, pThisFanResult, usingLinkedMotors, null);
@@ -2491,11 +2491,11 @@ public class PlugFanSelection
         }
         // Second pass from half the low limit up to it, for combinations that only work at low
         // airflow.
-        for (double i = (double)(fLocalPLimitsMin / 2f); i < fLocalPLimitsMin && fanResultOkToTest; i = i + dPointSeperation)
+        for (double i = (double)(fAirflowLimitMin / 2f); i < fAirflowLimitMin && fanResultOkToTest; i = i + dPointSeperation)
         {
             float fActualCurveAirflow = 0f;
             float fActualCurvePressure = 0f;
-            filterConfig.GetNextOperatingPoint((float)i, (float)i, (float)numerator, ref fActualCurveAirflow, ref fActualCurvePressure);
+            fmegCalc.GetNextOperatingPoint((float)i, (float)i, (float)maxEffyKFactor, ref fActualCurveAirflow, ref fActualCurvePressure);
             pInputData.SetAirflow(fActualCurveAirflow);
             pInputData.SetStaticPressure(fActualCurvePressure);
             _FS_ENUMS.eFS_ERROR nFanCalcError = this.CalculateSingleFan(pSelData, pFanPerfItem, pThisFanResult, usingLinkedMotors, null);
