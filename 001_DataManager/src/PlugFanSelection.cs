@@ -1064,7 +1064,7 @@ public class PlugFanSelection
             numFans = pArrangement.m_NumberOfFans;
         }
 
-        float fImpellerDia = (float)pThisFanData.m_ImpellerDiameter;
+        float fImpellerDia = pThisFanData.m_ImpellerDiameter;
         pFanResult.SetImpellerDiameter(fImpellerDia);
 
         double dBladeArea = fImpellerDia * fImpellerDia * (double)numFans;
@@ -1422,7 +1422,7 @@ public class PlugFanSelection
                                         pLocalInputData.Duplicate(pInputData);
                                         ResultSelectionData pLocalFanResult = pLocalSelectionData.CreateNewResult();
                                         pLocalFanResult.SetMaxFanRPMSpeed((int)pThisFanData.m_MaximumRPM);
-                                        pLocalFanResult.SetFanID((int)pThisFanData.m_FanID);
+                                        pLocalFanResult.SetFanID(pThisFanData.m_FanID);
                                         List<ResultSelectionData> pMotorSolutionSet = new List<ResultSelectionData>();
                                         pMotorSolutionSet.Add(pLocalFanResult);
                                         float fMaxFanPowerReturn = 0f;
@@ -1465,7 +1465,7 @@ public class PlugFanSelection
                                                 // code is written at most once across all loops.
                                                 if (this.IsUnique(modelCode, vsUniqueList))
                                                 {
-                                                    int fanID = (int)pThisFanData.m_FanID;
+                                                    int fanID = pThisFanData.m_FanID;
                                                     List<FanCurveDataItem> vFanCurveData = new List<FanCurveDataItem>();
                                                     this.m_pDataManager.GetFanCurveData(vFanCurveData, fanID, 1);
                                                     pLocalInputData.SetUserSpecFanID(fanID);
@@ -1512,7 +1512,7 @@ public class PlugFanSelection
                                                             string fanCode2Part8 = pThisFanResult.GetIECSize().ToString();
 
                                                             modelCode = string.Format("{0};{1}{2};{3};{4};{5};{6};{7};{8};{9};{10};{11};{12};{13};{14};{15};{16};{17};{18};{19};{20};{21};{22};{23};{24};{25}", new object[] { nCount++, sFanCode, sMotorCode, sFanCode, sMotorCode, tEnvironType, tType, tControlIdx, tHubIdx, tThermisIdx, fanCode1Part1, fanCode1Part2, fanCode1Part3, fanCode1Part4, fanCode1Part6, fanCode2Part1, fanCode2Part2 , fanCode2Part3, fanCode2Part4, fanCode2Part5, fanCode2Part6, fanCode2Part8, fanCode2Part7, fanCode1Part5, pThisFanResult.GetFanID(), pThisFanResult.GetMotorID() });
-                                                            double dTotalWeight = (double)pThisFanResult.GetFanWeights() + pThisFanResult.GetMotorWeight();
+                                                            double dTotalWeight = pThisFanResult.GetFanWeights() + pThisFanResult.GetMotorWeight();
                                                             strHeader = string.Format(";{0:0.#};{1:0.#};{2:0.#};{3:0.##};{4:0.#};{5:0.##};{6:0.##};{7};{8:0.#};{9};{10};{11:0.##};{12:0.#};{13};{14:0.0};{15};{16}\n", new object[] { dTotalWeight, pThisFanResult.GetFanWeights(), pThisFanResult.GetMotorWeight(), pThisFanResult.GetPeakAirflowForFMEGcalc(), pThisFanResult.GetPeakPressureForFMEGcalc(), pThisFanResult.GetPeakSFPForFMEGcalc(), pThisFanResult.GetPeakMainsPowerForFMEGcalc(), pThisFanResult.GetPeakRPMForFMEGcalc(), pThisFanResult.GetPeakNetaForFMEGcalc(), pThisFanResult.GetFMEGValue(), pThisFanResult.GetFMEGMinCurrValue(), pThisFanResult.GetAirflowSensorKFactor(), pThisFanResult.GetMaxHzAtStandardDensity(), pThisFanResult.GetVSDFlag(), pThisFanData.m_MaximumRPM, pThisFanResult.GetTempFanLabel(), pThisFanResult.GetMaxFanRPMSpeed() });
                                                             vsResults.Add(modelCode + strHeader);
                                                         }
@@ -1576,7 +1576,7 @@ public class PlugFanSelection
             FanPerfItem fan = m_pDataManager.GetFanPerfFromFanCode(strFanCode, adwCustomerFanIDs);
             if (fan != null)
             {
-                nReturnFanID = (int)fan.m_FanID;
+                nReturnFanID = fan.m_FanID;
             }
         }
         else if (strModelCode.Length >= 13)
@@ -1841,7 +1841,7 @@ public class PlugFanSelection
         {
             // A full model code bypasses every construction and size filter. m_strFanSize is still
             // set, because GenerateFanCode reads it.
-            m_strFanSize = String.Format("{0:000}", (int)(nLocalWheelDiameter / 10));
+            m_strFanSize = String.Format("{0:000}", nLocalWheelDiameter / 10);
             return true;
         }
 
@@ -1851,7 +1851,7 @@ public class PlugFanSelection
         }
         // The nominal diameter becomes millimetres with a small round-up: 0.63 gives 630. This is
         // compared against the user's size bounds.
-        int nLocalWheelNomDiameter = (int)((double)(fLocalWheelNomDiameter + 0.0001) * 1000.0);
+        int nLocalWheelNomDiameter = (int)((fLocalWheelNomDiameter + 0.0001) * 1000.0);
         // A zero bound means no limit on that side.
         if (nLocalWheelNomDiameter > nMaxFanSize && nMaxFanSize != 0)
         {
@@ -1865,7 +1865,7 @@ public class PlugFanSelection
         {
             // m_strFanSize is a side effect that the code generators and GetAtexFanCode use. This
             // method must run for the same fan before they do.
-            m_strFanSize = String.Format("{0:000}", (int)(nLocalWheelDiameter / 10));
+            m_strFanSize = String.Format("{0:000}", nLocalWheelDiameter / 10);
         }
 
         return bShouldRun;
@@ -2434,7 +2434,7 @@ public class PlugFanSelection
         bool fanMotorComboTested = false;
         bool fanResultOkToTest = true;
         double numTestPoints = 100.0;
-        int nFanID = (int)pFanPerfItem.m_FanID;
+        int nFanID = pFanPerfItem.m_FanID;
 
         // The user-specified fan and motor IDs are pinned so that each trial evaluates only this
         // combination.
@@ -2594,14 +2594,14 @@ public class PlugFanSelection
 
     private void TransferSoundValues(SoundCorrectionFactorsItem pSoundVals, float[] result)
     {
-        result[0] = (float)pSoundVals.m_Octave1;
-        result[1] = (float)pSoundVals.m_Octave2;
-        result[2] = (float)pSoundVals.m_Octave3;
-        result[3] = (float)pSoundVals.m_Octave4;
-        result[4] = (float)pSoundVals.m_Octave5;
-        result[5] = (float)pSoundVals.m_Octave6;
-        result[6] = (float)pSoundVals.m_Octave7;
-        result[7] = (float)pSoundVals.m_Octave8;
+        result[0] = pSoundVals.m_Octave1;
+        result[1] = pSoundVals.m_Octave2;
+        result[2] = pSoundVals.m_Octave3;
+        result[3] = pSoundVals.m_Octave4;
+        result[4] = pSoundVals.m_Octave5;
+        result[5] = pSoundVals.m_Octave6;
+        result[6] = pSoundVals.m_Octave7;
+        result[7] = pSoundVals.m_Octave8;
     }
 
     private _FS_ENUMS.eFS_ERROR CheckInputs(InputSelectionData pInputSelectionData)
