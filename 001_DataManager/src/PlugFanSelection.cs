@@ -1205,36 +1205,36 @@ public class PlugFanSelection
                 // and 1030.
                 if ((double)rpm < (double)minRPM * 1.03 && (double)rpm > (double)minRPM)
                 {
-                    float[] tAhuSoundData = new float[8];
+                    float[] neighbourBandSound = new float[8];
                     for (int i = 0; i < 8; i++)
                     {
-                        tAhuSoundData[i] = 0f;
+                        neighbourBandSound[i] = 0f;
                     }
                     // The blend happens only if the neighbouring band has the same sound point.
                     // Otherwise the band's own values stand.
-                    if (this.GetSoundDataForSoundPoint(rSoundData, soundPoint, (double)minRPM * 0.97, tAhuSoundData))
+                    if (this.GetSoundDataForSoundPoint(rSoundData, soundPoint, (double)minRPM * 0.97, neighbourBandSound))
                     {
                         for (int i = 0; i < 8; i++)
                         {
                             double tFanSound = (double)sInputToInterpolateByRpm[i];
-                            double tCorrectedValue = calcRoutines.Interpolate(rpm, (double)minRPM * 0.97, (double)minRPM * 1.03, tAhuSoundData[i], tFanSound);
+                            double tCorrectedValue = calcRoutines.Interpolate(rpm, (double)minRPM * 0.97, (double)minRPM * 1.03, neighbourBandSound[i], tFanSound);
                             sInputToInterpolateByRpm[i] = (float)tCorrectedValue;
                         }
                     }
                 }
                 else if ((double)rpm < (double)maxRPM && (double)rpm > (double)maxRPM * 0.97)
                 {
-                    float[] tAhuSoundData = new float[8];
+                    float[] neighbourBandSound = new float[8];
                     for (int i = 0; i < 8; i++)
                     {
-                        tAhuSoundData[i] = 0f;
+                        neighbourBandSound[i] = 0f;
                     }
-                    if (this.GetSoundDataForSoundPoint(rSoundData, soundPoint, (double)maxRPM * 1.03, tAhuSoundData))
+                    if (this.GetSoundDataForSoundPoint(rSoundData, soundPoint, (double)maxRPM * 1.03, neighbourBandSound))
                     {
                         for (int i = 0; i < 8; i++)
                         {
                             double tFanSound = (double)sInputToInterpolateByRpm[i];
-                            double tCorrectedValue = calcRoutines.Interpolate(rpm, (double)maxRPM * 0.97, (double)maxRPM * 1.03, tFanSound, tAhuSoundData[i]);
+                            double tCorrectedValue = calcRoutines.Interpolate(rpm, (double)maxRPM * 0.97, (double)maxRPM * 1.03, tFanSound, neighbourBandSound[i]);
                             sInputToInterpolateByRpm[i] = (float)tCorrectedValue;
                         }
                     }
@@ -3250,7 +3250,7 @@ public class PlugFanSelection
 
         MOTOR_GROUP motorGroup = this.m_pDataManager.GetMotorGroup(pInputData.GetFanConstruction());
         ResultSelectionData pCurrResult = null;
-        float fPrevMinSFP = 2.1474836E+09f;
+        float fMinPowerRatio = 2.1474836E+09f;
         int currentEFanSize = 0;
         int currentFanQty = 0;
 
@@ -3276,7 +3276,7 @@ public class PlugFanSelection
                         pCurrResult = pThisFanResult;
                         // For EC and PM motor groups the ratio is stored but never compared. The
                         // first successful result of each size is the one that ends up flagged.
-                        fPrevMinSFP = pThisFanResult.GetSelectedMotor().m_Power1 / (float)pThisFanResult.GetFanShaftPower();
+                        fMinPowerRatio = pThisFanResult.GetSelectedMotor().m_Power1 / (float)pThisFanResult.GetFanShaftPower();
                     }
                 }
                 if (motorGroup == MOTOR_GROUP.MgAcMotor)
@@ -3297,18 +3297,18 @@ public class PlugFanSelection
                             pCurrResult.SetIsOptimalSolution(true);
                         }
                         pCurrResult = pThisFanResult;
-                        fPrevMinSFP = (float)(pThisFanResult.GetMotorRatedPower() / (float)pThisFanResult.GetFanShaftPower());
+                        fMinPowerRatio = (float)(pThisFanResult.GetMotorRatedPower() / (float)pThisFanResult.GetFanShaftPower());
                     }
                     else
                     {
                         // The lowest rated-power to shaft-power ratio wins within a fan ID. For
                         // example, 5.5 kW rated over 4.4 kW shaft gives 1.25, which beats 7.5 over
                         // 4.4 (about 1.70).
-                        float fThisSFP = (float)(pThisFanResult.GetMotorRatedPower() / (float)pThisFanResult.GetFanShaftPower());
-                        if (fThisSFP < fPrevMinSFP)
+                        float fThisPowerRatio = (float)(pThisFanResult.GetMotorRatedPower() / (float)pThisFanResult.GetFanShaftPower());
+                        if (fThisPowerRatio < fMinPowerRatio)
                         {
                             pCurrResult = pThisFanResult;
-                            fPrevMinSFP = fThisSFP;
+                            fMinPowerRatio = fThisPowerRatio;
                         }
                     }
                 }
