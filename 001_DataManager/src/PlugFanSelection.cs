@@ -1494,24 +1494,24 @@ public class PlugFanSelection
                                                             // Fixed offsets split fan and motor codes into
                                                             // columns. Codes must be at least 16 and 18
                                                             // characters long respectively.
-                                                            string fanCode1Part1 = sFanCode.Substring(0, 4);
-                                                            string fanCode1Part2 = sFanCode.Substring(5, 1);
-                                                            string fanCode1Part3 = sFanCode.Substring(7, 2);
-                                                            string fanCode1Part4 = sFanCode.Substring(10, 3);
-                                                            string fanCode1Part6 = sFanCode.Substring(14, 2);
+                                                            string fanCodePart1 = sFanCode.Substring(0, 4);
+                                                            string fanCodePart2 = sFanCode.Substring(5, 1);
+                                                            string fanCodePart3 = sFanCode.Substring(7, 2);
+                                                            string fanCodePart4 = sFanCode.Substring(10, 3);
+                                                            string fanCodePart5 = sFanCode.Substring(14, 2);
 
-                                                            string fanCode2Part1 = sMotorCode.Substring(0, 4);
-                                                            string fanCode2Part2 = sMotorCode.Substring(5, 1);
-                                                            string fanCode2Part3 = sMotorCode.Substring(7, 5);
-                                                            string fanCode2Part4 = sMotorCode.Substring(13, 1);
-                                                            string fanCode2Part5 = sMotorCode.Substring(15, 1);
-                                                            string fanCode2Part6 = sMotorCode.Substring(17, 1);
-                                                            string fanCode1Part5 = pLocalInputData.GetMotorManufacturer().ToString();
+                                                            string motorCodePart1 = sMotorCode.Substring(0, 4);
+                                                            string motorCodePart2 = sMotorCode.Substring(5, 1);
+                                                            string motorCodePart3 = sMotorCode.Substring(7, 5);
+                                                            string motorCodePart4 = sMotorCode.Substring(13, 1);
+                                                            string motorCodePart5 = sMotorCode.Substring(15, 1);
+                                                            string motorCodePart6 = sMotorCode.Substring(17, 1);
+                                                            string motorManufacturer = pLocalInputData.GetMotorManufacturer().ToString();
 
-                                                            string fanCode2Part7 = pThisFanResult.GetMotorRatedPower().ToString();
-                                                            string fanCode2Part8 = pThisFanResult.GetIECSize().ToString();
+                                                            string motorRatedPower = pThisFanResult.GetMotorRatedPower().ToString();
+                                                            string iecSize = pThisFanResult.GetIECSize().ToString();
 
-                                                            modelCode = string.Format("{0};{1}{2};{3};{4};{5};{6};{7};{8};{9};{10};{11};{12};{13};{14};{15};{16};{17};{18};{19};{20};{21};{22};{23};{24};{25}", new object[] { nCount++, sFanCode, sMotorCode, sFanCode, sMotorCode, tEnvironType, tType, tControlIdx, tHubIdx, tThermisIdx, fanCode1Part1, fanCode1Part2, fanCode1Part3, fanCode1Part4, fanCode1Part6, fanCode2Part1, fanCode2Part2 , fanCode2Part3, fanCode2Part4, fanCode2Part5, fanCode2Part6, fanCode2Part8, fanCode2Part7, fanCode1Part5, pThisFanResult.GetFanID(), pThisFanResult.GetMotorID() });
+                                                            modelCode = string.Format("{0};{1}{2};{3};{4};{5};{6};{7};{8};{9};{10};{11};{12};{13};{14};{15};{16};{17};{18};{19};{20};{21};{22};{23};{24};{25}", new object[] { nCount++, sFanCode, sMotorCode, sFanCode, sMotorCode, tEnvironType, tType, tControlIdx, tHubIdx, tThermisIdx, fanCodePart1, fanCodePart2, fanCodePart3, fanCodePart4, fanCodePart5, motorCodePart1, motorCodePart2 , motorCodePart3, motorCodePart4, motorCodePart5, motorCodePart6, iecSize, motorRatedPower, motorManufacturer, pThisFanResult.GetFanID(), pThisFanResult.GetMotorID() });
                                                             double dTotalWeight = pThisFanResult.GetFanWeights() + pThisFanResult.GetMotorWeight();
                                                             strHeader = string.Format(";{0:0.#};{1:0.#};{2:0.#};{3:0.##};{4:0.#};{5:0.##};{6:0.##};{7};{8:0.#};{9};{10};{11:0.##};{12:0.#};{13};{14:0.0};{15};{16}\n", new object[] { dTotalWeight, pThisFanResult.GetFanWeights(), pThisFanResult.GetMotorWeight(), pThisFanResult.GetPeakAirflowForFMEGcalc(), pThisFanResult.GetPeakPressureForFMEGcalc(), pThisFanResult.GetPeakSFPForFMEGcalc(), pThisFanResult.GetPeakMainsPowerForFMEGcalc(), pThisFanResult.GetPeakRPMForFMEGcalc(), pThisFanResult.GetPeakNetaForFMEGcalc(), pThisFanResult.GetFMEGValue(), pThisFanResult.GetFMEGMinCurrValue(), pThisFanResult.GetAirflowSensorKFactor(), pThisFanResult.GetMaxHzAtStandardDensity(), pThisFanResult.GetVSDFlag(), pThisFanData.m_MaximumRPM, pThisFanResult.GetTempFanLabel(), pThisFanResult.GetMaxFanRPMSpeed() });
                                                             vsResults.Add(modelCode + strHeader);
@@ -2974,14 +2974,14 @@ public class PlugFanSelection
 
     private bool GetFanConstructionFromModelCode(InputSelectionData pInputs)
     {
-        bool plugVariant = false;
+        bool evolutionVariant = false;
         string modelCode = pInputs.GetModelCode();
         // Characters 3–4 "EV" mark the evolution variant. The code must be at least 9 characters
         // long, because position 9 is read below.
-        string elecMotor = modelCode.Substring(2, 2);
-        if (elecMotor == "EV")
+        string impellerCode = modelCode.Substring(2, 2);
+        if (impellerCode == "EV")
         {
-            plugVariant = true;
+            evolutionVariant = true;
         }
         // The digit at position 6 sets the environment: 1–4 normal, 8 ATEX, 9 smoke.
         string strTemp = modelCode.Substring(5, 1);
@@ -3024,7 +3024,7 @@ public class PlugFanSelection
                     pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.ECIS_IEC);
                 }
             }
-            else if (plugVariant)
+            else if (evolutionVariant)
             {
                 pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN);
             }
@@ -3039,7 +3039,7 @@ public class PlugFanSelection
             {
                 return true;
             }
-            if (plugVariant)
+            if (evolutionVariant)
             {
                 pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN);
             }
@@ -3054,7 +3054,7 @@ public class PlugFanSelection
             {
                 return true;
             }
-            if (plugVariant)
+            if (evolutionVariant)
             {
                 pInputs.SetFanConstruction(_FS_ENUMS.eFAN_CONSTRUCTION.EVOLUTION_FAN);
             }
