@@ -176,8 +176,7 @@ public class PlugFanSelection
 
                         // The hub check runs after the performance run. This keeps a taper-hub
                         // rejection from being lost under a performance error.
-                        bool hubSelectionValid = this.IsHubSelectionValidForFan(pThisFanData, pInputData);
-                        if (!hubSelectionValid)
+                        if (!this.IsHubSelectionValidForFan(pThisFanData, pInputData))
                         {
                             eReturn = _FS_ENUMS.eFS_ERROR.ErrTaperHubUnavailableForFan;
                         }
@@ -198,8 +197,7 @@ public class PlugFanSelection
 
                                 if (nSolutions == 0)
                                 {
-                                    string strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                                    pFanResult.SetRunMessage(strErrorMessage);
+                                    pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                                     pFanResult.SetSuccessFlag(eReturn);
                                     pFanResult.SetFanQuantity(numFans);
                                 }
@@ -518,8 +516,7 @@ public class PlugFanSelection
                         }
                         else//If CalculateFanPerformance IS NOT successful
                         {
-                            String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                            pFanResult.SetRunMessage(strErrorMessage);
+                            pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                             pFanResult.SetSuccessFlag(eReturn);
                             pFanResult.SetFanQuantity(numFans);
                         }
@@ -753,8 +750,7 @@ public class PlugFanSelection
             {
                 eReturn = _FS_ENUMS.eFS_ERROR.ErrFanFailedToConverge;
                 
-                String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                pFanResult.SetRunMessage(strErrorMessage);
+                pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
             }
             else
             {
@@ -818,16 +814,14 @@ public class PlugFanSelection
                     if (fanRPM > (double)fCorrectedMaxRPM)
                     {
                         eReturn = _FS_ENUMS.eFS_ERROR.ErrMaxRpmExceededForFan;
-                        String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                        pFanResult.SetRunMessage(strErrorMessage);
+                        pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                     }
                     else
                     {
                         if (fanRPM < (double)minRPM)
                         {
                             eReturn = _FS_ENUMS.eFS_ERROR.ErrMinRpmNotReachedForFan;
-                            String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                            pFanResult.SetRunMessage(strErrorMessage);
+                            pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                         }
                     }
 
@@ -840,14 +834,12 @@ public class PlugFanSelection
                         if (fanMaxPower > nFanQuantity * fanMax)
                         {
                             eReturn = _FS_ENUMS.eFS_ERROR.ErrKwGreaterThanMaxForFan;
-                            String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                            pFanResult.SetRunMessage(strErrorMessage);
+                            pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                         }
                         else if (fanMaxPower < nFanQuantity * fanMin)
                         {
                             eReturn = _FS_ENUMS.eFS_ERROR.ErrKwLessThanMinForFan;
-                            String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                            pFanResult.SetRunMessage(strErrorMessage);
+                            pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                         }
                         else
                         {
@@ -904,16 +896,14 @@ public class PlugFanSelection
                     if (fanRPM > (double)fFanMaxRPM)
                     {
                         eReturn = _FS_ENUMS.eFS_ERROR.ErrMaxRpmExceededForFan;
-                        String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                        pFanResult.SetRunMessage(strErrorMessage);
+                        pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                     }
                     else
                     {
                         if (fanRPM < (double)minRPM)
                         {
                             eReturn = _FS_ENUMS.eFS_ERROR.ErrMinRpmNotReachedForFan;
-                            String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                            pFanResult.SetRunMessage(strErrorMessage);
+                            pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                         }
                     }
                     // The spline coefficients are built on the rescaled curve, then evaluated at
@@ -1651,8 +1641,7 @@ public class PlugFanSelection
                     
                     if (motorSelectReturn == 0)
                     {
-                        String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                        pFanResult.SetRunMessage(strErrorMessage);
+                        pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                         pFanResult.SetSuccessFlag(eReturn);
 
                         bool first = true;
@@ -1746,8 +1735,7 @@ public class PlugFanSelection
                 }
                 else
                 {
-                    String strErrorMessage = SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn);
-                    pFanResult.SetRunMessage(strErrorMessage);
+                    pFanResult.SetRunMessage(SharedFunctions.UtilityFunctions.TranslateSuccessFlag(eReturn));
                     pFanResult.SetSuccessFlag(eReturn);
                 }
             }
@@ -2395,7 +2383,7 @@ public class PlugFanSelection
         {
             customMotorFanCode = strBaseFanCode.Substring(0, 6);
             customMotorFanCode += "-00-";
-            customMotorFanCode += strBaseFanCode.Substring(10, 3).ToString();
+            customMotorFanCode += strBaseFanCode.Substring(10, 3);
             customMotorFanCode += "-";
             customMotorFanCode += DeriveIECCode((int)pResult.m_selectedMotor.m_ShaftHeight);
             customMotorFanCode += "09";
@@ -3324,7 +3312,6 @@ public class PlugFanSelection
 
     public string GetVersionString()
     {
-        string strVersion = typeof(PlugFanSelection).Assembly.GetName().Version.ToString(2);
-        return strVersion;
+        return typeof(PlugFanSelection).Assembly.GetName().Version.ToString(2);
     }
 }
