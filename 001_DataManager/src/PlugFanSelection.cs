@@ -996,7 +996,7 @@ public class PlugFanSelection
         float tAhuWidth = pInputdata.GetAhuWidth();
         tAhuWidth = tAhuWidth / 1000f;
         tAhuHeight = tAhuHeight / 1000f;
-        float fBestFit = 0f;
+        float fTotalGap = 0f;
         int nMinRALOption = 1;
 
         float fMinClearance = 0f;
@@ -1007,18 +1007,18 @@ public class PlugFanSelection
             {
                 // The given clearance is in millimetres and taken per side, so it is doubled to a
                 // total gap in metres: 150 mm becomes 0.3.
-                fBestFit = (float)(pInputdata.GetAHUClearance() / 1000.0);
-                fBestFit *= 2f;
+                fTotalGap = (float)(pInputdata.GetAHUClearance() / 1000.0);
+                fTotalGap *= 2f;
             }
             else
             {
                 // Without a given clearance, the smaller of the two free gaps (casing minus
                 // impeller) is used. AHU width and height are divided by 1000 above, so they are
                 // read as millimetres.
-                fBestFit = Math.Min(tAhuHeight - impDia, tAhuWidth - impDia);
+                fTotalGap = Math.Min(tAhuHeight - impDia, tAhuWidth - impDia);
             }
             // Example: a 0.3 m total gap and a 0.6 m impeller give ral = 0.25.
-            ral = fBestFit / (2f * impDia);
+            ral = fTotalGap / (2f * impDia);
             // The minimum clearance reported is 20 % of the impeller diameter: 0.6 m gives 0.12 m.
             fMinClearance = (float)(0.4 * (double)impDia) / 2f;
         }
