@@ -1645,7 +1645,7 @@ public class PlugFanSelection
                         pFanResult.SetSuccessFlag(eReturn);
 
                         bool first = true;
-                        foreach (ResultSelectionData tmp in pMotorList)
+                        foreach (ResultSelectionData motorSolution in pMotorList)
                         {
                             if (!first)
                             {
@@ -1660,11 +1660,11 @@ public class PlugFanSelection
                     else
                     {
                         bool first = true;
-                        foreach (ResultSelectionData tmp in pMotorList)
+                        foreach (ResultSelectionData motorSolution in pMotorList)
                         {
                             // Each motor solution is worked on in turn; the first is the head
                             // result, already in the selection.
-                            pFanResult = tmp;
+                            pFanResult = motorSolution;
                             if (!first)
                             {
                                 pSelectionData.AddResult(pFanResult);
