@@ -274,7 +274,7 @@ namespace DataManager
                 // Dictionary.Add throws on a duplicate FanID. That exception ends CreateDataFiles
                 // through its catch, so no data file is written. Each fan may therefore appear
                 // only once in the equivalents table.
-                vMap.Add((long)item.m_FanID, (long)item.m_EquivalentFanID);
+                vMap.Add(item.m_FanID, item.m_EquivalentFanID);
             }
 
             return vMap;
@@ -286,7 +286,7 @@ namespace DataManager
 
             foreach (FanCurveEquivalentsItem item in fanCurveEquivalentsItemList)
             {
-                vMap.Add((long)item.m_FanID, (long)item.m_EquivalentFanID);
+                vMap.Add(item.m_FanID, item.m_EquivalentFanID);
             }
 
             return vMap;
@@ -432,7 +432,7 @@ namespace DataManager
                     if(nFanConstruction != eFAN_CONSTRUCTION.eConstructionWall && nFanConstruction != eFAN_CONSTRUCTION.eConstructionWallHorizontal ||
                         pPartLoadTableItem.m_strPara2 == "HPRESS")
                     {
-                        fLimit = (float)pPartLoadTableItem.m_minPartLoad;
+                        fLimit = pPartLoadTableItem.m_minPartLoad;
                         break;
                     }
                 }
@@ -451,7 +451,7 @@ namespace DataManager
                     if (nFanConstruction != eFAN_CONSTRUCTION.eConstructionWall && nFanConstruction != eFAN_CONSTRUCTION.eConstructionWallHorizontal ||
                         pPartLoadTableItem.m_strPara2 == "HPRESS")
                     {
-                        fLimit = (float)pPartLoadTableItem.m_SFPLimit;
+                        fLimit = pPartLoadTableItem.m_SFPLimit;
                     }
                 }
             }
@@ -665,7 +665,7 @@ namespace DataManager
                 // compared with the customer ID.
                 if (row.m_CustomerID == "*" || UtilityFunctions.ParseInteger(row.m_CustomerID) == nCustomerID)
                 {
-                    radwMotorTypeIDs.Add((Int64)row.m_MotorManufacturerID);
+                    radwMotorTypeIDs.Add(row.m_MotorManufacturerID);
                 }
             }
             return bRet;
@@ -728,7 +728,7 @@ namespace DataManager
             Int64 translatedFanID = 0;
             // Sound corrections translate through m_FanEquivalentsMap, not the curve map, so a fan
             // can share curves with one fan and sound data with another.
-            if (!fanData.m_FanEquivalentsMap.TryGetValue((long)lFanID, out translatedFanID))
+            if (!fanData.m_FanEquivalentsMap.TryGetValue(lFanID, out translatedFanID))
                 translatedFanID = lFanID;
 
             foreach (SoundCorrectionFactorsItem item in fanData.m_soundCorrectionFactorsItemList)
@@ -749,7 +749,7 @@ namespace DataManager
             bool bRet = true;
 
             Int64 translatedFanID = 0;
-            if (!fanData.m_FanEquivalentsMap.TryGetValue((long)lFanID, out translatedFanID))
+            if (!fanData.m_FanEquivalentsMap.TryGetValue(lFanID, out translatedFanID))
                 translatedFanID = lFanID;
 
             foreach (RALBasedSoundCorrectionItem currRALData in fanData.m_RALBasedSoundCorrectionItemList)
@@ -1218,7 +1218,7 @@ namespace DataManager
                     // fShaftHeight exactly as a float. With no match the weight is 0.
                     if (item.m_strShaftHeight == "*" || fShaftHeight == UtilityFunctions.ParseFloat(item.m_strShaftHeight))
                     {
-                        fWeight = (double)item.m_Weight;
+                        fWeight = item.m_Weight;
                         break;
                     }
                 }
@@ -1282,7 +1282,7 @@ namespace DataManager
             {
                 if (item.m_strCustomerID == "*" || UtilityFunctions.ParseInteger(item.m_strCustomerID) == nCustomerID)
                 {
-                    radwFanIDs.Add((Int64)item.m_lFanID);
+                    radwFanIDs.Add(item.m_lFanID);
                 }
             }
 
@@ -1542,7 +1542,7 @@ namespace DataManager
             rCoeffs.m_fVoltageCoeffD = 0.0f;
 
             Int64 translatedFanID = 0;
-            if (!fanData.m_FanCurveEquivalentsMap.TryGetValue((long)lFanID, out translatedFanID))
+            if (!fanData.m_FanCurveEquivalentsMap.TryGetValue(lFanID, out translatedFanID))
                 translatedFanID = lFanID;
 
             foreach (ECoEffsItem row in fanData.m_ECoEffsItemList)
@@ -1648,7 +1648,7 @@ namespace DataManager
 
             foreach (FanPerfItem row in fanData.m_fanPerfItemList)
             {
-                if (row.m_FanConstruction == (int)nFanConstruction)
+                if (row.m_FanConstruction == nFanConstruction)
                 {
                     if (String.IsNullOrEmpty(row.m_strFanCode))
                     {
@@ -1661,9 +1661,9 @@ namespace DataManager
                             (strModelCode.Substring(strModelCode.Length - 2) == row.m_strMotorCode.Substring(row.m_strMotorCode.Length-2)) )
                         {
                             string strSizeSubstring = strModelCode.Substring(10, 3);
-                            if (row.m_nSize == UtilityFunctions.ParseInteger(strSizeSubstring) && UtilityFunctions.IsNumberIdInArray((Int64)row.m_FanID, adwFanIDs))
+                            if (row.m_nSize == UtilityFunctions.ParseInteger(strSizeSubstring) && UtilityFunctions.IsNumberIdInArray(row.m_FanID, adwFanIDs))
                             {
-                                nFanId = (Int32)row.m_FanID;
+                                nFanId = row.m_FanID;
                                 break;
                             }
                         }
@@ -1672,9 +1672,9 @@ namespace DataManager
                     {
                         // Rows with a fan code match anywhere in the model code, position 0
                         // included. 0 is returned when nothing matches.
-                        if ((strModelCode.IndexOf(row.m_strFanCode) >= 0) && UtilityFunctions.IsNumberIdInArray((Int64)row.m_FanID, adwFanIDs))
+                        if ((strModelCode.IndexOf(row.m_strFanCode) >= 0) && UtilityFunctions.IsNumberIdInArray(row.m_FanID, adwFanIDs))
                         {
-                            nFanId = (Int32)row.m_FanID;
+                            nFanId = row.m_FanID;
                             break;
                         }
                     }
@@ -1809,7 +1809,7 @@ namespace DataManager
             bool bRet = true;
 
             Int64 translatedFanID = 0;
-            if (!fanData.m_FanEquivalentsMap.TryGetValue((long)lFanID, out translatedFanID))
+            if (!fanData.m_FanEquivalentsMap.TryGetValue(lFanID, out translatedFanID))
                 translatedFanID = lFanID;
 
             foreach (RALBasedSoundCorrectionItem item in fanData.m_RALBasedSoundCorrectionItemList)
@@ -1987,7 +1987,7 @@ namespace DataManager
             // Only types already in m_adwLoadedMotors skip the load. Nothing in this file adds to
             // that set, so each call requests the motor type again. The return value is true only
             // on that skip path.
-            if (!UtilityFunctions.IsNumberIdInArray((long)lMotorType, m_adwLoadedMotors.ToList()))
+            if (!UtilityFunctions.IsNumberIdInArray(lMotorType, m_adwLoadedMotors.ToList()))
             {
                 Dictionary<string, string> queryCriteria = new Dictionary<string, string>();
                 queryCriteria.Add("MotorTypeID", lMotorType.ToString());
