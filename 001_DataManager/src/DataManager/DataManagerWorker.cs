@@ -348,8 +348,7 @@ namespace DataManager
                         CopyTo(decompressionStream, decompressedStream);
                     }
                     string compressedString = Encoding.UTF8.GetString(decompressedStream.ToArray());
-                    var result = JsonConvert.DeserializeObject<FanEngineData>(compressedString);
-                    return result;
+                    return JsonConvert.DeserializeObject<FanEngineData>(compressedString);
                 }
             }
         }
@@ -365,8 +364,7 @@ namespace DataManager
                         CopyTo(decompressionStream, decompressedStream);
                     }
                     string compressedString = Encoding.UTF8.GetString(decompressedStream.ToArray());
-                    var result = JsonConvert.DeserializeObject<T>(compressedString);
-                    return result;
+                    return JsonConvert.DeserializeObject<T>(compressedString);
                 }
             }
         }
@@ -1132,9 +1130,7 @@ namespace DataManager
 
             foreach (FanMotorLinkDataItem row in fanData.m_fanMotorLinkDataItemList)
             {
-                string strTempRow = (string)row.m_strFanMotorCode;
-
-                if (strTempRow == strFanMotorCode)
+                if (row.m_strFanMotorCode == strFanMotorCode)
                 {
                     astrMotorCodes.Add(row.m_strMotorCode);
                     bRet = true;
