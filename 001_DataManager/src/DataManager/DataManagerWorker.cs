@@ -347,8 +347,8 @@ namespace DataManager
                     {
                         CopyTo(decompressionStream, decompressedStream);
                     }
-                    string compressedString = Encoding.UTF8.GetString(decompressedStream.ToArray());
-                    return JsonConvert.DeserializeObject<FanEngineData>(compressedString);
+                    string json = Encoding.UTF8.GetString(decompressedStream.ToArray());
+                    return JsonConvert.DeserializeObject<FanEngineData>(json);
                 }
             }
         }
@@ -363,8 +363,8 @@ namespace DataManager
                     {
                         CopyTo(decompressionStream, decompressedStream);
                     }
-                    string compressedString = Encoding.UTF8.GetString(decompressedStream.ToArray());
-                    return JsonConvert.DeserializeObject<T>(compressedString);
+                    string json = Encoding.UTF8.GetString(decompressedStream.ToArray());
+                    return JsonConvert.DeserializeObject<T>(json);
                 }
             }
         }
