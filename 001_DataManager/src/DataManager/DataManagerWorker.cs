@@ -114,70 +114,70 @@ namespace DataManager
 
             string strTempDataFileName = this.DataFileName;
 
-            List<DataCreationMethodItem> allColumns = new List<DataCreationMethodItem>();
+            List<DataCreationMethodItem> loadedMethods = new List<DataCreationMethodItem>();
 
             try
             {
                 if (this.Initialised == false)
                 {
                     String rstrCriteria = "";
-                    if (m_dataCreationMethodRecSet.GetRelevantData(ref allColumns, rstrCriteria))
+                    if (m_dataCreationMethodRecSet.GetRelevantData(ref loadedMethods, rstrCriteria))
                     {
-                        foreach (DataCreationMethodItem pComponent in allColumns)
+                        foreach (DataCreationMethodItem currMethod in loadedMethods)
                         {
-                            if (pComponent.m_strAction == "RunMethod")
+                            if (currMethod.m_strAction == "RunMethod")
                             {
-                                if (pComponent.m_strValue == "DB")
+                                if (currMethod.m_strValue == "DB")
                                 {
                                     this.LoadFromFile = false;
                                 }
                             }
 
-                            else if (pComponent.m_strAction == "MotorDataQry")
+                            else if (currMethod.m_strAction == "MotorDataQry")
                             {
-                                if (!String.IsNullOrEmpty(pComponent.m_strValue))
+                                if (!String.IsNullOrEmpty(currMethod.m_strValue))
                                 {
-                                    this.MotorDataQuery = pComponent.m_strValue;
+                                    this.MotorDataQuery = currMethod.m_strValue;
                                 }
                             }
 
-                            else if (pComponent.m_strAction == "FanDataQry")
+                            else if (currMethod.m_strAction == "FanDataQry")
                             {
-                                if (!String.IsNullOrEmpty(pComponent.m_strValue))
+                                if (!String.IsNullOrEmpty(currMethod.m_strValue))
                                 {
-                                    this.FanDataQuery = pComponent.m_strValue;
+                                    this.FanDataQuery = currMethod.m_strValue;
                                 }
                             }
 
-                            else if (pComponent.m_strAction == "CreateDataFiles")
+                            else if (currMethod.m_strAction == "CreateDataFiles")
                             {
-                                if (pComponent.m_strValue == "Yes")
+                                if (currMethod.m_strValue == "Yes")
                                 {
                                     this.CreateDataFile = true;
                                 }
                             }
 
-                            else if (pComponent.m_strAction == "DataFileName")
+                            else if (currMethod.m_strAction == "DataFileName")
                             {
-                                if (!String.IsNullOrEmpty(pComponent.m_strValue))
+                                if (!String.IsNullOrEmpty(currMethod.m_strValue))
                                 {
-                                    strTempDataFileName = pComponent.m_strValue;
+                                    strTempDataFileName = currMethod.m_strValue;
                                 }
                             }
 
-                            else if (pComponent.m_strAction == "DataPath")
+                            else if (currMethod.m_strAction == "DataPath")
                             {
-                                if (!String.IsNullOrEmpty(pComponent.m_strValue))
+                                if (!String.IsNullOrEmpty(currMethod.m_strValue))
                                 {
-                                    strDataPath = pComponent.m_strValue;
+                                    strDataPath = currMethod.m_strValue;
                                 }
                             }
 
                             // Each configuration row is disposed once it has been read, so its
                             // values must be copied into fields before this point and not
                             // referenced afterwards.
-                            if (pComponent != null)
-                                pComponent.Dispose();
+                            if (currMethod != null)
+                                currMethod.Dispose();
                         }
                     }
 
