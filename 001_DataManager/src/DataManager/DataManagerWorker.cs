@@ -635,20 +635,20 @@ namespace DataManager
 
         protected bool LoadSingleMotor(string strMotorCode, ref List<MotorPerfItem> pMotorList, string strPassword)
         {
-            Dictionary<string, string> obj = new Dictionary<string, string>();
-            obj.Add("MotorCode", strMotorCode);
-            obj.Add("Password", strPassword);
-            MotorData.GetMotorPerfData(obj, pMotorList, false);
+            Dictionary<string, string> queryCriteria = new Dictionary<string, string>();
+            queryCriteria.Add("MotorCode", strMotorCode);
+            queryCriteria.Add("Password", strPassword);
+            MotorData.GetMotorPerfData(queryCriteria, pMotorList, false);
 
             return true;
         }
 
         protected bool LoadSingleMotor(int nMotorID, ref List<MotorPerfItem> pMotorList, string strPassword)
         {
-            Dictionary<string, string> obj = new Dictionary<string, string>();
-            obj.Add("MotorID", nMotorID.ToString());
-            obj.Add("Password", strPassword);
-            MotorData.GetMotorPerfData(obj, pMotorList, false);
+            Dictionary<string, string> queryCriteria = new Dictionary<string, string>();
+            queryCriteria.Add("MotorID", nMotorID.ToString());
+            queryCriteria.Add("Password", strPassword);
+            MotorData.GetMotorPerfData(queryCriteria, pMotorList, false);
 
             return true;
         }
