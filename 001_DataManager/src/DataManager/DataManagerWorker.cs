@@ -1925,7 +1925,7 @@ namespace DataManager
             return bRet;
         }
 
-        public bool LookUpMotorFromFanCode(string strFanModelCode, ref int nManufacturerID, eCONTROL_TYPE UnnamedParameter,
+        public bool LookUpMotorFromFanCode(string strFanModelCode, ref int nManufacturerID, eCONTROL_TYPE eControlType,
                                                  ref string rstrVar1, ref string rstrVar2, ref string rstrMotorCode)
         {
             bool bRet = false;
