@@ -65,7 +65,7 @@ namespace DataManager
         protected FanAhuCasingCheckRecSet m_FanAhuCasingCheckRecSet = new FanAhuCasingCheckRecSet();
         protected PlugFanWallArrangementRecSet m_PlugFanWallArrangementRecSet = new PlugFanWallArrangementRecSet();
 
-        protected List<FanEquivalentsItem> m_fanEquivalentsItemItemList = new List<FanEquivalentsItem>();
+        protected List<FanEquivalentsItem> m_fanEquivalentsItemList = new List<FanEquivalentsItem>();
 
 
         protected HashSet<long> m_adwLoadedMotors = new HashSet<long>();
@@ -231,8 +231,8 @@ namespace DataManager
                 m_partLoadTableRecSet.GetRelevantData(ref fanData.m_partLoadTableItemList, rstrCriteria);
                 m_RALBasedSoundCorrectionRecSet.GetRelevantData(ref fanData.m_RALBasedSoundCorrectionItemList, rstrCriteria);
 
-                m_FanEquivalentsRecSet.GetRelevantData(ref m_fanEquivalentsItemItemList, rstrCriteria);
-                fanData.m_FanEquivalentsMap = CreateMap(m_fanEquivalentsItemItemList);
+                m_FanEquivalentsRecSet.GetRelevantData(ref m_fanEquivalentsItemList, rstrCriteria);
+                fanData.m_FanEquivalentsMap = CreateMap(m_fanEquivalentsItemList);
                 m_FanCurveEquivalentsRecSet.GetRelevantData(ref fanData.m_FanCurveEquivalentsItemList, rstrCriteria);
                 fanData.m_FanCurveEquivalentsMap = CreateMap(fanData.m_FanCurveEquivalentsItemList);
 
@@ -265,11 +265,11 @@ namespace DataManager
             return strResult;
         }
 
-        private Dictionary<long,long> CreateMap(List<FanEquivalentsItem> fanEquivalentsItemItemList)
+        private Dictionary<long,long> CreateMap(List<FanEquivalentsItem> fanEquivalentsItemList)
         {
             Dictionary<long, long> vMap = new Dictionary<long, long>();
 
-            foreach (FanEquivalentsItem item in fanEquivalentsItemItemList)
+            foreach (FanEquivalentsItem item in fanEquivalentsItemList)
             {
                 // Dictionary.Add throws on a duplicate FanID. That exception ends CreateDataFiles
                 // through its catch, so no data file is written. Each fan may therefore appear
