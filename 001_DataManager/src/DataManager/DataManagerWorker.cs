@@ -909,7 +909,7 @@ namespace DataManager
             GetMotorsForCustomer(nCustomerID, motorTypes, pInputs);
 
             // A code too short for its last 18 characters or its pole digit leaves them empty and 0.
-            string strTempMCCheck = strModelCode.Length >= 18 ? strModelCode.Substring(strModelCode.Length - 18) : "";
+            string strModelCodeSuffix = strModelCode.Length >= 18 ? strModelCode.Substring(strModelCode.Length - 18) : "";
 
             int nNumPoles = strModelCode.Length > 8 ? UtilityFunctions.ParseInteger(strModelCode.Substring(8, 1)) : 0; //pole count is the 9th col in model code = 8 in array
 
@@ -925,7 +925,7 @@ namespace DataManager
                     // and by the last 18 characters of the model code.
                     if (lUserSpecMotorID == -1)
                     {
-                        if (row.m_Poles == nNumPoles && row.m_strFanMotorCodeSuffix == strTempMCCheck)
+                        if (row.m_Poles == nNumPoles && row.m_strFanMotorCodeSuffix == strModelCodeSuffix)
                         {
                             if (UtilityFunctions.IsNumberIdInArray(row.m_nMotorTypeID,
                                motorTypes.Motor.Select(x => x.MotorTypeID).ToList()))
@@ -956,7 +956,7 @@ namespace DataManager
                     strSecurity = "PLACEHOLDER_";
                     strSecurity += "MOTOR_DATA_";
                     strSecurity += "PASSWORD";
-                    LoadSingleMotor(strTempMCCheck, ref pLoadedMotors, strSecurity);
+                    LoadSingleMotor(strModelCodeSuffix, ref pLoadedMotors, strSecurity);
 
                     foreach (MotorPerfItem row in pLoadedMotors)
                     {
@@ -1652,8 +1652,8 @@ namespace DataManager
                         // code. The motor code needs at least 12 characters and the model code at
                         // least 13. IndexOf > 0 requires the prefix to start after position 0, and
                         // the last two characters of both codes must agree.
-                        string strTempMCCheck = row.m_strMotorCode.Substring(0, 12);
-                        if ((strModelCode.IndexOf(strTempMCCheck) > 0) &&
+                        string strMotorCodePrefix = row.m_strMotorCode.Substring(0, 12);
+                        if ((strModelCode.IndexOf(strMotorCodePrefix) > 0) &&
                             (strModelCode.Substring(strModelCode.Length - 2) == row.m_strMotorCode.Substring(row.m_strMotorCode.Length-2)) )
                         {
                             string strSizeSubstring = strModelCode.Substring(10, 3);
