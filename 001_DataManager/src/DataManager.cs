@@ -31,7 +31,7 @@ internal static class DefineConstants
 
 
     public const int MaxFanPlotItems = 30;
-    public const int NubmerOfFanColumns = 5;
+    public const int NumberOfFanColumns = 5;
 }
 
 /// <summary>
