@@ -142,7 +142,7 @@ public class MotorSelection
         }
         // The margin is a percentage turned into a multiplier, so a margin of 15 gives 1.15.
         // Backward curved centrifugal fans always use 1.0, whatever the input margin is.
-        float dSelectionMargin = (float)(1.0 + (double)nMotorPlus / 100.0);
+        float dSelectionMargin = (float)(1.0 + nMotorPlus / 100.0);
 
         // if this is existing model; reset control if this is not possible
         if (pInputs.GetModelCode().Length > 10)
@@ -214,7 +214,7 @@ public class MotorSelection
         // Density is scaled against 1.2, so an input of 1.44 gives a factor of 1.2, and power
         // grows in step with it.
         double AirDensityFactor = pInputs.GetAirDensity() / 1.2; 
-        double dNewFanHP = (double)pThisFanResult.GetFanShaftPower();
+        double dNewFanHP = pThisFanResult.GetFanShaftPower();
         double nCorrectedSizeHP = dNewFanHP;
 
         if (!pDataManager.IsCombinedFanMotorPerf(pInputs.GetFanConstruction()))
@@ -364,7 +364,7 @@ public class MotorSelection
                                             break;
                                     }
                                     // check power in different environments
-                                    float dDerate = pCalcRoutines.CalculateDerate((float)pInputs.GetTemperature(), (float)pInputs.GetElevation());
+                                    float dDerate = pCalcRoutines.CalculateDerate((float)pInputs.GetTemperature(), pInputs.GetElevation());
                                     // The margin-adjusted, corrected demand must stay strictly
                                     // below the derated motor power. Equal power rejects the
                                     // motor.
@@ -453,7 +453,7 @@ public class MotorSelection
                                             {
                                                 int nThisShaftHeight = (int)pMotor.m_ShaftHeight;
                                                 bUseMotorSet = pCalcRoutines.CheckMotorIEC(pThisFanData.m_minIEC, pThisFanData.m_maxIEC,
-                                                    (float)nThisShaftHeight);
+                                                    nThisShaftHeight);
                                             }
 
                                             // A linked motor is accepted no matter what the
@@ -481,7 +481,7 @@ public class MotorSelection
                                 }
                             case 2: // voltage
                                 {
-                                    float dDerate = pCalcRoutines.CalculateDerate((float)pInputs.GetTemperature(), (float)pInputs.GetElevation());
+                                    float dDerate = pCalcRoutines.CalculateDerate((float)pInputs.GetTemperature(), pInputs.GetElevation());
                                     // The voltage branch checks the fan's shaft power against the
                                     // total maximum power of all fans, not against the motor
                                     // rating.
@@ -535,7 +535,7 @@ public class MotorSelection
                                 }
                             case 5: // CAD
                                 {
-                                    float dDerate = pCalcRoutines.CalculateDerate((float)pInputs.GetTemperature(), (float)pInputs.GetElevation());
+                                    float dDerate = pCalcRoutines.CalculateDerate((float)pInputs.GetTemperature(), pInputs.GetElevation());
                                     double dCAD_MaxKw = pThisFanData.m_MaximumKW * nNumFans;
 
                                     // The CAD branch overwrites nCorrectedSizeHP, and later motors
@@ -560,19 +560,19 @@ public class MotorSelection
                                             if ((pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.D50_CAD_NO_HOOD || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.D65_CAD_NO_HOOD) || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.D65_CAD_HOOD || pInputs.GetFanConstruction() == _FS_ENUMS.eFAN_CONSTRUCTION.D50_CAD_HOOD)
                                             {
 
-                                                dOperatingFrequency = (float)dNewFanRPM / (float)pMotor.m_RPM2 * (float)nFrequency;
-                                                dRecordMaxFrequency = ((float)pThisFanData.m_MaximumRPM / (float)pMotor.m_RPM2) * (float)nFrequency;
+                                                dOperatingFrequency = dNewFanRPM / pMotor.m_RPM2 * nFrequency;
+                                                dRecordMaxFrequency = (pThisFanData.m_MaximumRPM / pMotor.m_RPM2) * nFrequency;
                                             }
                                             else
                                             {
-                                                dOperatingFrequency = (float)dNewFanRPM / (float)dMotorSyncSpeedRPM * nFrequency;
-                                                dRecordMaxFrequency = (float)(dNewFanRPM / Math.Pow(nCorrectedSizeHP / combinedshaftpowermotoroutput, 0.33333) / (float)dMotorSyncSpeedRPM * nFrequency);
+                                                dOperatingFrequency = dNewFanRPM / dMotorSyncSpeedRPM * nFrequency;
+                                                dRecordMaxFrequency = (float)(dNewFanRPM / Math.Pow(nCorrectedSizeHP / combinedshaftpowermotoroutput, 0.33333) / dMotorSyncSpeedRPM * nFrequency);
                                             }
                                         }
                                         else
                                         {
-                                            dOperatingFrequency = (float)dNewFanRPM / (float)dMotorSyncSpeedRPM * nFrequency;
-                                            dRecordMaxFrequency = (float)(dNewFanRPM / Math.Pow(nCorrectedSizeHP / combinedshaftpowermotoroutput, 0.33333) / (float)dMotorSyncSpeedRPM * nFrequency); 
+                                            dOperatingFrequency = dNewFanRPM / dMotorSyncSpeedRPM * nFrequency;
+                                            dRecordMaxFrequency = (float)(dNewFanRPM / Math.Pow(nCorrectedSizeHP / combinedshaftpowermotoroutput, 0.33333) / dMotorSyncSpeedRPM * nFrequency); 
                                         }
                                         
                                         bUseMotorSet = true;
@@ -604,7 +604,7 @@ public class MotorSelection
                         // existing model or a power of -1 only adds warning 4.
                         if (bUseMotorSet && !pDataManager.IsCombinedFanMotorPerf(pInputs.GetFanConstruction()))
                         {
-                            dPartLoad = (float)pThisResultAfterCheckAgainstMotorTable.GetFanShaftPower() / combinedshaftpowermotoroutput / (float)nNumFans;
+                            dPartLoad = (float)pThisResultAfterCheckAgainstMotorTable.GetFanShaftPower() / combinedshaftpowermotoroutput / nNumFans;
                             if (pDataManager.GetPartLoadLimitForFanFamily(pInputs.GetFanConstruction()) > dPartLoad)
                             {
                                 if (!bUsingLinkedMotors && !bNoRestriction && pInputs.GetMotorPower() != -1)
@@ -626,7 +626,7 @@ public class MotorSelection
                         }
                         else if (bUseMotorSet && bUsingLinkedMotors)
                         {
-                            dPartLoad = (float)pThisResultAfterCheckAgainstMotorTable.GetFanShaftPower() / combinedshaftpowermotoroutput / (float)nNumFans;
+                            dPartLoad = (float)pThisResultAfterCheckAgainstMotorTable.GetFanShaftPower() / combinedshaftpowermotoroutput / nNumFans;
                             if (pDataManager.GetPartLoadLimitForFanFamily(pInputs.GetFanConstruction()) > dPartLoad)
                             {
                                 pThisResultAfterCheckAgainstMotorTable.AddWarning(4);
@@ -640,7 +640,7 @@ public class MotorSelection
                         if (pMotor.m_ShaftHeight > 0.0f)
                         {
                             int nThisShaftHeight = (int)pMotor.m_ShaftHeight;
-                            bUseMotorSet = pCalcRoutines.CheckMotorIEC(pThisFanData.m_minIEC, pThisFanData.m_maxIEC, (float)nThisShaftHeight);
+                            bUseMotorSet = pCalcRoutines.CheckMotorIEC(pThisFanData.m_minIEC, pThisFanData.m_maxIEC, nThisShaftHeight);
                         }
                         else
                             bUseMotorSet = true;
@@ -649,7 +649,7 @@ public class MotorSelection
                     // check ATEX IEC size criteria
                     if (bUseMotorSet && pInputs.GetEnvironment() == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                     {
-                        float fMaxATEXMotorKW = (float)pThisFanData.m_atexMaxKw;
+                        float fMaxATEXMotorKW = pThisFanData.m_atexMaxKw;
 
                         // A hazardous-location motor above the fan's ATEX power limit ends the
                         // whole search, since every motor after it in the list is larger.
