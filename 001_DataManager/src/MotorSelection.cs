@@ -322,7 +322,7 @@ public class MotorSelection
                                     // motor's full power, from cube-root scaling. For example, a
                                     // 7.5 kW motor with 5.12 kW needed at 1200 rpm gives about
                                     // 1.136 * 1200 = 1363 rpm.
-                                    double correctedpowerathighair = (float)Math.Pow(combinedshaftpowermotoroutput / nCorrectedSizeHP, 0.3333) * dNewFanRPM;
+                                    double dMaxRPMAtMotorPower = (float)Math.Pow(combinedshaftpowermotoroutput / nCorrectedSizeHP, 0.3333) * dNewFanRPM;
                                     // For example, 1200 rpm on a 1500 rpm synchronous motor at 50
                                     // Hz gives 40 Hz.
                                     dOperatingFrequency = dNewFanRPM / dMotorSyncSpeedRPM * nFrequency;
@@ -386,8 +386,8 @@ public class MotorSelection
                                     if (nEnv == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                                     {
                                         float dPrevCorrection = dAtexCorrection;
-                                        float dCurrHz = 0;
-                                        float dDifference = 0.0f;
+                                        float dCurrRPM = 0;
+                                        float dPrevRPM = 0.0f;
                                         float dComparison = 2;
                                         int nNumIterations = 0;
                                         // This fixed-point iteration stops once the speed changes
@@ -396,13 +396,13 @@ public class MotorSelection
                                         // available power depends on frequency.
                                         while (Math.Abs(dComparison) >= 1 && nNumIterations < 10)
                                         {
-                                            dDifference = dCurrHz;
+                                            dPrevRPM = dCurrRPM;
                                             float dKWoutput = dPrevCorrection * combinedshaftpowermotoroutput;
-                                            dCurrHz = (float)(Math.Pow(dKWoutput / nCorrectedSizeHP, 1.0 / 3.0) * dNewFanRPM);
-                                            float dPrevHz = dCurrHz / dMotorSyncSpeedRPM * nFrequency;
-                                            dPrevCorrection = CalculateAtexCorrection(dPrevHz);
+                                            dCurrRPM = (float)(Math.Pow(dKWoutput / nCorrectedSizeHP, 1.0 / 3.0) * dNewFanRPM);
+                                            float dCurrHz = dCurrRPM / dMotorSyncSpeedRPM * nFrequency;
+                                            dPrevCorrection = CalculateAtexCorrection(dCurrHz);
 
-                                            dComparison = dCurrHz - dDifference;
+                                            dComparison = dCurrRPM - dPrevRPM;
                                             ++nNumIterations;
 
                                             // The maximum frequency is taken from the last pass,
@@ -428,7 +428,7 @@ public class MotorSelection
                                         if (pMotor.m_MaxMotorRPM >= dNewFanRPM)
                                         {
                                             float dMaxAllowedRPM = Math.Min(pThisResultAfterCheckAgainstMotorTable.GetMaxFanRPMSpeed(), pMotor.m_MaxMotorRPM);
-                                            if (correctedpowerathighair > dMaxAllowedRPM)
+                                            if (dMaxRPMAtMotorPower > dMaxAllowedRPM)
                                             {
                                                 // The maximum frequency is capped at the frequency
                                                 // that matches the lower of the fan and motor
