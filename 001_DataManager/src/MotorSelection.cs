@@ -215,17 +215,17 @@ public class MotorSelection
         // grows in step with it.
         double AirDensityFactor = pInputs.GetAirDensity() / 1.2; 
         double dNewFanHP = pThisFanResult.GetFanShaftPower();
-        double nCorrectedSizeHP = dNewFanHP;
+        double dCorrectedPower = dNewFanHP;
 
         if (!pDataManager.IsCombinedFanMotorPerf(pInputs.GetFanConstruction()))
         {
             // Fan law, where power goes with speed cubed. For example, 1200 rpm on a fan with a
             // 1500 rpm maximum and 10 kW maximum gives 0.512 * 10 = 5.12 kW at density factor 1.
-            nCorrectedSizeHP = Math.Pow((dNewFanRPM / dMaxFanSpeed), 3) * dMaxKW * (float)AirDensityFactor;
+            dCorrectedPower = Math.Pow((dNewFanRPM / dMaxFanSpeed), 3) * dMaxKW * (float)AirDensityFactor;
         }
         else
         {
-            nCorrectedSizeHP = pThisFanResult.GetPowerFromMains1();
+            dCorrectedPower = pThisFanResult.GetPowerFromMains1();
         }
 
         float dNewFanRPMValue = (float)pThisFanResult.GetFanRPM();
@@ -322,7 +322,7 @@ public class MotorSelection
                                     // motor's full power, from cube-root scaling. For example, a
                                     // 7.5 kW motor with 5.12 kW needed at 1200 rpm gives about
                                     // 1.136 * 1200 = 1363 rpm.
-                                    double dMaxRPMAtMotorPower = (float)Math.Pow(combinedshaftpowermotoroutput / nCorrectedSizeHP, 0.3333) * dNewFanRPM;
+                                    double dMaxRPMAtMotorPower = (float)Math.Pow(combinedshaftpowermotoroutput / dCorrectedPower, 0.3333) * dNewFanRPM;
                                     // For example, 1200 rpm on a 1500 rpm synchronous motor at 50
                                     // Hz gives 40 Hz.
                                     dOperatingFrequency = dNewFanRPM / dMotorSyncSpeedRPM * nFrequency;
@@ -368,7 +368,7 @@ public class MotorSelection
                                     // The margin-adjusted, corrected demand must stay strictly
                                     // below the derated motor power. Equal power rejects the
                                     // motor.
-                                    if (dSelectionMargin * nCorrectedSizeHP * dAtexCorrection >= (dDerate * combinedshaftpowermotoroutput))
+                                    if (dSelectionMargin * dCorrectedPower * dAtexCorrection >= (dDerate * combinedshaftpowermotoroutput))
                                         break;
 
                                     // Generate derated max Hz ( note: max Hz = operating Hz if applied to the same motor
@@ -382,7 +382,7 @@ public class MotorSelection
                                     // This is the maximum frequency at which the motor's power is
                                     // fully used, because speed goes with the cube root of the
                                     // power ratio.
-                                    dRecordMaxFrequency = (float)((dNewFanRPM / Math.Pow(nCorrectedSizeHP / combinedshaftpowermotoroutput, 0.33333)) / dMotorSyncSpeedRPM * nFrequency);
+                                    dRecordMaxFrequency = (float)((dNewFanRPM / Math.Pow(dCorrectedPower / combinedshaftpowermotoroutput, 0.33333)) / dMotorSyncSpeedRPM * nFrequency);
                                     if (nEnv == _FS_ENUMS.eENVIRONMENT.EnvAtex)
                                     {
                                         float dPrevCorrection = dAtexCorrection;
@@ -398,7 +398,7 @@ public class MotorSelection
                                         {
                                             dPrevRPM = dCurrRPM;
                                             float dKWoutput = dPrevCorrection * combinedshaftpowermotoroutput;
-                                            dCurrRPM = (float)(Math.Pow(dKWoutput / nCorrectedSizeHP, 1.0 / 3.0) * dNewFanRPM);
+                                            dCurrRPM = (float)(Math.Pow(dKWoutput / dCorrectedPower, 1.0 / 3.0) * dNewFanRPM);
                                             float dCurrHz = dCurrRPM / dMotorSyncSpeedRPM * nFrequency;
                                             dPrevCorrection = CalculateAtexCorrection(dCurrHz);
 
@@ -408,7 +408,7 @@ public class MotorSelection
                                             // The maximum frequency is taken from the last pass,
                                             // whether it converged or hit the limit of 10 passes.
                                             if ((Math.Abs(dComparison) < 1) || (nNumIterations == 10))
-                                                dRecordMaxFrequency = (float)(Math.Pow(dKWoutput / nCorrectedSizeHP, 1.0 / 3.0) * dNewFanRPM / dMotorSyncSpeedRPM * nFrequency);
+                                                dRecordMaxFrequency = (float)(Math.Pow(dKWoutput / dCorrectedPower, 1.0 / 3.0) * dNewFanRPM / dMotorSyncSpeedRPM * nFrequency);
                                         }
 
 
@@ -501,9 +501,9 @@ public class MotorSelection
                                             (pECoEffsItem.m_fVoltageCoeffB * (Math.Pow(speedratio, 2.0))) +
                                             (pECoEffsItem.m_fVoltageCoeffC * speedratio) + pECoEffsItem.m_fVoltageCoeffD;
 
-                                        double nNewPower = Math.Pow((dNewFanRPM / pThisFanData.m_MaximumRPM), 3) * combinedshaftpowermotoroutput * AirDensityFactor;
+                                        double dNewPower = Math.Pow((dNewFanRPM / pThisFanData.m_MaximumRPM), 3) * combinedshaftpowermotoroutput * AirDensityFactor;
 
-                                        double dNewRPM = (float)Math.Pow(combinedshaftpowermotoroutput / nNewPower, 0.3333) * dNewFanRPM;
+                                        double dNewRPM = (float)Math.Pow(combinedshaftpowermotoroutput / dNewPower, 0.3333) * dNewFanRPM;
 
                                         // Calculate fan speed using airdensity
                                         if (AirDensityFactor > 1)
@@ -538,11 +538,11 @@ public class MotorSelection
                                     float dDerate = pCalcRoutines.CalculateDerate((float)pInputs.GetTemperature(), pInputs.GetElevation());
                                     double dCAD_MaxKw = pThisFanData.m_MaximumKW * nNumFans;
 
-                                    // The CAD branch overwrites nCorrectedSizeHP, and later motors
+                                    // The CAD branch overwrites dCorrectedPower, and later motors
                                     // in the loop see this overwritten value.
-                                    nCorrectedSizeHP = dNewFanHP;
+                                    dCorrectedPower = dNewFanHP;
 
-                                    double dNewRPM = (float)Math.Pow(combinedshaftpowermotoroutput / nCorrectedSizeHP, 0.3333) * dNewFanRPM;
+                                    double dNewRPM = (float)Math.Pow(combinedshaftpowermotoroutput / dCorrectedPower, 0.3333) * dNewFanRPM;
 
                                     dRecordMaxFrequency = 0;
 
@@ -550,9 +550,9 @@ public class MotorSelection
                                     // The demand is worked out again at the lower of the speed the
                                     // motor allows and the fan's maximum speed, scaled by the cube
                                     // law from the total maximum power of all fans.
-                                    nCorrectedSizeHP = Math.Pow(dNewFanRPM / dMaxRPM, 3) * dCAD_MaxKw;
+                                    dCorrectedPower = Math.Pow(dNewFanRPM / dMaxRPM, 3) * dCAD_MaxKw;
 
-                                    if (((dSelectionMargin * nCorrectedSizeHP) < dDerate * combinedshaftpowermotoroutput) && ((dSelectionMargin * nCorrectedSizeHP) <= dCAD_MaxKw))
+                                    if (((dSelectionMargin * dCorrectedPower) < dDerate * combinedshaftpowermotoroutput) && ((dSelectionMargin * dCorrectedPower) <= dCAD_MaxKw))
                                     {
                                         // Stop on the 2nd rating plate change in Spreadsheet. Software to reflect Spreadsheet
                                         if (pMotor.m_RPM2 > 0)
@@ -566,13 +566,13 @@ public class MotorSelection
                                             else
                                             {
                                                 dOperatingFrequency = dNewFanRPM / dMotorSyncSpeedRPM * nFrequency;
-                                                dRecordMaxFrequency = (float)(dNewFanRPM / Math.Pow(nCorrectedSizeHP / combinedshaftpowermotoroutput, 0.33333) / dMotorSyncSpeedRPM * nFrequency);
+                                                dRecordMaxFrequency = (float)(dNewFanRPM / Math.Pow(dCorrectedPower / combinedshaftpowermotoroutput, 0.33333) / dMotorSyncSpeedRPM * nFrequency);
                                             }
                                         }
                                         else
                                         {
                                             dOperatingFrequency = dNewFanRPM / dMotorSyncSpeedRPM * nFrequency;
-                                            dRecordMaxFrequency = (float)(dNewFanRPM / Math.Pow(nCorrectedSizeHP / combinedshaftpowermotoroutput, 0.33333) / dMotorSyncSpeedRPM * nFrequency); 
+                                            dRecordMaxFrequency = (float)(dNewFanRPM / Math.Pow(dCorrectedPower / combinedshaftpowermotoroutput, 0.33333) / dMotorSyncSpeedRPM * nFrequency); 
                                         }
                                         
                                         bUseMotorSet = true;
@@ -583,8 +583,8 @@ public class MotorSelection
                                     // The voltage rises linearly from 0 at 250 rpm to 10 at the
                                     // fan's maximum speed. For example, with a 1250 rpm maximum,
                                     // 750 rpm gives 5.
-                                    double variablespeed = 10d / (pThisFanData.m_MaximumRPM - 250);
-                                    dOperatingVoltage = variablespeed * dNewFanRPM - (250 * variablespeed);
+                                    double dVoltagePerRPM = 10d / (pThisFanData.m_MaximumRPM - 250);
+                                    dOperatingVoltage = dVoltagePerRPM * dNewFanRPM - (250 * dVoltagePerRPM);
                                 }
                                 break;
                             case 99:
