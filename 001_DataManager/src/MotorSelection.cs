@@ -169,7 +169,6 @@ public class MotorSelection
             // is worked out below.
             foreach (MotorPerfItem pMotor in Motors)
             {
-                ResultSelectionData pThisResult = fanResults[fanResults.Count - 1];
                 if (pMotor == null)
                     break; // there are no motors!
                 if (pDataManager.IsIntegralMotor(pMotor.m_nMotorTypeID))
