@@ -20,7 +20,7 @@ public class CFMEGCalculation {
         float fPeakShaftPower = 0f;
         float fPeakAirflow = 0f;
         float fPeakPressure = 0f;
-        float fPeakMainsPower = 0;
+        float fPeakLoadRatio = 0;
         bool bSuccessProM = true;
 
         float fTestAirflow = 0f;
@@ -90,7 +90,7 @@ public class CFMEGCalculation {
             dStdAirDensityOperatingFreq = resultStdAirOperatingData.GetOperatingFrequency();
             fMaxRPM = (float)resultStdAirOperatingData.GetFanRPM();
             fPeakShaftPower = (float)resultStdAirOperatingData.GetFanShaftPower();
-            fPeakMainsPower = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
+            fPeakLoadRatio = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
 
             if (!bDensityNot1_2) {
                 dFmaxRating = resultStdAirOperatingData.GetOperatingFrequency();
@@ -134,7 +134,7 @@ public class CFMEGCalculation {
             // Fan laws: airflow scales with the speed ratio, pressure with its square and shaft
             // power with its cube, all taken from the best-efficiency test point.
             fPeakShaftPower = (float)System.Math.Pow(fMaxRPM / pThisFanData.m_TestRPM, 3) * fTestShaftPower;
-            fPeakMainsPower = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
+            fPeakLoadRatio = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
 
             fPeakAirflow = ((fMaxRPM / pThisFanData.m_TestRPM) * fTestAirflow);
             fPeakPressure = (float)System.Math.Pow(fMaxRPM / pThisFanData.m_TestRPM, 2) * fTestPressure;
@@ -146,32 +146,32 @@ public class CFMEGCalculation {
             }
         }
 
-        float F3Max = 1f;
+        float fPeakPower = 1f;
         float fPeakNetaForFMEGcalc = 0f;
 
         // Calculate peak P and Peak n according to the fan structure
         if ((structure == _FS_ENUMS.eFAN_CONSTRUCTION.eAXIAL_CENT_PITCH) || (structure == _FS_ENUMS.eFAN_CONSTRUCTION.eAXIAL_CENT_FIXED) || (structure == _FS_ENUMS.eFAN_CONSTRUCTION.eMIXED_FLOW_AERO) || (structure == _FS_ENUMS.eFAN_CONSTRUCTION.eMIXED_FLOW_FBERO) ||  // Radial excluded
              (structure == _FS_ENUMS.eFAN_CONSTRUCTION.eAXIAL_FLO_VAR_PITCH) || (structure == _FS_ENUMS.eFAN_CONSTRUCTION.eCENTRIFUGAL) || (structure == _FS_ENUMS.eFAN_CONSTRUCTION.eCENTRIFUGAL_35S) || (structure == _FS_ENUMS.eFAN_CONSTRUCTION.eCENTRIFUGAL_35STA)) {
             // P is the peak impeller power for these structures
-            F3Max = (float)pFanResult.GetMaxImpellerPwr();
+            fPeakPower = (float)pFanResult.GetMaxImpellerPwr();
 
             double dMaxEffy = pFanResult.GetMaxFanEfficiency();
 
             // The value of n(peak) was defined as the ratio of the peak fan efficiency to the fan efficiency at the point of maximum efficiency, where:
             // n(peak) = 1.04 * The maximum efficiency determined from the peak control limit determination, for P > 5kW
             // n(peak) = (-0.03 * LN(P) + 1.0880) * The maximum efficiency determined from the peak control limit determination, for P <= 5kW 
-            float n_max = (float)((-0.03f * System.Math.Log(F3Max) + 1.088f) * dMaxEffy);
-            if (F3Max > 5f) {
+            float n_max = (float)((-0.03f * System.Math.Log(fPeakPower) + 1.088f) * dMaxEffy);
+            if (fPeakPower > 5f) {
                 n_max = 1.04f * (float)dMaxEffy;
             }
 
             fMaxRPM = pThisFanData.m_MaximumRPM;
-            if (F3Max > 10f) {
+            if (fPeakPower > 10f) {
                 // Above 10 kW the grade uses the shallower log slope. At exactly 10 kW the
                 // lower-power formula applies.
-                fEGResult = (float)(n_max - 1.10 * System.Math.Log(F3Max) + 2.60);
+                fEGResult = (float)(n_max - 1.10 * System.Math.Log(fPeakPower) + 2.60);
             } else {
-                fEGResult = n_max - 4.56f * (float)System.Math.Log(F3Max) + 10.5f;
+                fEGResult = n_max - 4.56f * (float)System.Math.Log(fPeakPower) + 10.5f;
             }
             fPeakNetaForFMEGcalc = (float)dMaxEffy;
             fPeakAirflow = (float)((fMaxRPM / pThisFanData.m_TestRPM) * fTestAirflow);
@@ -187,35 +187,35 @@ public class CFMEGCalculation {
 
                 // This is an eighth-order polynomial in the load ratio, scaled by shaft power over
                 // full-load motor efficiency, giving the peak input power.
-                F3Max = (float)(fCurvePowerCoeffs[0] * Math.Pow(fPeakMainsPower, 8) +
-                                fCurvePowerCoeffs[1] * Math.Pow(fPeakMainsPower, 7) +
-                                fCurvePowerCoeffs[2] * Math.Pow(fPeakMainsPower, 6) +
-                                fCurvePowerCoeffs[3] * Math.Pow(fPeakMainsPower, 5) +
-                                fCurvePowerCoeffs[4] * Math.Pow(fPeakMainsPower, 4) +
-                                fCurvePowerCoeffs[5] * Math.Pow(fPeakMainsPower, 3) +
-                                fCurvePowerCoeffs[6] * Math.Pow(fPeakMainsPower, 2) +
-                                fCurvePowerCoeffs[7] * fPeakMainsPower +
+                fPeakPower = (float)(fCurvePowerCoeffs[0] * Math.Pow(fPeakLoadRatio, 8) +
+                                fCurvePowerCoeffs[1] * Math.Pow(fPeakLoadRatio, 7) +
+                                fCurvePowerCoeffs[2] * Math.Pow(fPeakLoadRatio, 6) +
+                                fCurvePowerCoeffs[3] * Math.Pow(fPeakLoadRatio, 5) +
+                                fCurvePowerCoeffs[4] * Math.Pow(fPeakLoadRatio, 4) +
+                                fCurvePowerCoeffs[5] * Math.Pow(fPeakLoadRatio, 3) +
+                                fCurvePowerCoeffs[6] * Math.Pow(fPeakLoadRatio, 2) +
+                                fCurvePowerCoeffs[7] * fPeakLoadRatio +
                                 fCurvePowerCoeffs[8]) * fPeakShaftPower / (fMotorEffy_at_DOL / 100f);
 
 
                 // A zero input power leaves the grade at 0, which avoids division by zero in the
                 // efficiency.
-                if (F3Max != 0) {
+                if (fPeakPower != 0) {
 
                     float n_max = -1;
                     // The division by 10 assumes the unit convention of the airflow, pressure and
                     // power values used here.
-                    fPeakNetaForFMEGcalc = fPeakAirflow * fPeakPressure / F3Max / 10f;
-                    if (F3Max > 5f) {
+                    fPeakNetaForFMEGcalc = fPeakAirflow * fPeakPressure / fPeakPower / 10f;
+                    if (fPeakPower > 5f) {
                         n_max = 1.04f * fPeakNetaForFMEGcalc;
                     } else {
-                        n_max = ((-0.03f) * (float)System.Math.Log(F3Max) + 1.088f) * fPeakNetaForFMEGcalc;
+                        n_max = ((-0.03f) * (float)System.Math.Log(fPeakPower) + 1.088f) * fPeakNetaForFMEGcalc;
                     }
 
-                    if (F3Max > 10f) {
-                        fEGResult = (float)(n_max - 1.10 * System.Math.Log(F3Max) + 2.60);
+                    if (fPeakPower > 10f) {
+                        fEGResult = (float)(n_max - 1.10 * System.Math.Log(fPeakPower) + 2.60);
                     } else {
-                        fEGResult = (float)(n_max - 4.56 * System.Math.Log(F3Max) + 10.5);
+                        fEGResult = (float)(n_max - 4.56 * System.Math.Log(fPeakPower) + 10.5);
                     }
                 }
             } else {
@@ -226,7 +226,7 @@ public class CFMEGCalculation {
 
         pFanResult.SetVSDFlag("Yes");
         pFanResult.SetPeakAirflowForFMEGcalc(fPeakAirflow);
-        pFanResult.SetPeakMainsPowerForFMEGcalc(F3Max);
+        pFanResult.SetPeakMainsPowerForFMEGcalc(fPeakPower);
         pFanResult.SetPeakNetaForFMEGcalc(fPeakNetaForFMEGcalc);
         pFanResult.SetPeakPressureForFMEGcalc(fPeakPressure);
         pFanResult.SetMaxHzAtStandardDensity(dStdAirDensityOperatingFreq);
@@ -234,7 +234,7 @@ public class CFMEGCalculation {
 
         // Specific fan power is input power over peak airflow. A zero airflow gives infinity or
         // NaN.
-        pFanResult.SetPeakSFPForFMEGcalc(F3Max / fPeakAirflow);
+        pFanResult.SetPeakSFPForFMEGcalc(fPeakPower / fPeakAirflow);
 
         float fResult = fEGResult;
 
@@ -255,7 +255,7 @@ public class CFMEGCalculation {
                 dFmaxRating = resultStdAirOperatingData2.GetOperatingFrequency();
                 fMaxRPM = (float)resultStdAirOperatingData2.GetFanRPM();
                 fPeakShaftPower = (float)resultStdAirOperatingData2.GetFanShaftPower();
-                fPeakMainsPower = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
+                fPeakLoadRatio = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
             } else {
                 dFmaxRating = pFanResult.GetMaxFrequency();
             }
