@@ -21,7 +21,7 @@ public class CFMEGCalculation {
         float fPeakAirflow = 0f;
         float fPeakPressure = 0f;
         float fPeakLoadRatio = 0;
-        bool bSuccessProM = true;
+        bool bFoundMaxOperatingPoint = true;
 
         float fTestAirflow = 0f;
         float fTestShaftPower = 0f;
@@ -84,7 +84,7 @@ public class CFMEGCalculation {
         if (dStdAirDensityOperatingFreq < 50.0) {
             bSuccessfulMaxFreqCalc = false;     // used further down this sub.
 
-            bSuccessProM = GetMaxOperatingPoint(plugFanSelection, pInputData, pMotorPerfItem, pThisFanData, fanCurveData, true, resultStdAirOperatingData,
+            bFoundMaxOperatingPoint = GetMaxOperatingPoint(plugFanSelection, pInputData, pMotorPerfItem, pThisFanData, fanCurveData, true, resultStdAirOperatingData,
                                                 ref fPeakAirflow, ref fPeakPressure);
 
             dStdAirDensityOperatingFreq = resultStdAirOperatingData.GetOperatingFrequency();
@@ -177,7 +177,7 @@ public class CFMEGCalculation {
             fPeakAirflow = (float)((fMaxRPM / pThisFanData.m_TestRPM) * fTestAirflow);
             fPeakPressure = (float)Math.Pow(fMaxRPM / pThisFanData.m_TestRPM, 2) * fTestPressure;
         } else {
-            if (bSuccessProM) {
+            if (bFoundMaxOperatingPoint) {
 
                 string sMotorPolesString = Convert.ToString(pMotorPerfItem.m_Poles);
                 float[] fCurvePowerCoeffs = new float[9];
@@ -246,15 +246,15 @@ public class CFMEGCalculation {
             pFanResult.GetOperatingFrequency();
             if (pFanResult.GetMaxFrequency() < 50.0) {
 
-                ResultSelectionData resultStdAirOperatingData2 = new ResultSelectionData();
+                ResultSelectionData resultActualAirOperatingData = new ResultSelectionData();
 
-                GetMaxOperatingPoint(plugFanSelection, pInputData, pMotorPerfItem, pThisFanData, fanCurveData, false, resultStdAirOperatingData2,
+                GetMaxOperatingPoint(plugFanSelection, pInputData, pMotorPerfItem, pThisFanData, fanCurveData, false, resultActualAirOperatingData,
                                      ref fPeakAirflow, ref fPeakPressure);
 
                 dFmaxRating = 0;
-                dFmaxRating = resultStdAirOperatingData2.GetOperatingFrequency();
-                fMaxRPM = (float)resultStdAirOperatingData2.GetFanRPM();
-                fPeakShaftPower = (float)resultStdAirOperatingData2.GetFanShaftPower();
+                dFmaxRating = resultActualAirOperatingData.GetOperatingFrequency();
+                fMaxRPM = (float)resultActualAirOperatingData.GetFanRPM();
+                fPeakShaftPower = (float)resultActualAirOperatingData.GetFanShaftPower();
                 fPeakLoadRatio = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
             } else {
                 dFmaxRating = pFanResult.GetMaxFrequency();
@@ -285,7 +285,7 @@ public class CFMEGCalculation {
     /// selection with the highest operating frequency. Returns false if no test point gave a
     /// successful selection, even after one retry over the full range.
     /// </summary>
-    bool GetMaxOperatingPoint(PlugFanSelection plugFanSelection, InputSelectionData pInputData, MotorPerfItem pMotor, FanPerfItem pThisFanData, List<FanCurveDataItem> fanCurveData, bool bUseStandardConditions, ResultSelectionData rResult, ref float rfAirflowAtMaxEff, ref float rfPressureAtMaxEff) {
+    bool GetMaxOperatingPoint(PlugFanSelection plugFanSelection, InputSelectionData pInputData, MotorPerfItem pMotor, FanPerfItem pThisFanData, List<FanCurveDataItem> fanCurveData, bool bUseStandardConditions, ResultSelectionData rResult, ref float rfAirflowAtMaxFreq, ref float rfPressureAtMaxFreq) {
         bool bSuccessfulOperatingPointCalc = false;
         bool bFirstPass = true;
 
@@ -360,8 +360,8 @@ public class CFMEGCalculation {
                 // untouched if no point succeeds.
                 if (dMaxOperatingFreq < pResult.GetOperatingFrequency()) {
                     rResult.Duplicate(pResult);
-                    rfAirflowAtMaxEff = fTestAirflow;
-                    rfPressureAtMaxEff = fTestPressure;
+                    rfAirflowAtMaxFreq = fTestAirflow;
+                    rfPressureAtMaxFreq = fTestPressure;
                     dMaxOperatingFreq = pResult.GetOperatingFrequency();
                 }
 
