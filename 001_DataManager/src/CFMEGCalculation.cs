@@ -90,7 +90,7 @@ public class CFMEGCalculation {
             dStdAirDensityOperatingFreq = resultStdAirOperatingData.GetOperatingFrequency();
             fMaxRPM = (float)resultStdAirOperatingData.GetFanRPM();
             fPeakShaftPower = (float)resultStdAirOperatingData.GetFanShaftPower();
-            fPeakLoadRatio = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
+            fPeakLoadRatio = fPeakShaftPower / pMotorPerfItem.m_Power1;
 
             if (!bDensityNot1_2) {
                 dFmaxRating = resultStdAirOperatingData.GetOperatingFrequency();
@@ -124,7 +124,7 @@ public class CFMEGCalculation {
             // Hz gives 2610 rpm.
             float fMaxMotorRPM = (float)(PrMotor * (dInputMaxOperatingFreq / pMotorPerfItem.m_Frequency));
 
-            float fReducedMaxMotorKW = System.Math.Min((pMotorPerfItem.m_Power1), (float)(pThisFanData.m_MaximumKW));
+            float fReducedMaxMotorKW = System.Math.Min((pMotorPerfItem.m_Power1), (pThisFanData.m_MaximumKW));
             // Fan power rises with the cube of speed, so a power cap lowers the speed by the cube
             // root of the power ratio. For example, a quarter of the power gives about 0.63 of the
             // speed.
@@ -134,7 +134,7 @@ public class CFMEGCalculation {
             // Fan laws: airflow scales with the speed ratio, pressure with its square and shaft
             // power with its cube, all taken from the best-efficiency test point.
             fPeakShaftPower = (float)System.Math.Pow(fMaxRPM / pThisFanData.m_TestRPM, 3) * fTestShaftPower;
-            fPeakLoadRatio = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
+            fPeakLoadRatio = fPeakShaftPower / pMotorPerfItem.m_Power1;
 
             fPeakAirflow = ((fMaxRPM / pThisFanData.m_TestRPM) * fTestAirflow);
             fPeakPressure = (float)System.Math.Pow(fMaxRPM / pThisFanData.m_TestRPM, 2) * fTestPressure;
@@ -174,7 +174,7 @@ public class CFMEGCalculation {
                 fEGResult = n_max - 4.56f * (float)System.Math.Log(fPeakPower) + 10.5f;
             }
             fPeakNetaForFMEGcalc = (float)dMaxEffy;
-            fPeakAirflow = (float)((fMaxRPM / pThisFanData.m_TestRPM) * fTestAirflow);
+            fPeakAirflow = ((fMaxRPM / pThisFanData.m_TestRPM) * fTestAirflow);
             fPeakPressure = (float)Math.Pow(fMaxRPM / pThisFanData.m_TestRPM, 2) * fTestPressure;
         } else {
             if (bFoundMaxOperatingPoint) {
@@ -255,7 +255,7 @@ public class CFMEGCalculation {
                 dFmaxRating = resultActualAirOperatingData.GetOperatingFrequency();
                 fMaxRPM = (float)resultActualAirOperatingData.GetFanRPM();
                 fPeakShaftPower = (float)resultActualAirOperatingData.GetFanShaftPower();
-                fPeakLoadRatio = (float)(fPeakShaftPower / pMotorPerfItem.m_Power1);
+                fPeakLoadRatio = fPeakShaftPower / pMotorPerfItem.m_Power1;
             } else {
                 dFmaxRating = pFanResult.GetMaxFrequency();
             }
