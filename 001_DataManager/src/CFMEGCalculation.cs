@@ -118,11 +118,9 @@ public class CFMEGCalculation {
                 dInputMaxOperatingFreq = 90.0;
             }
 
-            float PMotor = pMotorPerfItem.m_Power1;
-            float PrMotor = pMotorPerfItem.m_RPM1;
             // Motor speed scales linearly with frequency. For example, 1450 rpm at 50 Hz run at 90
             // Hz gives 2610 rpm.
-            float fMaxMotorRPM = (float)(PrMotor * (dInputMaxOperatingFreq / pMotorPerfItem.m_Frequency));
+            float fMaxMotorRPM = (float)(pMotorPerfItem.m_RPM1 * (dInputMaxOperatingFreq / pMotorPerfItem.m_Frequency));
 
             float fReducedMaxMotorKW = System.Math.Min((pMotorPerfItem.m_Power1), (pThisFanData.m_MaximumKW));
             // Fan power rises with the cube of speed, so a power cap lowers the speed by the cube
