@@ -14,7 +14,7 @@ public class CEnergyCalcs
     /// every path. The two ref outputs are written only for the constructions that run the full
     /// efficiency calculation.
     /// </summary>
-    public bool DoEnergyCalculation(SelectionData pSelectionData, ResultSelectionData pFanResult, bool bInternalCustomer, float fSFPCalcCutoff, String strPFMMalcType, ref float controlEffyForPowerCalc, ref float motorEffyForPowerCalc)
+    public bool DoEnergyCalculation(SelectionData pSelectionData, ResultSelectionData pFanResult, bool bInternalCustomer, float fSFPCalcCutoff, String strCustomerCountry, ref float controlEffyForPowerCalc, ref float motorEffyForPowerCalc)
     {
         bool bOK = true;
         float motorEffy = 0.0f;
@@ -214,8 +214,8 @@ public class CEnergyCalcs
             motorEffy = 1; // Pretty good chance that the data is bad and needs to be fixed; Put in some random number to stop DBZ
         }
 
-        float fnominalFanSpeed = currMotor.m_RPM1;
-        float inputUnitPerf = (float)(fanSpeed / fnominalFanSpeed);
+        float fNominalMotorSpeed = currMotor.m_RPM1;
+        float inputUnitPerf = (float)(fanSpeed / fNominalMotorSpeed);
 
         controlEffy = 1;
         bool cannotCalculateControlEffy = false;
