@@ -260,9 +260,7 @@ public class CEnergyCalcs
 
     public double CalculatePartLoadSFP(ResultSelectionData pFanResult)
     {
-        double SFPValue = 0.0;
-
-        return SFPValue;
+        return 0.0;
     }
 
     /// <summary>
