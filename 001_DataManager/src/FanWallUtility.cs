@@ -172,7 +172,7 @@ public class FanWallUtility
     {
         int nNumColsNeeded = 0;
         int nNumRowsNeeded = 0;
-        float vertDistance, horzDistance, weightedAverage;
+        float vertDistance, horzDistance;
 
         for (int i = 0; i < 5; ++i)
         {
@@ -195,9 +195,7 @@ public class FanWallUtility
         //We do this because in a situation like 4x1 vs 2x2, and AHU
         //Height to fan size of 2/1, we want the 2x2 to win because it
         //has more narrowly spaced fans.
-        weightedAverage = ((nNumColsNeeded * horzDistance) + (nNumRowsNeeded * vertDistance)) / (nNumColsNeeded + nNumRowsNeeded);
-
-        return weightedAverage;
+        return ((nNumColsNeeded * horzDistance) + (nNumRowsNeeded * vertDistance)) / (nNumColsNeeded + nNumRowsNeeded);
     }
 
     #endregion PUBLIC
