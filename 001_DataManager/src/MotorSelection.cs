@@ -843,8 +843,8 @@ public class MotorSelection
 
         string outputCode;
         outputCode = strDBCode;
-        bool bMotorHasThermistor = (currMotor.m_Thermistor == 2);
-        bool bMotorHasBimetalicThermoContact = (currMotor.m_Thermistor == 1);
+        bool bMotorHasThermistor = (currMotor.m_Thermistor == (int)_FS_ENUMS.eTHERMISTOR.Thermistor);
+        bool bMotorHasBimetalicThermoContact = (currMotor.m_Thermistor == (int)_FS_ENUMS.eTHERMISTOR.BiMetallicThermoContact);
         bool bTempContactCalc = (currMotor.m_TempSensorAvailable == 2 || currMotor.m_TempSensorAvailable == 3);
         bool bThermoContactCalc = (currMotor.m_TempSensorAvailable == 1 || currMotor.m_TempSensorAvailable == 3);
 
