@@ -845,8 +845,8 @@ public class MotorSelection
         outputCode = strDBCode;
         bool bMotorHasThermistor = (currMotor.m_Thermistor == (int)_FS_ENUMS.eTHERMISTOR.Thermistor);
         bool bMotorHasBimetalicThermoContact = (currMotor.m_Thermistor == (int)_FS_ENUMS.eTHERMISTOR.BiMetallicThermoContact);
-        bool bTempContactCalc = (currMotor.m_TempSensorAvailable == 2 || currMotor.m_TempSensorAvailable == 3);
-        bool bThermoContactCalc = (currMotor.m_TempSensorAvailable == 1 || currMotor.m_TempSensorAvailable == 3);
+        bool bThermistorAvailable = (currMotor.m_TempSensorAvailable == 2 || currMotor.m_TempSensorAvailable == 3);
+        bool bThermoContactAvailable = (currMotor.m_TempSensorAvailable == 1 || currMotor.m_TempSensorAvailable == 3);
 
         int codeLength = strDBCode.Length;
 
@@ -869,9 +869,9 @@ public class MotorSelection
                 outputCode = outputCode.Substring(0, thermistorPosition) + "2" + outputCode.Substring(thermistorPosition + 1);
             else if (bMotorHasBimetalicThermoContact)
                 outputCode = outputCode.Substring(0, thermistorPosition) + "1" + outputCode.Substring(thermistorPosition + 1);
-            else if (nInputThermistor == _FS_ENUMS.eTHERMISTOR.BiMetallicThermoContact && bThermoContactCalc)
+            else if (nInputThermistor == _FS_ENUMS.eTHERMISTOR.BiMetallicThermoContact && bThermoContactAvailable)
                 outputCode = outputCode.Substring(0, thermistorPosition) + "1" + outputCode.Substring(thermistorPosition + 1);
-            else if (nInputThermistor == _FS_ENUMS.eTHERMISTOR.Thermistor && bTempContactCalc)
+            else if (nInputThermistor == _FS_ENUMS.eTHERMISTOR.Thermistor && bThermistorAvailable)
                 outputCode = outputCode.Substring(0, thermistorPosition) + "2" + outputCode.Substring(thermistorPosition + 1);
             else
                 outputCode = outputCode.Substring(0, thermistorPosition) + "0" + outputCode.Substring(thermistorPosition + 1);
