@@ -184,7 +184,7 @@ public class MotorSelection
         // The chosen value picks a branch of the sizing switch: 1 sizes by frequency (constant Hz
         // or frequency converter), 2 by voltage and 5 is CAD. Values 3 and 4 accept no motor
         // unless bJustGetValidCode is set, and 99 rejects the motor.
-        int nMaxiumSpeedSelection = -1; // in this value, the lower the number the higher in priority it is
+        int nSpeedControlMethod = -1; // in this value, the lower the number the higher in priority it is
         switch (eControlTypeID)
         {
             case _FS_ENUMS.eCONTROL_TYPE.CtNone:
@@ -192,13 +192,13 @@ public class MotorSelection
             case _FS_ENUMS.eCONTROL_TYPE.CtIm:
             case _FS_ENUMS.eCONTROL_TYPE.TWO_SPEED:
             case _FS_ENUMS.eCONTROL_TYPE.WAVE_INVERTERLESS:
-                nMaxiumSpeedSelection = 1;
+                nSpeedControlMethod = 1;
                 break;
             case _FS_ENUMS.eCONTROL_TYPE.CtVoltage:
-                nMaxiumSpeedSelection = 2;
+                nSpeedControlMethod = 2;
                 break;
             default:
-                nMaxiumSpeedSelection = 3;
+                nSpeedControlMethod = 3;
                 break;
         }
 
@@ -207,7 +207,7 @@ public class MotorSelection
         if (eFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.D50_CAD_HOOD || eFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.D65_CAD_HOOD || 
             eFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.D50_CAD_NO_HOOD || eFanConstruction == _FS_ENUMS.eFAN_CONSTRUCTION.D65_CAD_NO_HOOD)
         {
-            nMaxiumSpeedSelection = 5;
+            nSpeedControlMethod = 5;
         }
 
         // Density is scaled against 1.2, so an input of 1.44 gives a factor of 1.2, and power
@@ -310,10 +310,10 @@ public class MotorSelection
                             // skip motors that should not be used with constant Hz - not valid combo when motor size
                             // is not filtered out already
                             if (combinedshaftpowermotoroutput > 2.2f && nPhase == 1)
-                                nMaxiumSpeedSelection = 99;
+                                nSpeedControlMethod = 99;
                         }
 
-                        switch (nMaxiumSpeedSelection)
+                        switch (nSpeedControlMethod)
                         {
                             case 1: // blower
                                 {
@@ -661,7 +661,7 @@ public class MotorSelection
 
                     // The operating frequency must not be above the maximum frequency, except for
                     // CAD, which sets its own limits.
-                    if (nMaxiumSpeedSelection != 5 && dOperatingFrequency > dRecordMaxFrequency)
+                    if (nSpeedControlMethod != 5 && dOperatingFrequency > dRecordMaxFrequency)
                     {
                         bUseMotorSet = false;
                     }
@@ -723,7 +723,7 @@ public class MotorSelection
                             // maximum frequency scaled by the rated speed, and is capped at the
                             // fan's own maximum speed. For example, 60 Hz on a 50 Hz, 1450 rpm
                             // motor gives 1740 rpm.
-                            if (nMaxiumSpeedSelection != 2)
+                            if (nSpeedControlMethod != 2)
                             {
                                 dMaxFanSpeedDueToMaxHz = dRecordMaxFrequency / pMotor.m_Frequency * pMotor.m_RPM1;
 
@@ -734,7 +734,7 @@ public class MotorSelection
 
                             pThisResultAfterCheckAgainstMotorTable.SetMaxFanMotorRPM(dMaxFanSpeedDueToMaxHz);
 
-                            if (nMaxiumSpeedSelection == 5)
+                            if (nSpeedControlMethod == 5)
                                 pThisResultAfterCheckAgainstMotorTable.SetSyncMotorRPM(pMotor.m_RPM2);
                             else
                                 pThisResultAfterCheckAgainstMotorTable.SetSyncMotorRPM(pMotor.m_RPM1);
