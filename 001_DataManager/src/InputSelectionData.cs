@@ -131,7 +131,7 @@ public class InputSelectionData
 	#endregion constructors
 
 	#region methods
-	public new void Dispose()
+	public void Dispose()
 	{
 	}
 
