@@ -25,7 +25,7 @@ public class InputSelectionData
 	/// Stored as an enum rather than a bool. Only the value 1 counts as yes when read through
 	/// GetInletScreen.
 	/// </summary>
-	public _FS_ENUMS.eYES_NO	InletScreen			= (_FS_ENUMS.eYES_NO)0;
+	public _FS_ENUMS.eYES_NO	InletScreen			= _FS_ENUMS.eYES_NO.No;
 	public double	AirDensity				= 1.2;
 	public double	Temperature				= 20;
 	public int		Elevation				= 0;
@@ -46,13 +46,13 @@ public class InputSelectionData
 	/// The constructor assigns MINIMUM_POWER after this initializer runs, so the constructor's
 	/// value is the one an instance actually starts with.
 	/// </summary>
-	public _FS_ENUMS.eMOTOR_SEL_METHOD MotorSelectMethod = (_FS_ENUMS.eMOTOR_SEL_METHOD)1;
+	public _FS_ENUMS.eMOTOR_SEL_METHOD MotorSelectMethod = _FS_ENUMS.eMOTOR_SEL_METHOD.MsmOperationPoint;
 	public int MotorSelectionMargin = 5;
-	public _FS_ENUMS.eSTART_TIME_METHOD StartingtimeCalculation = (_FS_ENUMS.eSTART_TIME_METHOD)0;
-	public _FS_ENUMS.eTHERMISTOR Thermistor = (_FS_ENUMS.eTHERMISTOR)0;
-	public _FS_ENUMS.eHUB_TYPE HubType = (_FS_ENUMS.eHUB_TYPE)0;
-	public _FS_ENUMS.eCONNECTION_METHOD ConnectionMethod = (_FS_ENUMS.eCONNECTION_METHOD)0;
-	public _FS_ENUMS.eFAN_CONSTRUCTION FanConstruction = (_FS_ENUMS.eFAN_CONSTRUCTION)0;
+	public _FS_ENUMS.eSTART_TIME_METHOD StartingtimeCalculation = _FS_ENUMS.eSTART_TIME_METHOD.StcDirect;
+	public _FS_ENUMS.eTHERMISTOR Thermistor = _FS_ENUMS.eTHERMISTOR.NoThermistor;
+	public _FS_ENUMS.eHUB_TYPE HubType = _FS_ENUMS.eHUB_TYPE.HtStandard;
+	public _FS_ENUMS.eCONNECTION_METHOD ConnectionMethod = _FS_ENUMS.eCONNECTION_METHOD.CmStandard;
+	public _FS_ENUMS.eFAN_CONSTRUCTION FanConstruction = _FS_ENUMS.eFAN_CONSTRUCTION.FcHorz;
 	public int		AhuWidth				= 0;
 	public int		AhuHeight				= 0;
 	public int		MinNumberOfFans			= 0;
@@ -66,7 +66,7 @@ public class InputSelectionData
 	public string	DataFileName;
 	public string	Password;
 	public string	ModelCode;
-	public _FS_ENUMS.eYES_NO	DebugMode				= (_FS_ENUMS.eYES_NO)0;
+	public _FS_ENUMS.eYES_NO	DebugMode				= _FS_ENUMS.eYES_NO.No;
 	/// <summary>
 	/// -1 means no fan was specified by the user. The same convention applies to UserSpecMotorID
 	/// and AHUClearance.
@@ -212,7 +212,7 @@ public class InputSelectionData
 	/// unexpected XML, reads as false.
 	/// </summary>
 	public bool		GetInletScreen()
-	{ return (InletScreen == (_FS_ENUMS.eYES_NO)1); }
+	{ return (InletScreen == _FS_ENUMS.eYES_NO.Yes); }
 	public _FS_ENUMS.eHUB_TYPE GetHubType() { return HubType; }
 	public _FS_ENUMS.eCONNECTION_METHOD GetConnectionMethod() { return ConnectionMethod; }
 	public _FS_ENUMS.eFAN_CONSTRUCTION GetFanConstruction() { return FanConstruction; }
@@ -222,7 +222,7 @@ public class InputSelectionData
 	/// <summary>
 	/// Same rule as GetInletScreen: only the value 1 means on.
 	/// </summary>
-	public bool		GetDebugMode()			{ return  (DebugMode == (_FS_ENUMS.eYES_NO)1); }
+	public bool		GetDebugMode()			{ return  (DebugMode == _FS_ENUMS.eYES_NO.Yes); }
 	public string	GetDataPath()			{ return DataPath; }
 	public string	GetDLLPath()			{ return DLLPath; }
 	public string	GetDataFileName()		{ return DataFileName; }
@@ -265,7 +265,7 @@ public class InputSelectionData
 	{
 		InletScreen = 0;
 		if(bInletScreen)
-			InletScreen = (_FS_ENUMS.eYES_NO)1;
+			InletScreen = _FS_ENUMS.eYES_NO.Yes;
 	}
 	public void SetHubType(_FS_ENUMS.eHUB_TYPE eHubType)	{ HubType = eHubType; }
 	public void SetConnectionMethod(_FS_ENUMS.eCONNECTION_METHOD eConnectionMethod) { ConnectionMethod = eConnectionMethod; }
@@ -280,7 +280,7 @@ public class InputSelectionData
 	{
 		DebugMode = 0;
 		if(bDebugMode)
-			DebugMode = (_FS_ENUMS.eYES_NO)1;
+			DebugMode = _FS_ENUMS.eYES_NO.Yes;
 	}
 	public void SetDataPath(string strDataPath)			{ DataPath = strDataPath; }
 	public void SetDLLPath(string strDLLPath)			{ DLLPath = strDLLPath; }
