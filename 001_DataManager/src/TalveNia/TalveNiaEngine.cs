@@ -42,7 +42,7 @@ namespace TalveNia
             InputSelectionData pInputData = new InputSelectionData();
             try
             {
-                nErr = pTrans.TransferXMLToInputData((string)strInputs, ref pInputData);
+                nErr = pTrans.TransferXMLToInputData(strInputs, ref pInputData);
             }
             catch (Exception)
             {
@@ -98,7 +98,7 @@ namespace TalveNia
             CustomMotorData customMotors = new CustomMotorData();
             try
             {
-                nErr = pTrans.TransferXMLToInputData((string)strInputs, ref pInputData);
+                nErr = pTrans.TransferXMLToInputData(strInputs, ref pInputData);
 
                 if (nErr == eFS_ERROR.ErrOk)
                 {
@@ -168,9 +168,7 @@ namespace TalveNia
 
             pDataMgr.Initialise(strDataPath);
 
-            string html =  pDataMgr.CreateDataFiles();
-
-            return html;
+            return pDataMgr.CreateDataFiles();
         }
 
         private string CreateXMLStringFromListPair(List<Tuple<string, string>> keysVals)
@@ -196,9 +194,9 @@ namespace TalveNia
 
             // TRANSLATE THE INPUTS FROM XML
             SelectionData selectionData = new SelectionData();
-            pTrans.TransferXMLToInputData((string)strInputXML, ref selectionData.m_inputData);
+            pTrans.TransferXMLToInputData(strInputXML, ref selectionData.m_inputData);
 
-            bool debuAndTest = selectionData.GetInputData().GetDebugMode();
+            bool bDebugMode = selectionData.GetInputData().GetDebugMode();
             
             
             string strDataPath = "";
@@ -214,13 +212,13 @@ namespace TalveNia
                 selectionData.GetInputData().SetMotorManufacturer(0);
             }
 
-            if (debuAndTest)
+            if (bDebugMode)
             {
-                string str = selectionData.GetInputData().GetDataPath() + "\\DebugMotorInputs.xml";
+                string strDebugFile = selectionData.GetInputData().GetDataPath() + "\\DebugMotorInputs.xml";
 
                 try
                 {
-                    using (StreamWriter sw = new StreamWriter(str))
+                    using (StreamWriter sw = new StreamWriter(strDebugFile))
 
                         sw.Write(strInputXML);
                 }
