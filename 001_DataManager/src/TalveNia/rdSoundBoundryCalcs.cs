@@ -88,8 +88,8 @@ namespace TalveNia
 
 			// With n fans in parallel each carries 1/n of the airflow, so k = p/Q^2 scales by
 			// 1/n^2; for example 2 fans turn a k of 800 into 200.
-			kFactorHi			= (float)(soundK_Factors.kFactorHi / (Math.Pow((double)nFanQuantity, 2)));
-			kFactorLo			= (float)(soundK_Factors.kFactorLo / (Math.Pow((double)nFanQuantity, 2)));
+			kFactorHi			= (float)(soundK_Factors.kFactorHi / (Math.Pow(nFanQuantity, 2)));
+			kFactorLo			= (float)(soundK_Factors.kFactorLo / (Math.Pow(nFanQuantity, 2)));
 			nTransitionalArea	= soundK_Factors.nTransitionalArea;
 
 			//get the delat values for k boundaries
@@ -246,13 +246,13 @@ namespace TalveNia
 						// the same sense whichever side the point lies on.
 						if (nBoundary1 > nBoundary2)
 						{
-							temp = oCalcs.Interpolate((double)fK_FactorAtOP,
+							temp = oCalcs.Interpolate(fK_FactorAtOP,
 													kFactor_b * (1 - fOPTransK), kFactor_b * (1 + fOPTransK),
 													TempFloatBoundryArray[nBoundary1][j], TempFloatBoundryArray[nBoundary2][j]);
 						}
 						else
 						{
-							temp = oCalcs.Interpolate((double)fK_FactorAtOP,
+							temp = oCalcs.Interpolate(fK_FactorAtOP,
 													kFactor_b * (1 - fOPTransK), kFactor_b * (1 + fOPTransK),
 													TempFloatBoundryArray[nBoundary2][j], TempFloatBoundryArray[nBoundary1][j]);
 						}
@@ -416,14 +416,14 @@ namespace TalveNia
 						//populate up the boundary values
 						if (singleBoundary != null)
 						{
-							singleBoundary.m_Octave1 = singleBoundary.m_Octave1 + (((float)ppfBoundarySoundIn_ReqRAL[0]) * fRALFactor + ppfBoundarySoundIn_ReqRALA[0]);
-							singleBoundary.m_Octave2 = singleBoundary.m_Octave2 + (((float)ppfBoundarySoundIn_ReqRAL[1]) * fRALFactor + ppfBoundarySoundIn_ReqRALA[1]);
-							singleBoundary.m_Octave3 = singleBoundary.m_Octave3 + (((float)ppfBoundarySoundIn_ReqRAL[2]) * fRALFactor + ppfBoundarySoundIn_ReqRALA[2]);
-							singleBoundary.m_Octave4 = singleBoundary.m_Octave4 + (((float)ppfBoundarySoundIn_ReqRAL[3]) * fRALFactor + ppfBoundarySoundIn_ReqRALA[3]);
-							singleBoundary.m_Octave5 = singleBoundary.m_Octave5 + (((float)ppfBoundarySoundIn_ReqRAL[4]) * fRALFactor + ppfBoundarySoundIn_ReqRALA[4]);
-							singleBoundary.m_Octave6 = singleBoundary.m_Octave6 + (((float)ppfBoundarySoundIn_ReqRAL[5]) * fRALFactor + ppfBoundarySoundIn_ReqRALA[5]);
-							singleBoundary.m_Octave7 = singleBoundary.m_Octave7 + (((float)ppfBoundarySoundIn_ReqRAL[6]) * fRALFactor + ppfBoundarySoundIn_ReqRALA[6]);
-							singleBoundary.m_Octave8 = singleBoundary.m_Octave8 + (((float)ppfBoundarySoundIn_ReqRAL[7]) * fRALFactor + ppfBoundarySoundIn_ReqRALA[7]);
+							singleBoundary.m_Octave1 = singleBoundary.m_Octave1 + (ppfBoundarySoundIn_ReqRAL[0] * fRALFactor + ppfBoundarySoundIn_ReqRALA[0]);
+							singleBoundary.m_Octave2 = singleBoundary.m_Octave2 + (ppfBoundarySoundIn_ReqRAL[1] * fRALFactor + ppfBoundarySoundIn_ReqRALA[1]);
+							singleBoundary.m_Octave3 = singleBoundary.m_Octave3 + (ppfBoundarySoundIn_ReqRAL[2] * fRALFactor + ppfBoundarySoundIn_ReqRALA[2]);
+							singleBoundary.m_Octave4 = singleBoundary.m_Octave4 + (ppfBoundarySoundIn_ReqRAL[3] * fRALFactor + ppfBoundarySoundIn_ReqRALA[3]);
+							singleBoundary.m_Octave5 = singleBoundary.m_Octave5 + (ppfBoundarySoundIn_ReqRAL[4] * fRALFactor + ppfBoundarySoundIn_ReqRALA[4]);
+							singleBoundary.m_Octave6 = singleBoundary.m_Octave6 + (ppfBoundarySoundIn_ReqRAL[5] * fRALFactor + ppfBoundarySoundIn_ReqRALA[5]);
+							singleBoundary.m_Octave7 = singleBoundary.m_Octave7 + (ppfBoundarySoundIn_ReqRAL[6] * fRALFactor + ppfBoundarySoundIn_ReqRALA[6]);
+							singleBoundary.m_Octave8 = singleBoundary.m_Octave8 + (ppfBoundarySoundIn_ReqRAL[7] * fRALFactor + ppfBoundarySoundIn_ReqRALA[7]);
 						}
 					}
 				}
@@ -643,7 +643,7 @@ namespace TalveNia
 				dSumOFOctaveValuesTotal += (float)Math.Pow(10.0, pSoundData[i]/10.0);
 			}
 			
-			dSumOFOctaveValuesTotal			= 10 * (float)Math.Log10((double)dSumOFOctaveValuesTotal);
+			dSumOFOctaveValuesTotal			= 10 * (float)Math.Log10(dSumOFOctaveValuesTotal);
 
 			double[] dbaValues;
 
@@ -667,7 +667,7 @@ namespace TalveNia
 				fdbaValueTotal += (float)Math.Pow(10.0, dbaValues[i]/10.0);
 			}
 		
-			fdbaValueTotal					= 10 * (float)Math.Log10((double)fdbaValueTotal);
+			fdbaValueTotal					= 10 * (float)Math.Log10(fdbaValueTotal);
 
 			//
 			// Set the LwA & LwT values...
