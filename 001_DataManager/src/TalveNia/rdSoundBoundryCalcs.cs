@@ -277,7 +277,7 @@ namespace TalveNia
 				}
 
 				//now calcualte the overall LwT and overall LwA values...
-				this.CalcualteLwALwTValues(pFanResult, dTempSoundDataArray, fDistance, k == 0);
+				this.CalculateLwALwTValues(pFanResult, dTempSoundDataArray, fDistance, k == 0);
 			
 				if (bIsOutlet)
 					UtilityFunctions.ConvertToSoundBands(dTempSoundDataArray, ref pFanResult.OutletSound);
@@ -329,7 +329,7 @@ namespace TalveNia
 			}
 		
 			//now calcualte the overall LwT and overall LwA values...
-			this.CalcualteLwALwTValues(pFanResult, dTempSoundDataArray, distance, bInlet);
+			this.CalculateLwALwTValues(pFanResult, dTempSoundDataArray, distance, bInlet);
 		
 			UtilityFunctions.ConvertToSoundBands(dTempSoundDataArray, ref soundData);
 		}
@@ -627,7 +627,7 @@ namespace TalveNia
 		/// bands of 80 dB give 83 dB. The A-weighted total applies the corrections shown to each
 		/// band first.
 		/// </summary>
-		private void CalcualteLwALwTValues(	ResultSelectionData pFanResult,
+		private void CalculateLwALwTValues(	ResultSelectionData pFanResult,
 											double[] pSoundData,
 											float distance,
 											bool bInlet)
