@@ -166,13 +166,13 @@ namespace TalveNia
 				//now calc adjustment for each of the 3 boundaries the fan is in
 				for (int j = 0; j < 3; j++)
 				{
-					double[] olddInterpolatedBoundryArray	= new double[8];
-					double[] oldTempSoundDataArray			= new double[8];
+					double[] dInBandDeltaArray	= new double[8];
+					double[] dAdjacentBandDeltaArray			= new double[8];
 					for (int m = 0; m < 8; m++)
 					{
 						TempFloatBoundryArray[j][m]	= 0;
-						olddInterpolatedBoundryArray[m]		= 0;
-						oldTempSoundDataArray[m]			= 0;
+						dInBandDeltaArray[m]		= 0;
+						dAdjacentBandDeltaArray[m]			= 0;
 						dInterpolatedBoundryArray[m]		= 0;
 					}
 
@@ -189,8 +189,8 @@ namespace TalveNia
 																				dSelRPM, 
 																				k,
 																				bVerticalDischargeBoundary,
-																				olddInterpolatedBoundryArray,
-																				oldTempSoundDataArray);
+																				dInBandDeltaArray,
+																				dAdjacentBandDeltaArray);
 
 					
 
@@ -204,18 +204,18 @@ namespace TalveNia
 							double temp = 0;
 							oCalcs.Interpolate(	dSelRPM,
 												dAdjustedRPMBoundary * 0.97, dAdjustedRPMBoundary * 1.03,
-												olddInterpolatedBoundryArray[m], oldTempSoundDataArray[m]);
+												dInBandDeltaArray[m], dAdjacentBandDeltaArray[m]);
 
 							// Above the edge the neighbouring band lies below, so the order of the
 							// two arrays is swapped to keep the blend running from lower speed to
 							// higher.
 							if (dSelRPM > dAdjustedRPMBoundary)
 							{
-								temp = oCalcs.InterpolateRPMValues(oldTempSoundDataArray[m], olddInterpolatedBoundryArray[m], dSelRPM, dAdjustedRPMBoundary, 0.03);
+								temp = oCalcs.InterpolateRPMValues(dAdjacentBandDeltaArray[m], dInBandDeltaArray[m], dSelRPM, dAdjustedRPMBoundary, 0.03);
 							}
 							else
 							{
-								temp = oCalcs.InterpolateRPMValues(olddInterpolatedBoundryArray[m], oldTempSoundDataArray[m], dSelRPM, dAdjustedRPMBoundary, 0.03);
+								temp = oCalcs.InterpolateRPMValues(dInBandDeltaArray[m], dAdjacentBandDeltaArray[m], dSelRPM, dAdjustedRPMBoundary, 0.03);
 							}
 
 							TempFloatBoundryArray[j][m] = (float)temp;
@@ -225,7 +225,7 @@ namespace TalveNia
 					{
 						for (int m = 0; m < 8; m++)
 						{
-							TempFloatBoundryArray[j][m] = (float)olddInterpolatedBoundryArray[m];
+							TempFloatBoundryArray[j][m] = (float)dInBandDeltaArray[m];
 						}
 					}
 				}
