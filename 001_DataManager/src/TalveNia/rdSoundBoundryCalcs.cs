@@ -351,52 +351,52 @@ namespace TalveNia
 			// below.
 			for (int m = 1; m <= 2; m++)
 			{
-				float[]		ppfBoundarySoundIn_ReqRAL			= new float[8];
-				float[]		ppfBoundarySoundIn_ReqRALA			= new float[8];
+				float[]		fRALSlopeArray			= new float[8];
+				float[]		fRALOffsetArray			= new float[8];
 				
 				for (int k = 0; k < 8; k++)
 				{
-					ppfBoundarySoundIn_ReqRAL[k] = 0;
-					ppfBoundarySoundIn_ReqRALA[k] = 0;
+					fRALSlopeArray[k] = 0;
+					fRALOffsetArray[k] = 0;
 				}
 				
 				foreach(RALBasedSoundCorrectionItem item in ralSoundDataList)
 				{
 					if (item.m_soundPoint == m)
 					{
-						ppfBoundarySoundIn_ReqRAL[0]			= item.m_Octave1a;
-						ppfBoundarySoundIn_ReqRAL[1]			= item.m_Octave2a;
-						ppfBoundarySoundIn_ReqRAL[2]			= item.m_Octave3a;
-						ppfBoundarySoundIn_ReqRAL[3]			= item.m_Octave4a;
-						ppfBoundarySoundIn_ReqRAL[4]			= item.m_Octave5a;
-						ppfBoundarySoundIn_ReqRAL[5]			= item.m_Octave6a;
-						ppfBoundarySoundIn_ReqRAL[6]			= item.m_Octave7a;
-						ppfBoundarySoundIn_ReqRAL[7]			= item.m_Octave8a;
+						fRALSlopeArray[0]			= item.m_Octave1a;
+						fRALSlopeArray[1]			= item.m_Octave2a;
+						fRALSlopeArray[2]			= item.m_Octave3a;
+						fRALSlopeArray[3]			= item.m_Octave4a;
+						fRALSlopeArray[4]			= item.m_Octave5a;
+						fRALSlopeArray[5]			= item.m_Octave6a;
+						fRALSlopeArray[6]			= item.m_Octave7a;
+						fRALSlopeArray[7]			= item.m_Octave8a;
 
-						ppfBoundarySoundIn_ReqRALA[0]			= item.m_Octave1b;
-						ppfBoundarySoundIn_ReqRALA[1]			= item.m_Octave2b;
-						ppfBoundarySoundIn_ReqRALA[2]			= item.m_Octave3b;
-						ppfBoundarySoundIn_ReqRALA[3]			= item.m_Octave4b;
-						ppfBoundarySoundIn_ReqRALA[4]			= item.m_Octave5b;
-						ppfBoundarySoundIn_ReqRALA[5]			= item.m_Octave6b;
-						ppfBoundarySoundIn_ReqRALA[6]			= item.m_Octave7b;
-						ppfBoundarySoundIn_ReqRALA[7]			= item.m_Octave8b;
+						fRALOffsetArray[0]			= item.m_Octave1b;
+						fRALOffsetArray[1]			= item.m_Octave2b;
+						fRALOffsetArray[2]			= item.m_Octave3b;
+						fRALOffsetArray[3]			= item.m_Octave4b;
+						fRALOffsetArray[4]			= item.m_Octave5b;
+						fRALOffsetArray[5]			= item.m_Octave6b;
+						fRALOffsetArray[6]			= item.m_Octave7b;
+						fRALOffsetArray[7]			= item.m_Octave8b;
 
 						// The midpoint of the item's k range decides which boundary it corrects;
 						// for example KMin 100 and KMax 300 give 200.
 						float fKVal = (item.m_KMax - item.m_KMin) / 2f + item.m_KMin;
 						
-						string		strBoundryType	= "";
+						string		strBoundryType2	= "";
 						double		dKFactor_b		= 0;
-						string		strSoundType	= "";
+						string		strBoundryType1	= "";
 						
 						GetBoundaryTypeFromKFactor(	fKVal,
 													0,
 													soundK_Factors.kFactorHi,
 													soundK_Factors.kFactorLo,
 													ref dKFactor_b,
-													ref strSoundType,
-													ref strBoundryType);
+													ref strBoundryType1,
+													ref strBoundryType2);
 											
 						// Integer division; for example MinRPM 1000 and MaxRPM 1501 give 1250.
 						int rpmCenter		= ((item.m_MaxRPM - item.m_MinRPM) / 2 + item.m_MinRPM);
@@ -409,21 +409,21 @@ namespace TalveNia
 
 						SoundBoundaryCorrectionItem singleBoundary = GetSingleBoundaryCorrection(boundrySoundData, 
 																								rpmCenter,
-																								strSoundType,
+																								strBoundryType1,
 																								strInOut,
 																								strArrangement);
 											
 						//populate up the boundary values
 						if (singleBoundary != null)
 						{
-							singleBoundary.m_Octave1 = singleBoundary.m_Octave1 + (ppfBoundarySoundIn_ReqRAL[0] * fRALFactor + ppfBoundarySoundIn_ReqRALA[0]);
-							singleBoundary.m_Octave2 = singleBoundary.m_Octave2 + (ppfBoundarySoundIn_ReqRAL[1] * fRALFactor + ppfBoundarySoundIn_ReqRALA[1]);
-							singleBoundary.m_Octave3 = singleBoundary.m_Octave3 + (ppfBoundarySoundIn_ReqRAL[2] * fRALFactor + ppfBoundarySoundIn_ReqRALA[2]);
-							singleBoundary.m_Octave4 = singleBoundary.m_Octave4 + (ppfBoundarySoundIn_ReqRAL[3] * fRALFactor + ppfBoundarySoundIn_ReqRALA[3]);
-							singleBoundary.m_Octave5 = singleBoundary.m_Octave5 + (ppfBoundarySoundIn_ReqRAL[4] * fRALFactor + ppfBoundarySoundIn_ReqRALA[4]);
-							singleBoundary.m_Octave6 = singleBoundary.m_Octave6 + (ppfBoundarySoundIn_ReqRAL[5] * fRALFactor + ppfBoundarySoundIn_ReqRALA[5]);
-							singleBoundary.m_Octave7 = singleBoundary.m_Octave7 + (ppfBoundarySoundIn_ReqRAL[6] * fRALFactor + ppfBoundarySoundIn_ReqRALA[6]);
-							singleBoundary.m_Octave8 = singleBoundary.m_Octave8 + (ppfBoundarySoundIn_ReqRAL[7] * fRALFactor + ppfBoundarySoundIn_ReqRALA[7]);
+							singleBoundary.m_Octave1 = singleBoundary.m_Octave1 + (fRALSlopeArray[0] * fRALFactor + fRALOffsetArray[0]);
+							singleBoundary.m_Octave2 = singleBoundary.m_Octave2 + (fRALSlopeArray[1] * fRALFactor + fRALOffsetArray[1]);
+							singleBoundary.m_Octave3 = singleBoundary.m_Octave3 + (fRALSlopeArray[2] * fRALFactor + fRALOffsetArray[2]);
+							singleBoundary.m_Octave4 = singleBoundary.m_Octave4 + (fRALSlopeArray[3] * fRALFactor + fRALOffsetArray[3]);
+							singleBoundary.m_Octave5 = singleBoundary.m_Octave5 + (fRALSlopeArray[4] * fRALFactor + fRALOffsetArray[4]);
+							singleBoundary.m_Octave6 = singleBoundary.m_Octave6 + (fRALSlopeArray[5] * fRALFactor + fRALOffsetArray[5]);
+							singleBoundary.m_Octave7 = singleBoundary.m_Octave7 + (fRALSlopeArray[6] * fRALFactor + fRALOffsetArray[6]);
+							singleBoundary.m_Octave8 = singleBoundary.m_Octave8 + (fRALSlopeArray[7] * fRALFactor + fRALOffsetArray[7]);
 						}
 					}
 				}
