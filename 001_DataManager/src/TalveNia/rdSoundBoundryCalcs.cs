@@ -441,12 +441,12 @@ namespace TalveNia
 			ref List<FanCurveDataItem> pFanCurveDataList, SoundK_Factors soundK_Factors)
 		{
 			bool	bStatus;
-			int		fLowK;
-			int		fHighK;
+			int		nLowK;
+			int		nHighK;
 
 			bStatus				= false;
-			fLowK				= 0;
-			fHighK				= 0;
+			nLowK				= 0;
+			nHighK				= 0;
 
 			float lowAirflow	= 0;
 			float highAirflow	= 0;
@@ -454,13 +454,13 @@ namespace TalveNia
 			if (!m_pDataManager.GetBoundryMultipliers(	lFanID, 
 														ref lowAirflow, ref highAirflow,
 														ref soundK_Factors.nTransitionalArea,
-														ref fLowK, ref fHighK)) return false;
+														ref nLowK, ref nHighK)) return false;
 
-			soundK_Factors.kFactorLo = fLowK;
-			soundK_Factors.kFactorHi = fHighK;
+			soundK_Factors.kFactorLo = nLowK;
+			soundK_Factors.kFactorHi = nHighK;
 
 			//if we could not find the k factors then derive them from the fan curve
-			if (fHighK == 0 || fLowK == 0)
+			if (nHighK == 0 || nLowK == 0)
 			{
 				float			fMaxEffy;
 				float			fairflow;
@@ -699,9 +699,9 @@ namespace TalveNia
 													double[] adRPMBoundary,
 													double[] adAdjRPMBoundary)
 		{
-			double	bRetDelta;
+			double	dBoundaryRPM;
 			
-			bRetDelta = 0;
+			dBoundaryRPM = 0;
 			
 			string		strInOutLet;
 			string		strArrangement;
@@ -716,7 +716,7 @@ namespace TalveNia
 			
 			// The speed is rounded to the nearest whole RPM for the in-band test; the band
 			// excludes MinRPM and includes MaxRPM.
-			int indx = (int)(dSelRPM + 0.5);
+			int nRoundedRPM = (int)(dSelRPM + 0.5);
 
 			foreach (DataManager.SoundBoundaryCorrectionItem item in boundrySoundData)
 			{
@@ -726,7 +726,7 @@ namespace TalveNia
 					strBoundryType1 == item.m_strBoundryType)
 				{
 					//try and get the data
-					if (indx > item.m_MinRPM && indx <= item.m_MaxRPM)
+					if (nRoundedRPM > item.m_MinRPM && nRoundedRPM <= item.m_MaxRPM)
 					{
 						if (this.GetSingleBoundaryDataForRPMPoint(item, adRPMBoundary))
 						{
@@ -741,17 +741,17 @@ namespace TalveNia
 						if (dSelRPM > (item.m_MinRPM * 0.97) &&
 							dSelRPM < ((1.03 * item.m_MinRPM)))
 						{
-							bRetDelta = item.m_MinRPM;
+							dBoundaryRPM = item.m_MinRPM;
 						}
 						else
 						{
-							bRetDelta = item.m_MaxRPM;
+							dBoundaryRPM = item.m_MaxRPM;
 						}
 					}
 				}
 			}
 
-			return bRetDelta;
+			return dBoundaryRPM;
 		}
 	
 		
@@ -783,9 +783,9 @@ namespace TalveNia
 													string strSoundPath,
 													string strArrangement)
 		{
-			SoundBoundaryCorrectionItem bRetBoundary;
+			SoundBoundaryCorrectionItem pBoundary;
 			
-			bRetBoundary = null;
+			pBoundary = null;
 
 			foreach (SoundBoundaryCorrectionItem item in boundrySoundData)
 			{
@@ -796,13 +796,13 @@ namespace TalveNia
 					strArrangement == item.m_strArrangement)
 				{
 					//assign it
-					bRetBoundary = item;
+					pBoundary = item;
 
 					break;
 				}
 			}
 
-			return bRetBoundary;
+			return pBoundary;
 		}
 		
 		
