@@ -77,18 +77,18 @@ public class PluginEngine
             {
                 // Load fraction of the rated power, e.g. 3.0 over a rated 4.0 gives 0.75; a rated
                 // power of zero yields infinity or NaN rather than an exception.
-                float fp = fPower / dataItem.m_Power1;
-                string strSpeed = dataItem.m_Poles.ToString();
+                float fPartLoad = fPower / dataItem.m_Power1;
+                string strPoles = dataItem.m_Poles.ToString();
                 // Receives the coefficients for the Quavevel 2011 calculation, looked up by rated
                 // power and pole count.
-                float[] pArray = new float[9];
+                float[] fPowerFromMainsCoeffs = new float[9];
                 string strSplitFactor = "STD_CALC";
                 bool bMatrix = true;
 
-                dataManager.GetPowerFromMainsCoeffs(dataItem.m_Power1, strSpeed, strSplitFactor, bMatrix, pArray);
+                dataManager.GetPowerFromMainsCoeffs(dataItem.m_Power1, strPoles, strSplitFactor, bMatrix, fPowerFromMainsCoeffs);
 
-                energyCalc.CalculatePowerFromMainsQuavevel2011(nContType, motorEffy, nominalMotorEffy, fPower, fp,
-                    pArray, ref mainsPower1, ref mainsPower2);
+                energyCalc.CalculatePowerFromMainsQuavevel2011(nContType, motorEffy, nominalMotorEffy, fPower, fPartLoad,
+                    fPowerFromMainsCoeffs, ref mainsPower1, ref mainsPower2);
             }
         }
        
