@@ -82,10 +82,10 @@ public class PluginEngine
                 // Receives the coefficients for the Quavevel 2011 calculation, looked up by rated
                 // power and pole count.
                 float[] fPowerFromMainsCoeffs = new float[9];
-                string strSplitFactor = "STD_CALC";
-                bool bMatrix = true;
+                string strFanFamily = "STD_CALC";
+                bool bHasVSD = true;
 
-                dataManager.GetPowerFromMainsCoeffs(dataItem.m_Power1, strPoles, strSplitFactor, bMatrix, fPowerFromMainsCoeffs);
+                dataManager.GetPowerFromMainsCoeffs(dataItem.m_Power1, strPoles, strFanFamily, bHasVSD, fPowerFromMainsCoeffs);
 
                 energyCalc.CalculatePowerFromMainsQuavevel2011(nContType, motorEffy, nominalMotorEffy, fPower, fPartLoad,
                     fPowerFromMainsCoeffs, ref mainsPower1, ref mainsPower2);
