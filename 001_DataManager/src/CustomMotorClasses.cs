@@ -64,8 +64,6 @@ public class CustomMotorData
     /// </summary>
     private CustomMotorData(string motorsXML)
     {
-        var utility = new XMLUtility();
-
         XmlSerializer serializer = new XmlSerializer(typeof(CustomMotorData));
 
         using (System.IO.StringReader motorStringXML = new System.IO.StringReader(motorsXML))
