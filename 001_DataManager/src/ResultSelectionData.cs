@@ -1090,14 +1090,14 @@ public class ResultSelectionData
     /// <summary>
     /// Stores the reference passed in, not a copy, unlike Duplicate.
     /// </summary>
-    public void SetInletSound(AcousticBands dInletSound)
+    public void SetInletSound(AcousticBands pInletSound)
     {
-        this.InletSound = dInletSound;
+        this.InletSound = pInletSound;
     }
 
-    public void SetOutletSound(AcousticBands dOutletSound)
+    public void SetOutletSound(AcousticBands pOutletSound)
     {
-        this.OutletSound = dOutletSound;
+        this.OutletSound = pOutletSound;
     }
 
     public void SetInletSoundLwt(double dInletSoundLwt)
