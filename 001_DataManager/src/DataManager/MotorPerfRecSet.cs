@@ -157,9 +157,7 @@ namespace DataManager
             {    
                 MotorPerfItem perfItem = (MotorPerfItem)item;
 
-                // Index 2 is the position of MotorTypeGroup in ColumnNames. This literal does not
-                // follow the enum, so it has to be updated by hand if the order changes.
-                perfItem.m_MotorTypeGroup = row[2].ToString();
+                perfItem.m_MotorTypeGroup = row[(int)ColumnNames.MotorTypeGroup].ToString();
                 perfItem.m_OrderCode = row[(int)ColumnNames.OrderCode].ToString();
                 perfItem.m_ManufactureCode = row[(int)ColumnNames.ManufactureCode].ToString();
                 perfItem.m_MotorCodeSuffix = row[(int)ColumnNames.MotorCodeSuffix].ToString();

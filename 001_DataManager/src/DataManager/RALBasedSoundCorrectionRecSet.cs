@@ -26,28 +26,28 @@ namespace DataManager
 		{
 			if (item is RALBasedSoundCorrectionItem)
 			{
-				((RALBasedSoundCorrectionItem)item).m_FanID = UtilityFunctions.ParseInteger(row[0]);
-				((RALBasedSoundCorrectionItem)item).m_soundPoint = UtilityFunctions.ParseInteger(row[1]);
-				((RALBasedSoundCorrectionItem)item).m_MinRPM = UtilityFunctions.ParseInteger(row[2]);
-				((RALBasedSoundCorrectionItem)item).m_MaxRPM = UtilityFunctions.ParseInteger(row[3]);
-				((RALBasedSoundCorrectionItem)item).m_KMin = UtilityFunctions.ParseFloat(row[4]);
-				((RALBasedSoundCorrectionItem)item).m_KMax = UtilityFunctions.ParseFloat(row[5]);
-				((RALBasedSoundCorrectionItem)item).m_Octave1a = UtilityFunctions.ParseFloat(row[6]);
-				((RALBasedSoundCorrectionItem)item).m_Octave2a = UtilityFunctions.ParseFloat(row[7]);
-				((RALBasedSoundCorrectionItem)item).m_Octave3a = UtilityFunctions.ParseFloat(row[8]);
-				((RALBasedSoundCorrectionItem)item).m_Octave4a = UtilityFunctions.ParseFloat(row[9]);
-				((RALBasedSoundCorrectionItem)item).m_Octave5a = UtilityFunctions.ParseFloat(row[10]);
-				((RALBasedSoundCorrectionItem)item).m_Octave6a = UtilityFunctions.ParseFloat(row[11]);
-				((RALBasedSoundCorrectionItem)item).m_Octave7a = UtilityFunctions.ParseFloat(row[12]);
-				((RALBasedSoundCorrectionItem)item).m_Octave8a = UtilityFunctions.ParseFloat(row[13]);
-				((RALBasedSoundCorrectionItem)item).m_Octave1b = UtilityFunctions.ParseFloat(row[14]);
-				((RALBasedSoundCorrectionItem)item).m_Octave2b = UtilityFunctions.ParseFloat(row[15]);
-				((RALBasedSoundCorrectionItem)item).m_Octave3b = UtilityFunctions.ParseFloat(row[16]);
-				((RALBasedSoundCorrectionItem)item).m_Octave4b = UtilityFunctions.ParseFloat(row[17]);
-				((RALBasedSoundCorrectionItem)item).m_Octave5b = UtilityFunctions.ParseFloat(row[18]);
-				((RALBasedSoundCorrectionItem)item).m_Octave6b = UtilityFunctions.ParseFloat(row[19]);
-				((RALBasedSoundCorrectionItem)item).m_Octave7b = UtilityFunctions.ParseFloat(row[20]);
-				((RALBasedSoundCorrectionItem)item).m_Octave8b = UtilityFunctions.ParseFloat(row[21]);
+				((RALBasedSoundCorrectionItem)item).m_FanID = UtilityFunctions.ParseInteger(row[(int)ColumnNames.FanID]);
+				((RALBasedSoundCorrectionItem)item).m_soundPoint = UtilityFunctions.ParseInteger(row[(int)ColumnNames.SoundPoint]);
+				((RALBasedSoundCorrectionItem)item).m_MinRPM = UtilityFunctions.ParseInteger(row[(int)ColumnNames.MinRPM]);
+				((RALBasedSoundCorrectionItem)item).m_MaxRPM = UtilityFunctions.ParseInteger(row[(int)ColumnNames.MaxRPM]);
+				((RALBasedSoundCorrectionItem)item).m_KMin = UtilityFunctions.ParseFloat(row[(int)ColumnNames.KMin]);
+				((RALBasedSoundCorrectionItem)item).m_KMax = UtilityFunctions.ParseFloat(row[(int)ColumnNames.KMax]);
+				((RALBasedSoundCorrectionItem)item).m_Octave1a = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave1a]);
+				((RALBasedSoundCorrectionItem)item).m_Octave2a = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave2a]);
+				((RALBasedSoundCorrectionItem)item).m_Octave3a = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave3a]);
+				((RALBasedSoundCorrectionItem)item).m_Octave4a = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave4a]);
+				((RALBasedSoundCorrectionItem)item).m_Octave5a = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave5a]);
+				((RALBasedSoundCorrectionItem)item).m_Octave6a = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave6a]);
+				((RALBasedSoundCorrectionItem)item).m_Octave7a = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave7a]);
+				((RALBasedSoundCorrectionItem)item).m_Octave8a = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave8a]);
+				((RALBasedSoundCorrectionItem)item).m_Octave1b = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave1b]);
+				((RALBasedSoundCorrectionItem)item).m_Octave2b = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave2b]);
+				((RALBasedSoundCorrectionItem)item).m_Octave3b = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave3b]);
+				((RALBasedSoundCorrectionItem)item).m_Octave4b = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave4b]);
+				((RALBasedSoundCorrectionItem)item).m_Octave5b = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave5b]);
+				((RALBasedSoundCorrectionItem)item).m_Octave6b = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave6b]);
+				((RALBasedSoundCorrectionItem)item).m_Octave7b = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave7b]);
+				((RALBasedSoundCorrectionItem)item).m_Octave8b = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave8b]);
 			}
 		}
 		public bool GetRelevantData(ref List<RALBasedSoundCorrectionItem> pItemList, string strFilter)

@@ -30,20 +30,20 @@ namespace DataManager
 		{
 			if (item is SoundBoundaryCorrectionItem)
 			{
-				((SoundBoundaryCorrectionItem)item).m_FanID = UtilityFunctions.ParseInteger(row[0]);
-				((SoundBoundaryCorrectionItem)item).m_strSoundPath = row[1].ToString();
-				((SoundBoundaryCorrectionItem)item).m_strArrangement = row[2].ToString();
-				((SoundBoundaryCorrectionItem)item).m_strBoundryType = row[3].ToString();
-				((SoundBoundaryCorrectionItem)item).m_MinRPM = UtilityFunctions.ParseInteger(row[4]);
-				((SoundBoundaryCorrectionItem)item).m_MaxRPM = UtilityFunctions.ParseInteger(row[5]);
-				((SoundBoundaryCorrectionItem)item).m_Octave1 = UtilityFunctions.ParseFloat(row[6]);
-				((SoundBoundaryCorrectionItem)item).m_Octave2 = UtilityFunctions.ParseFloat(row[7]);
-				((SoundBoundaryCorrectionItem)item).m_Octave3 = UtilityFunctions.ParseFloat(row[8]);
-				((SoundBoundaryCorrectionItem)item).m_Octave4 = UtilityFunctions.ParseFloat(row[9]);
-				((SoundBoundaryCorrectionItem)item).m_Octave5 = UtilityFunctions.ParseFloat(row[10]);
-				((SoundBoundaryCorrectionItem)item).m_Octave6 = UtilityFunctions.ParseFloat(row[11]);
-				((SoundBoundaryCorrectionItem)item).m_Octave7 = UtilityFunctions.ParseFloat(row[12]);
-				((SoundBoundaryCorrectionItem)item).m_Octave8 = UtilityFunctions.ParseFloat(row[13]);
+				((SoundBoundaryCorrectionItem)item).m_FanID = UtilityFunctions.ParseInteger(row[(int)ColumnNames.FanID]);
+				((SoundBoundaryCorrectionItem)item).m_strSoundPath = row[(int)ColumnNames.SoundPath].ToString();
+				((SoundBoundaryCorrectionItem)item).m_strArrangement = row[(int)ColumnNames.Arrangement].ToString();
+				((SoundBoundaryCorrectionItem)item).m_strBoundryType = row[(int)ColumnNames.BoundryType].ToString();
+				((SoundBoundaryCorrectionItem)item).m_MinRPM = UtilityFunctions.ParseInteger(row[(int)ColumnNames.MinRPM]);
+				((SoundBoundaryCorrectionItem)item).m_MaxRPM = UtilityFunctions.ParseInteger(row[(int)ColumnNames.MaxRPM]);
+				((SoundBoundaryCorrectionItem)item).m_Octave1 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave1]);
+				((SoundBoundaryCorrectionItem)item).m_Octave2 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave2]);
+				((SoundBoundaryCorrectionItem)item).m_Octave3 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave3]);
+				((SoundBoundaryCorrectionItem)item).m_Octave4 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave4]);
+				((SoundBoundaryCorrectionItem)item).m_Octave5 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave5]);
+				((SoundBoundaryCorrectionItem)item).m_Octave6 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave6]);
+				((SoundBoundaryCorrectionItem)item).m_Octave7 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave7]);
+				((SoundBoundaryCorrectionItem)item).m_Octave8 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave8]);
 			}
 		}
 		public bool GetRelevantData(ref List<SoundBoundaryCorrectionItem> pItemList, string strFilter)

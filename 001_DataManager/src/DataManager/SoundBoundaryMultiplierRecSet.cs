@@ -30,12 +30,12 @@ namespace DataManager
 		{
 			if (item is SoundBoundaryMultiplierItem)
 			{
-				((SoundBoundaryMultiplierItem)item).m_FanID = UtilityFunctions.ParseInteger(row[0]);
-				((SoundBoundaryMultiplierItem)item).m_fLowerBound = UtilityFunctions.ParseFloat(row[1]);
-				((SoundBoundaryMultiplierItem)item).m_fUpperBound = UtilityFunctions.ParseFloat(row[2]);
-				((SoundBoundaryMultiplierItem)item).m_nUpperKFactor = UtilityFunctions.ParseInteger(row[4]);
-				((SoundBoundaryMultiplierItem)item).m_nLowerKFactor = UtilityFunctions.ParseInteger(row[5]);
-				((SoundBoundaryMultiplierItem)item).m_nTransitionRegion = UtilityFunctions.ParseInteger(row[3]);
+				((SoundBoundaryMultiplierItem)item).m_FanID = UtilityFunctions.ParseInteger(row[(int)ColumnNames.FanID]);
+				((SoundBoundaryMultiplierItem)item).m_fLowerBound = UtilityFunctions.ParseFloat(row[(int)ColumnNames.LowerBoundryMultiplier]);
+				((SoundBoundaryMultiplierItem)item).m_fUpperBound = UtilityFunctions.ParseFloat(row[(int)ColumnNames.UpperBoundryMultiplier]);
+				((SoundBoundaryMultiplierItem)item).m_nUpperKFactor = UtilityFunctions.ParseInteger(row[(int)ColumnNames.UpperKFactor]);
+				((SoundBoundaryMultiplierItem)item).m_nLowerKFactor = UtilityFunctions.ParseInteger(row[(int)ColumnNames.LowerKFactor]);
+				((SoundBoundaryMultiplierItem)item).m_nTransitionRegion = UtilityFunctions.ParseInteger(row[(int)ColumnNames.TransitionRegion]);
 			}
 		}
 		public bool GetRelevantData(ref List<SoundBoundaryMultiplierItem> pItemList, string strFilter)

@@ -30,18 +30,18 @@ namespace DataManager
 		{
 			if (item is SoundCorrectionFactorsItem)
 			{
-				((SoundCorrectionFactorsItem)item).m_FanID = UtilityFunctions.ParseInteger(row[0]);
-				((SoundCorrectionFactorsItem)item).m_soundPoint = UtilityFunctions.ParseInteger(row[1]);
-				((SoundCorrectionFactorsItem)item).m_MaxRPM = UtilityFunctions.ParseFloat(row[3]);
-				((SoundCorrectionFactorsItem)item).m_MinRPM = UtilityFunctions.ParseFloat(row[2]);
-				((SoundCorrectionFactorsItem)item).m_Octave1 = UtilityFunctions.ParseFloat(row[4]);
-				((SoundCorrectionFactorsItem)item).m_Octave2 = UtilityFunctions.ParseFloat(row[5]);
-				((SoundCorrectionFactorsItem)item).m_Octave3 = UtilityFunctions.ParseFloat(row[6]);
-				((SoundCorrectionFactorsItem)item).m_Octave4 = UtilityFunctions.ParseFloat(row[7]);
-				((SoundCorrectionFactorsItem)item).m_Octave5 = UtilityFunctions.ParseFloat(row[8]);
-				((SoundCorrectionFactorsItem)item).m_Octave6 = UtilityFunctions.ParseFloat(row[9]);
-				((SoundCorrectionFactorsItem)item).m_Octave7 = UtilityFunctions.ParseFloat(row[10]);
-				((SoundCorrectionFactorsItem)item).m_Octave8 = UtilityFunctions.ParseFloat(row[11]);
+				((SoundCorrectionFactorsItem)item).m_FanID = UtilityFunctions.ParseInteger(row[(int)ColumnNames.FanID]);
+				((SoundCorrectionFactorsItem)item).m_soundPoint = UtilityFunctions.ParseInteger(row[(int)ColumnNames.SoundPoint]);
+				((SoundCorrectionFactorsItem)item).m_MaxRPM = UtilityFunctions.ParseFloat(row[(int)ColumnNames.MaxRPM]);
+				((SoundCorrectionFactorsItem)item).m_MinRPM = UtilityFunctions.ParseFloat(row[(int)ColumnNames.MinRPM]);
+				((SoundCorrectionFactorsItem)item).m_Octave1 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave1]);
+				((SoundCorrectionFactorsItem)item).m_Octave2 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave2]);
+				((SoundCorrectionFactorsItem)item).m_Octave3 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave3]);
+				((SoundCorrectionFactorsItem)item).m_Octave4 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave4]);
+				((SoundCorrectionFactorsItem)item).m_Octave5 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave5]);
+				((SoundCorrectionFactorsItem)item).m_Octave6 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave6]);
+				((SoundCorrectionFactorsItem)item).m_Octave7 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave7]);
+				((SoundCorrectionFactorsItem)item).m_Octave8 = UtilityFunctions.ParseFloat(row[(int)ColumnNames.Octave8]);
 			}
 		}
 		public bool GetRelevantData(ref List<SoundCorrectionFactorsItem> pItemList, string strFilter)

@@ -40,10 +40,10 @@ namespace DataManager
 		{
 			if (item is VSDDataItem)
 			{
-				((VSDDataItem)item).m_strFanMotorCode = row[0].ToString();
-				((VSDDataItem)item).m_fVSDPower = UtilityFunctions.ParseFloat(row[1]);
-				((VSDDataItem)item).m_fInputCurrent = UtilityFunctions.ParseFloat(row[2]);
-				((VSDDataItem)item).m_fFanPower = UtilityFunctions.ParseFloat(row[3]);
+				((VSDDataItem)item).m_strFanMotorCode = row[(int)ColumnNames.FanMotorCode].ToString();
+				((VSDDataItem)item).m_fVSDPower = UtilityFunctions.ParseFloat(row[(int)ColumnNames.VSDPower]);
+				((VSDDataItem)item).m_fInputCurrent = UtilityFunctions.ParseFloat(row[(int)ColumnNames.InputCurrent]);
+				((VSDDataItem)item).m_fFanPower = UtilityFunctions.ParseFloat(row[(int)ColumnNames.FanPower]);
 			}
 		}
 

@@ -27,7 +27,7 @@ namespace DataManager
 		{
 			if (item is VersionItem)
 			{
-				((VersionItem)item).m_DataVersion = row[1].ToString();
+				((VersionItem)item).m_DataVersion = row[(int)ColumnNames.DataVersion].ToString();
 			}
 		}
 
