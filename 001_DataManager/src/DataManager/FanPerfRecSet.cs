@@ -84,8 +84,7 @@ namespace DataManager
 
         public override DataManagerItemBase CreateDataItem()
         {
-            FanPerfItem item = new FanPerfItem();
-            return item;
+            return new FanPerfItem();
         }
         /// <summary>
         /// Fills the item from one row of strings indexed by column position. An item of any other

@@ -46,8 +46,7 @@ namespace DataManager
         }
         public override DataManagerItemBase CreateDataItem()
         {
-            FanTypeXRefItem item = new FanTypeXRefItem();
-            return item;
+            return new FanTypeXRefItem();
         }
         /// <summary>
         /// Values are picked by column position. FanID, FanSize and FamilyID go through

@@ -46,8 +46,7 @@ namespace DataManager
         }
         public override DataManagerItemBase CreateDataItem()
         {
-            FanWeightsItem item = new FanWeightsItem();
-            return item;
+            return new FanWeightsItem();
         }
         /// <summary>
         /// ShaftHeight is kept as text rather than parsed as a number. Only Weight goes through

@@ -55,8 +55,7 @@ namespace DataManager
         }
         public override DataManagerItemBase CreateDataItem()
         {
-            FrequencyConverterItem item = new FrequencyConverterItem();
-            return item;
+            return new FrequencyConverterItem();
         }
         /// <summary>
         /// Unlike the other fields, STYR_Installed uses bool.Parse and the currents and Weight use

@@ -51,8 +51,7 @@ namespace DataManager
         }
         public override DataManagerItemBase CreateDataItem()
         {
-            MinFMEGValuesItem item = new MinFMEGValuesItem();
-            return item;
+            return new MinFMEGValuesItem();
         }
         /// <summary>
         /// The five Para values, InstallationCategory and PressureType stay as text. Only the two

@@ -48,8 +48,7 @@ namespace DataManager
         }
         public override DataManagerItemBase CreateDataItem()
         {
-            ModelCodeLookupItem item = new ModelCodeLookupItem();
-            return item;
+            return new ModelCodeLookupItem();
         }
         /// <summary>
         /// Only ManufacturerID is parsed as an integer. All code and variant columns are kept as

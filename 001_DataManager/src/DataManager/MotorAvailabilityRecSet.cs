@@ -50,8 +50,7 @@ namespace DataManager
         }
         public override DataManagerItemBase CreateDataItem()
         {
-            MotorAvailabilityItem item = new MotorAvailabilityItem();
-            return item;
+            return new MotorAvailabilityItem();
         }
         /// <summary>
         /// CustomerID, MotorType and ControlType stay as text. ATEXMotor and SmokeMotor are read as

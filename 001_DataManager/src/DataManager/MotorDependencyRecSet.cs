@@ -46,8 +46,7 @@ namespace DataManager
         }
         public override DataManagerItemBase CreateDataItem()
         {
-            MotorDependencyItem item = new MotorDependencyItem();
-            return item;
+            return new MotorDependencyItem();
         }
         /// <summary>
         /// Values are read by column position. Items of another type are left unchanged.

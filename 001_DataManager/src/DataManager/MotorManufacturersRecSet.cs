@@ -46,8 +46,7 @@ namespace DataManager
         }
         public override DataManagerItemBase CreateDataItem()
         {
-            MotorManufacturersItem item = new MotorManufacturersItem();
-            return item;
+            return new MotorManufacturersItem();
         }
         /// <summary>
         /// Both IDs go through ParseInteger, while Manufacturer is kept as text.
