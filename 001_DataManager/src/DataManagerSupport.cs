@@ -505,9 +505,8 @@ public class MotorPerfItem : DataManagerItemBase
 		// not named keeps its current value.
 		for (int i = 0; i < lstrElements.Count; i++)
 		{
-			string strElement = (string)lstrElements[i];
-			// Numeric text goes through UtilityFunctions.ParseInteger or ParseFloat; float values
-			// are then narrowed from the parser's result to float.
+			string strElement = lstrElements[i];
+			// Numeric text goes through UtilityFunctions.ParseInteger or ParseFloat.
 			if (strElement == "MotorID")
 				m_nMotorID = UtilityFunctions.ParseInteger(lstrValues[i]);
 			else if (strElement == "MotorTypeID")
@@ -529,55 +528,55 @@ public class MotorPerfItem : DataManagerItemBase
 			else if (strElement == "Frequency")
 				m_Frequency = UtilityFunctions.ParseInteger(lstrValues[i]);
 			else if (strElement == "Power1")
-				m_Power1 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Power1 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Power2")
-				m_Power2 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Power2 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "RPM1")
-				m_RPM1 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_RPM1 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "RPM2")
-				m_RPM2 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_RPM2 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Amp1")
-				m_Amp1 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Amp1 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Amp2")
-				m_Amp2 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Amp2 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "StartingTorque")
-				m_StartingTorque = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_StartingTorque = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "StartingTorque2")
-				m_StartingTorque2 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_StartingTorque2 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "MaximumTorque")
-				m_MaximumTorque = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_MaximumTorque = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "MaximumTorque2")
-				m_MaximumTorque2 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_MaximumTorque2 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "ShaftDiameter")
-				m_ShaftDiameter = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_ShaftDiameter = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "ShaftHeight")
-				m_ShaftHeight = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_ShaftHeight = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "IECCode")
 				m_IECCode = lstrValues[i];
 			else if (strElement == "MotorShaftLength")
-				m_MotorShaftLength = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_MotorShaftLength = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "FRadial")
-				m_FRadial = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_FRadial = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "BearingExponent")
-				m_BearingExponent = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_BearingExponent = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Weight")
-				m_Weight = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Weight = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency4_4")
-				m_Efficiency4_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Efficiency4_4 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency3_4")
-				m_Efficiency3_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Efficiency3_4 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency2_4")
-				m_Efficiency2_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Efficiency2_4 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency1_4")
-				m_Efficiency1_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Efficiency1_4 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency2speed4_4")
-				m_Efficiency2speed4_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Efficiency2speed4_4 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency2speed3_4")
-				m_Efficiency2speed3_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Efficiency2speed3_4 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency2speed2_4")
-				m_Efficiency2speed2_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Efficiency2speed2_4 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "Efficiency2speed1_4")
-				m_Efficiency2speed1_4 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_Efficiency2speed1_4 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "OrderCode")
 				m_OrderCode = lstrValues[i];
 			else if (strElement == "ManufactureCode")
@@ -611,9 +610,9 @@ public class MotorPerfItem : DataManagerItemBase
 			else if (strElement == "MotorLength")
 				m_MotorLength = UtilityFunctions.ParseInteger(lstrValues[i]);
 			else if (strElement == "CosFii1_100")
-				m_CosFii1_100 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_CosFii1_100 = UtilityFunctions.ParseFloat(lstrValues[i]);
 			else if (strElement == "CosFii2_100")
-				m_CosFii2_100 = (float)UtilityFunctions.ParseFloat(lstrValues[i]);
+				m_CosFii2_100 = UtilityFunctions.ParseFloat(lstrValues[i]);
 		}
 	}
 }
