@@ -9,7 +9,7 @@ namespace DataManager
     {
         /// <summary>
         /// The query text that GetDefaultSQL returns. It starts as the table name and can be
-        /// replaced through stringSetDefaultSQL.
+        /// replaced through SetDefaultSQL.
         /// </summary>
         private string m_strDefaultSQL;
 
@@ -43,7 +43,7 @@ namespace DataManager
         /// Replaces the query for later reads on this instance. The result must still list the
         /// columns in ColumnNames order, or ValidateSchema rejects it.
         /// </summary>
-        public void stringSetDefaultSQL(string sql)
+        public void SetDefaultSQL(string sql)
         {
             m_strDefaultSQL = sql;
         }
