@@ -29,7 +29,7 @@ namespace DataManager
 
         #endregion Attributes
 
-        private HashSet<string> m_mapStrToObDataLoaded = new HashSet<string>();
+        private HashSet<string> m_loadedFilePaths = new HashSet<string>();
 
         public MotorDataManager()
         {
@@ -98,7 +98,7 @@ namespace DataManager
             string strFilePath = Path.Combine(DataPath, this.DataFileName);
             eFS_ERROR retVal = eFS_ERROR.ErrOk;
 
-            if (!m_mapStrToObDataLoaded.Contains(strFilePath))
+            if (!m_loadedFilePaths.Contains(strFilePath))
             {
                 try
                 {
@@ -106,7 +106,7 @@ namespace DataManager
 
                     m_bMotorDataLoaded = true;
 
-                    m_mapStrToObDataLoaded.Add(strFilePath);
+                    m_loadedFilePaths.Add(strFilePath);
                 }
                 catch
                 {
