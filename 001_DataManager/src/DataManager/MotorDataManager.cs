@@ -273,28 +273,28 @@ namespace DataManager
         /// Compares motor codes according to the row's format. Formats 1, 2, 4 and 5 assume both
         /// codes are long enough for the fixed indexes used here; shorter codes throw.
         /// </summary>
-        private bool DoesMotorCodeMatch(MotorPerfItem currMap, string strMotorCode)
+        private bool DoesMotorCodeMatch(MotorPerfItem motorPerfItem, string strMotorCode)
         {
             if (String.IsNullOrEmpty(strMotorCode))
             {
                 return true;
             }
-            else if (currMap.m_MotorCode == strMotorCode)
+            else if (motorPerfItem.m_MotorCode == strMotorCode)
             {
                 return true;  // Simple direct match
             }
-            else if (currMap.m_MotorCodeFormat == 5)
+            else if (motorPerfItem.m_MotorCodeFormat == 5)
             {
-                if (currMap.m_MotorCode.Substring(0, 12) == strMotorCode.Substring(0, 12))
+                if (motorPerfItem.m_MotorCode.Substring(0, 12) == strMotorCode.Substring(0, 12))
                     return true; // Prefix match because we cannot rely upon the die setting on the ecid7:marathon fans
             }
-            else if (currMap.m_MotorCodeFormat == 1)
+            else if (motorPerfItem.m_MotorCodeFormat == 1)
             {
                 // Format 1 ignores the character at index 13 by setting it to "c" in both codes
                 // before comparing them.
                 strMotorCode = strMotorCode.Substring(0, 13) + "c" + strMotorCode.Substring(14);
 
-                string strMtrCode = currMap.m_MotorCode;
+                string strMtrCode = motorPerfItem.m_MotorCode;
 
                 strMtrCode = strMtrCode.Substring(0, 13) + "c" + strMtrCode.Substring(14);
 
@@ -304,37 +304,37 @@ namespace DataManager
                 }
             }
 
-            if (currMap.m_MotorCodeFormat == 4)
+            if (motorPerfItem.m_MotorCodeFormat == 4)
             {
-                if (currMap.m_MotorCode.Substring(0, 12) == strMotorCode.Substring(0, 12))
+                if (motorPerfItem.m_MotorCode.Substring(0, 12) == strMotorCode.Substring(0, 12))
                     return true; // Prefix match because we cannot rely upon the die setting on the ecid7:marathon fans
             }
 
-            if (currMap.m_MotorCodeFormat == 1 || currMap.m_MotorCodeFormat == 2)
+            if (motorPerfItem.m_MotorCodeFormat == 1 || motorPerfItem.m_MotorCodeFormat == 2)
             {
                 int nLen = strMotorCode.Length;
                 // Position of the thermistor digit: 4 from the end, or 3 from the end for format
                 // 1. For example, a 20-character format 1 code uses index 17.
                 int nTmpIdx = nLen - 4;
 
-                if (currMap.m_MotorCodeFormat == 1)
+                if (motorPerfItem.m_MotorCodeFormat == 1)
                 {
                     nTmpIdx = nLen - 3;
                 }
 
-                bool bMap2Pos = currMap.m_Thermistor == 2;
-                bool bMap1Pos = currMap.m_Thermistor == 1;
+                bool bMap2Pos = motorPerfItem.m_Thermistor == 2;
+                bool bMap1Pos = motorPerfItem.m_Thermistor == 1;
 
 
-                bool bMap2PosTemp = currMap.m_TempSensorAvailable == 2 || currMap.m_TempSensorAvailable == 3;
-                bool bMap1PosTemp = currMap.m_TempSensorAvailable == 1 || currMap.m_TempSensorAvailable == 3;
+                bool bMap2PosTemp = motorPerfItem.m_TempSensorAvailable == 2 || motorPerfItem.m_TempSensorAvailable == 3;
+                bool bMap1PosTemp = motorPerfItem.m_TempSensorAvailable == 1 || motorPerfItem.m_TempSensorAvailable == 3;
 
                 string strCurMap = strMotorCode;// to ignore characters
                 // The digit is replaced by "a" in both codes, so they compare equal apart from it.
                 // The digit must then be one the row supports.
                 strCurMap = strCurMap.Remove(nTmpIdx, 1).Insert(nTmpIdx, "a");
 
-                string strMap = currMap.m_MotorCode;
+                string strMap = motorPerfItem.m_MotorCode;
                 strMap = strMap.Remove(nTmpIdx, 1).Insert(nTmpIdx, "a");
 
                 if ((bMap2Pos || bMap2PosTemp) && strMotorCode[nTmpIdx] == '2' && strCurMap == strMap)
