@@ -187,20 +187,20 @@ namespace DataManager
                 if(currClassItem == null)
 					continue;
 
-				bool nCurrMatch = true;
+				bool bCurrMatch = true;
 
 				string strFanType = currClassItem.m_strParameter1;
 				// Only the pattern's length is compared, so the pattern works as a prefix. For
 				// example, "AB*" matches "ABXYZ". A fan code shorter than the pattern does not match.
 				int nLen = strFanType.Length;
 				       
-				for (int i = 0; i < nLen && nCurrMatch; i++)
+				for (int i = 0; i < nLen && bCurrMatch; i++)
 				{
 					if (i >= strFanCode.Length || (strFanType[i] != strFanCode[i] && strFanType[i] != '*'))
-						nCurrMatch = false;
+						bCurrMatch = false;
 				}
 
-				if( nCurrMatch)
+				if( bCurrMatch)
 				{
 					retVal = true;
 					strTUVClass = currClassItem.m_strTUVClassification;
