@@ -283,12 +283,12 @@ namespace DataManager
             {
                 return true;  // Simple direct match
             }
-            else if (motorPerfItem.m_MotorCodeFormat == 5)
+            else if (motorPerfItem.m_MotorCodeFormat == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_STEC_EC)
             {
                 if (motorPerfItem.m_MotorCode.Substring(0, 12) == strMotorCode.Substring(0, 12))
                     return true; // Prefix match because we cannot rely upon the die setting on the ecid7:marathon fans
             }
-            else if (motorPerfItem.m_MotorCodeFormat == 1)
+            else if (motorPerfItem.m_MotorCodeFormat == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAL)
             {
                 // Format 1 ignores the character at index 13 by setting it to "c" in both codes
                 // before comparing them.
@@ -304,20 +304,20 @@ namespace DataManager
                 }
             }
 
-            if (motorPerfItem.m_MotorCodeFormat == 4)
+            if (motorPerfItem.m_MotorCodeFormat == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_HP_PLUG)
             {
                 if (motorPerfItem.m_MotorCode.Substring(0, 12) == strMotorCode.Substring(0, 12))
                     return true; // Prefix match because we cannot rely upon the die setting on the ecid7:marathon fans
             }
 
-            if (motorPerfItem.m_MotorCodeFormat == 1 || motorPerfItem.m_MotorCodeFormat == 2)
+            if (motorPerfItem.m_MotorCodeFormat == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAL || motorPerfItem.m_MotorCodeFormat == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAT)
             {
                 int nLen = strMotorCode.Length;
                 // Position of the thermistor digit: 4 from the end, or 3 from the end for format
                 // 1. For example, a 20-character format 1 code uses index 17.
                 int nTmpIdx = nLen - 4;
 
-                if (motorPerfItem.m_MotorCodeFormat == 1)
+                if (motorPerfItem.m_MotorCodeFormat == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAL)
                 {
                     nTmpIdx = nLen - 3;
                 }
