@@ -315,33 +315,33 @@ namespace DataManager
                 int nLen = strMotorCode.Length;
                 // Position of the thermistor digit: 4 from the end, or 3 from the end for format
                 // 1. For example, a 20-character format 1 code uses index 17.
-                int nTmpIdx = nLen - 4;
+                int nThermistorIdx = nLen - 4;
 
                 if (motorPerfItem.m_MotorCodeFormat == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAL)
                 {
-                    nTmpIdx = nLen - 3;
+                    nThermistorIdx = nLen - 3;
                 }
 
-                bool bMap2Pos = motorPerfItem.m_Thermistor == 2;
-                bool bMap1Pos = motorPerfItem.m_Thermistor == 1;
+                bool bHasThermistor = motorPerfItem.m_Thermistor == 2;
+                bool bHasThermoContact = motorPerfItem.m_Thermistor == 1;
 
 
-                bool bMap2PosTemp = motorPerfItem.m_TempSensorAvailable == 2 || motorPerfItem.m_TempSensorAvailable == 3;
-                bool bMap1PosTemp = motorPerfItem.m_TempSensorAvailable == 1 || motorPerfItem.m_TempSensorAvailable == 3;
+                bool bThermistorAvailable = motorPerfItem.m_TempSensorAvailable == 2 || motorPerfItem.m_TempSensorAvailable == 3;
+                bool bThermoContactAvailable = motorPerfItem.m_TempSensorAvailable == 1 || motorPerfItem.m_TempSensorAvailable == 3;
 
-                string strCurMap = strMotorCode;// to ignore characters
+                string strMaskedCode = strMotorCode;// to ignore characters
                 // The digit is replaced by "a" in both codes, so they compare equal apart from it.
                 // The digit must then be one the row supports.
-                strCurMap = strCurMap.Remove(nTmpIdx, 1).Insert(nTmpIdx, "a");
+                strMaskedCode = strMaskedCode.Remove(nThermistorIdx, 1).Insert(nThermistorIdx, "a");
 
-                string strMap = motorPerfItem.m_MotorCode;
-                strMap = strMap.Remove(nTmpIdx, 1).Insert(nTmpIdx, "a");
+                string strMaskedRowCode = motorPerfItem.m_MotorCode;
+                strMaskedRowCode = strMaskedRowCode.Remove(nThermistorIdx, 1).Insert(nThermistorIdx, "a");
 
-                if ((bMap2Pos || bMap2PosTemp) && strMotorCode[nTmpIdx] == '2' && strCurMap == strMap)
+                if ((bHasThermistor || bThermistorAvailable) && strMotorCode[nThermistorIdx] == '2' && strMaskedCode == strMaskedRowCode)
                 {
                     return true;
                 }
-                else if ((bMap1Pos || bMap1PosTemp) && strMotorCode[nTmpIdx] == '1' && strCurMap == strMap)
+                else if ((bHasThermoContact || bThermoContactAvailable) && strMotorCode[nThermistorIdx] == '1' && strMaskedCode == strMaskedRowCode)
                 {
                     return true;
                 }
