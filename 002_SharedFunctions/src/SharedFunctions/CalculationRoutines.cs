@@ -374,8 +374,8 @@ namespace SharedFunctions
             double[] pdEfficiency = new double[nNumberOfPoints];
 
             i = 0;
-            double dAirflowSensorK;
-            double dSaturationPressure;
+            double dAirflowSquared;
+            double dSystemCurveK;
             double dRootAirflow;
             bool operatingPointConverged = false;
             // Copies the curve into arrays. Pressure is scaled by the density ratio, and each
@@ -404,8 +404,8 @@ namespace SharedFunctions
 
             // The system curve is dPressure = C·Q², where C here is dPressure / dAirflow². A zero
             // airflow divides by zero.
-            dAirflowSensorK = dAirflow * dAirflow;
-            dSaturationPressure = dPressure / dAirflowSensorK;
+            dAirflowSquared = dAirflow * dAirflow;
+            dSystemCurveK = dPressure / dAirflowSquared;
 
             // The spline limits still apply: 4 to 25 points, with airflow strictly ascending.
             SPLINF(nNumberOfPoints, X, pdPressure, pdCoefP);
@@ -417,19 +417,19 @@ namespace SharedFunctions
             operatingPointConverged = false;
             for (i = 0; i < 20; i++)
             {
-                double gr8dwn7;
+                double dNewtonStep;
                 double pdPhat = 0;
                 YHAT1(nNumberOfPoints, pdCoefP, X, pdPressure, dRootAirflow, ref pdPhat);
                 double pdPnext = 0;
                 YHAT1(nNumberOfPoints, pdCoefP, X, pdPressure, dRootAirflow * 1.001, ref pdPnext);
                 // Newton step on C·Q² − P(Q). The slope of the curve is estimated by a forward
                 // difference over 0.1 percent of Q.
-                gr8dwn7 = (dSaturationPressure * dRootAirflow * dRootAirflow - pdPhat) / (2.0 * dSaturationPressure * dRootAirflow - (pdPnext - pdPhat) / (0.001 * dRootAirflow));
+                dNewtonStep = (dSystemCurveK * dRootAirflow * dRootAirflow - pdPhat) / (2.0 * dSystemCurveK * dRootAirflow - (pdPnext - pdPhat) / (0.001 * dRootAirflow));
 
-                dRootAirflow = dRootAirflow - gr8dwn7;
+                dRootAirflow = dRootAirflow - dNewtonStep;
                 // Stops when the relative step is at most 0.1 percent. After 20 iterations without
                 // meeting this, the function returns false and leaves the outputs unchanged.
-                if ((Math.Abs(gr8dwn7) / Math.Abs(dRootAirflow) + 0.00000000001) <= 0.001)
+                if ((Math.Abs(dNewtonStep) / Math.Abs(dRootAirflow) + 0.00000000001) <= 0.001)
                 {
                     operatingPointConverged = true;
                     break;
@@ -441,16 +441,12 @@ namespace SharedFunctions
                 YHAT1(nNumberOfPoints, pdCoefW, X, pdPower, dRootAirflow, ref pdWhat);
                 pdWhat = DensityCorrections((float)pdWhat, (float)dAdr, CalculationRoutines.FS_DENSITY_CORRECTION_TYPE.CorrectPower);
 
-                double r8dwn2;
-                double r8dwn1;
-                double kwn;
+                double dAirflowRatio;
                 // Fan laws: speed scales with the airflow ratio and power with its cube. For
                 // example, a ratio of 1.1 gives 1.1 times the RPM and 1.331 times the power.
-                r8dwn2 = dAirflow / dRootAirflow;
-                r8dwn1 = pdWhat * r8dwn2 * r8dwn2 * r8dwn2;
-                dFanShaftPower = (float)r8dwn1;
-                kwn = fTestRPM * r8dwn2;
-                dRPM = kwn;
+                dAirflowRatio = dAirflow / dRootAirflow;
+                dFanShaftPower = (float)(pdWhat * dAirflowRatio * dAirflowRatio * dAirflowRatio);
+                dRPM = fTestRPM * dAirflowRatio;
             }
 
             X = null;
