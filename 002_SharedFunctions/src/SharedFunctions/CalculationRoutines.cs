@@ -205,12 +205,12 @@ namespace SharedFunctions
 
         public float CalculateDerate(float fTemp, float fElevation)
         {
-            float fOutput = 1.0f;
+            float fElevationCorrectionFactor = 1.0f;
 
             // Loses 4 percent for each 500 m above 1000 m. For example, 2000 m gives 0.92.
             if (fElevation > 1000)
             {
-                fOutput = 1 - (fElevation - 1000.0f) * 4.0f / 50000.0f;
+                fElevationCorrectionFactor = 1 - (fElevation - 1000.0f) * 4.0f / 50000.0f;
             }
 
             float fTemperatureCorrectionFactor = 1.0f;
@@ -222,7 +222,7 @@ namespace SharedFunctions
                 fTemperatureCorrectionFactor = 1 - (fTemp - 40.0f) * 21f / 3000f;
             }
 
-            return fOutput * fTemperatureCorrectionFactor;
+            return fElevationCorrectionFactor * fTemperatureCorrectionFactor;
 
         }
 
@@ -467,17 +467,17 @@ namespace SharedFunctions
 
         public double InterpolateRPMValues(double Kaoct1, double Kaoct2, double Nrpm, double NrpmMax1, double dRatio)
         {
-            double d2;
-            double d1;
-            double nTipSpeed3;
+            double dBlendStartFraction;
+            double dBlendSpanFraction;
+            double dScaledRise;
             // Blends Kaoct1 toward Kaoct2 as Nrpm rises above (1 − dRatio)·NrpmMax1, across a span
             // of 2·dRatio·NrpmMax1. A zero dRatio or a zero NrpmMax1 divides by zero.
-            d2 = 1 - dRatio;
-            d1 = 2 * dRatio;
-            nTipSpeed3 = (Kaoct2 - Kaoct1) * (Nrpm - d2 * NrpmMax1);
+            dBlendStartFraction = 1 - dRatio;
+            dBlendSpanFraction = 2 * dRatio;
+            dScaledRise = (Kaoct2 - Kaoct1) * (Nrpm - dBlendStartFraction * NrpmMax1);
 
 
-            return (nTipSpeed3) / (d1 * NrpmMax1) + Kaoct1;
+            return (dScaledRise) / (dBlendSpanFraction * NrpmMax1) + Kaoct1;
         }
 
     }
