@@ -287,15 +287,13 @@ namespace SharedFunctions
         {
             double dPressurePascals;
             double dPartialPressurePascals;
-            double dResult;
 
             dPressurePascals = CalculateInletPressure(dElevation) * 1000;
             dPartialPressurePascals = CalculatePartialPressure(dTemperature, dRelativeHumidity);
             // Moist-air ideal gas law. The vapour term is weighted by 0.378, the gas constant is
             // 287.056 J/(kg·K), and temperature is converted to kelvin. For example, at 20 °C, 0 m
             // and 0 %RH the result is about 1.204.
-            dResult = (dPressurePascals - 0.37801998853683472 * dPartialPressurePascals) / 287.05599975585938 / (dTemperature + 273.14999389648437);
-            return dResult;
+            return (dPressurePascals - 0.37801998853683472 * dPartialPressurePascals) / 287.05599975585938 / (dTemperature + 273.14999389648437);
         }
 
         public double CalculatePartialPressure(double dTemperature, double dRelativeHumidity)
@@ -384,21 +382,21 @@ namespace SharedFunctions
             {
                 float fTmp;
                 fTmp = fcd.m_Airflow;
-                X[i] = (double)fTmp;
+                X[i] = fTmp;
 
                 fTmp = fcd.m_Pressure;
                 fTmp = (float)(fTmp * dAdr);
-                pdPressure[i] = (double)fTmp;
+                pdPressure[i] = fTmp;
 
                 fTmp = fcd.m_Power;
-                pdPower[i] = (double)fTmp;
+                pdPower[i] = fTmp;
 
                 fTmp = fcd.m_Sound;
-                pdSPL[i] = (double)fTmp;
+                pdSPL[i] = fTmp;
 
 
                 fTmp = fcd.m_Efficiency;
-                pdEfficiency[i] = (double)fTmp;
+                pdEfficiency[i] = fTmp;
                 i++;
             }
 
