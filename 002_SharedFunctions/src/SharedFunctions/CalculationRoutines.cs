@@ -247,27 +247,27 @@ namespace SharedFunctions
         /****************** CHECK IEC SIZE ************************/
         public bool CheckMotorIEC(float fMinIECSize, float fMaxIECSize, float fIECSize)
         {
-            bool result1 = false;
+            bool meetsMinimum = false;
 
             // A limit of zero or less means there is no lower bound.
             if (fMinIECSize > 0)
             {
-                if (fIECSize >= fMinIECSize) result1 = true;
-                else result1 = false;
+                if (fIECSize >= fMinIECSize) meetsMinimum = true;
+                else meetsMinimum = false;
             }
-            else result1 = true;
+            else meetsMinimum = true;
 
-            bool result2 = false;
+            bool meetsMaximum = false;
             // A limit of zero or less means there is no upper bound. The result is true only when
             // both checks pass.
             if (fMaxIECSize > 0)
             {
-                if (fIECSize <= fMaxIECSize) result2 = true;
-                else result2 = false;
+                if (fIECSize <= fMaxIECSize) meetsMaximum = true;
+                else meetsMaximum = false;
             }
-            else result2 = true;
+            else meetsMaximum = true;
 
-            return (result2 && result1);
+            return (meetsMaximum && meetsMinimum);
         }
 
         /*******************************************************************\
