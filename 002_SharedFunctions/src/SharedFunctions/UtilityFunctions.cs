@@ -92,25 +92,24 @@ namespace SharedFunctions
         /// <summary>
         /// Gets an integer registry entry from the local machine
         /// </summary>
-        /// <param name="v1">V1.</param>
-        /// <param name="v2">The second value.</param>
+        /// <param name="subKeyPath">Subkey path under HKEY_LOCAL_MACHINE.</param>
+        /// <param name="valueName">Name of the value inside the subkey.</param>
         /// <param name="defaultValue">Default value.</param>
         /// <returns>Int</returns>
-        public static int GetRegistryEntry(string v1, string v2, int defaultValue)
+        public static int GetRegistryEntry(string subKeyPath, string valueName, int defaultValue)
         {
-            // v1 is a subkey path under HKEY_LOCAL_MACHINE, and v2 is the value name inside it.
-            var key = v1;
+            // subKeyPath is under HKEY_LOCAL_MACHINE, and valueName names the value inside it.
 
             // OpenSubKey without a writable flag opens the key read-only. It returns null when the
             // subkey is absent, which leaves defaultValue as the result.
-            using (RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key))
+            using (RegistryKey regkey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKeyPath))
             {
                 if (regkey != null)
                 {
-                    // When the subkey exists but v2 does not, defaultValue stays the result. The
+                    // When the subkey exists without valueName, defaultValue stays the result. The
                     // stored value must be a DWORD, because any other kind fails this cast with
                     // InvalidCastException.
-                    defaultValue = (int)((regkey.GetValue(v2, defaultValue)));
+                    defaultValue = (int)((regkey.GetValue(valueName, defaultValue)));
                 }
             }
 
