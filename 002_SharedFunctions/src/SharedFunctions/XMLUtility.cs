@@ -42,10 +42,10 @@ namespace SharedFunctions
             // The element has no prefix or namespace, and value becomes its text, escaped on
             // output. nodeToAddTo must belong to this instance's document, because a node from
             // another XmlDocument makes AppendChild throw ArgumentException.
-            XmlElement attrType = XmlDoc.CreateElement(string.Empty, attribute, string.Empty);
-            XmlText typeText = XmlDoc.CreateTextNode(value);
-            attrType.AppendChild(typeText);
-            nodeToAddTo.AppendChild(attrType);
+            XmlElement entryElement = XmlDoc.CreateElement(string.Empty, attribute, string.Empty);
+            XmlText entryText = XmlDoc.CreateTextNode(value);
+            entryElement.AppendChild(entryText);
+            nodeToAddTo.AppendChild(entryElement);
         }
 
         /// <summary>
@@ -85,10 +85,10 @@ namespace SharedFunctions
             // appends. So the declaration lands first, ahead of the root appended next.
             XmlDoc.InsertBefore(xmldecl, root);
 
-            XmlElement rootAddAfter = XmlDoc.CreateElement(string.Empty, rootName, string.Empty);
-            XmlDoc.AppendChild(rootAddAfter);
+            XmlElement newRoot = XmlDoc.CreateElement(string.Empty, rootName, string.Empty);
+            XmlDoc.AppendChild(newRoot);
 
-            return rootAddAfter;
+            return newRoot;
         }
 
         /// <summary>
