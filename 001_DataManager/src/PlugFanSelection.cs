@@ -2527,7 +2527,7 @@ public class PlugFanSelection
         {
             // Up to five columns. The column count is the number of non-empty entries and the row
             // count is the tallest one: {3,3,2,0,0} gives 3 columns and 3 rows.
-            for (int x = 0; x < DefineConstants.NubmerOfFanColumns; x++)
+            for (int x = 0; x < DefineConstants.NumberOfFanColumns; x++)
             {
                 if (arrangement.m_Columns[x] > 0)
                 {
