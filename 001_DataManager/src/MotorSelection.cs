@@ -856,11 +856,11 @@ public class MotorSelection
         bool isOneSpeed = true;
         bool isDirect = true;
 
-        if (motorFormatID == 1 || motorFormatID == 2)
+        if (motorFormatID == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAL || motorFormatID == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAT)
         {
             // direct or one speed                
             int  thermistorPosition = codeLength - 4;
-            if(motorFormatID == 1)
+            if(motorFormatID == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAL)
                 thermistorPosition = codeLength - 3;
 
             // A sensor built into the motor takes priority over the user's request. A request is
@@ -876,7 +876,7 @@ public class MotorSelection
             else
                 outputCode = outputCode.Substring(0, thermistorPosition) + "0" + outputCode.Substring(thermistorPosition + 1);
 
-            if (motorFormatID == 1)
+            if (motorFormatID == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_APAL)
             {
                 // Blower uses electrical code...etc
                 string electricalCode = "";
@@ -890,7 +890,7 @@ public class MotorSelection
             }
 
         }
-        else if (motorFormatID == 4)
+        else if (motorFormatID == (int)MotorPerfItem.eMP_MOTOR_CODE_FORMAT.MCF_HP_PLUG)
         {
             // Direct Drive
             if (pInputs.GetFanConstruction() != _FS_ENUMS.eFAN_CONSTRUCTION.TUBEAXIAL && pInputs.GetFanConstruction() != _FS_ENUMS.eFAN_CONSTRUCTION.VANEAXIAL &&
