@@ -915,7 +915,7 @@ public class PlugFanSelection
                     soundNew = null;
                     // The sound power is corrected for air density with the same ratio used in the
                     // pressures.
-                    double dSoundPowerReturn = m_calcRoutines.DensityCorrections((float)fSoundPower, (float)adr, 0);
+                    double dSoundPowerReturn = m_calcRoutines.DensityCorrections((float)fSoundPower, (float)adr, SharedFunctions.CalculationRoutines.FS_DENSITY_CORRECTION_TYPE.CorrectSound);
 
                     pFanResult.SetTotalSoundPower(dSoundPowerReturn);
                     pFanResult.SetFanRPM(fanRPM);
