@@ -235,13 +235,13 @@ public class PlugFanSelection
                                         // energy calculation.
                                         this.m_pDataManager.GetCustomerCodeAndIDFromPassword(pInputData.GetPassword(), ref customerID, ref customerCode, ref customerPassword, ref customerCountry);
 
-                                        float energyCost = 0f;
-                                        float kwhPerAnnum = 0f;
+                                        float controlEffyForPowerCalc = 0f;
+                                        float motorEffyForPowerCalc = 0f;
                                         float fFanShaftPower = (float)pFanResult.GetFanShaftPower();
                                         float fPowerFromMainsReturn = 0;
                                         float dFanEfficiency = 0;
 
-                                        m_energyCalcs.DoEnergyCalculation(pSelectionData, pFanResult, this.m_nCustomerID == 999, fMinPowerForEnergyCalculations, customerCountry, ref energyCost, ref kwhPerAnnum);
+                                        m_energyCalcs.DoEnergyCalculation(pSelectionData, pFanResult, this.m_nCustomerID == 999, fMinPowerForEnergyCalculations, customerCountry, ref controlEffyForPowerCalc, ref motorEffyForPowerCalc);
                                         
                                         MotorPerfItem selectedMotor = pFanResult.GetSelectedMotor();
 
@@ -320,7 +320,7 @@ public class PlugFanSelection
 
                                             this.m_pDataManager.GetPowerFromMainsCoeffs(selectedMotor.m_Power1, strPowerType, strModelType, bCurve1, fPowerFromMainsCoeffs);
 
-                                            m_energyCalcs.CalculatePowerFromMainsQuavevel2011(pInputData.GetControl(), kwhPerAnnum, selectedMotor.m_Efficiency4_4, fFanShaftPower, fPowerFraction, fPowerFromMainsCoeffs, ref fPowerFromMainsReturn, ref dFanEfficiency);
+                                            m_energyCalcs.CalculatePowerFromMainsQuavevel2011(pInputData.GetControl(), motorEffyForPowerCalc, selectedMotor.m_Efficiency4_4, fFanShaftPower, fPowerFraction, fPowerFromMainsCoeffs, ref fPowerFromMainsReturn, ref dFanEfficiency);
 
                                             // Below the part-load limit, mains power from the
                                             // correlation is not stored, unless linked motors are
@@ -1687,12 +1687,12 @@ public class PlugFanSelection
 
                             this.m_pDataManager.GetCustomerCodeAndIDFromPassword(pInputData.GetPassword(), ref customerID, ref customerCode, ref customerPassword, ref customerCountry);
 
-                            float energyCost = 0f;
-                            float kwhPerAnnum = 0f;
+                            float controlEffyForPowerCalc = 0f;
+                            float motorEffyForPowerCalc = 0f;
                             float fFanShaftPower = (float)pFanResult.GetFanShaftPower();
                             float powerFromMains = 0f;
                             float dFanEfficiency = 0f;
-                            m_energyCalcs.DoEnergyCalculation(pSelectionData, pFanResult, this.m_nCustomerID == 999, fMinPowerForEnergyCalculations, customerCountry, ref energyCost, ref kwhPerAnnum);
+                            m_energyCalcs.DoEnergyCalculation(pSelectionData, pFanResult, this.m_nCustomerID == 999, fMinPowerForEnergyCalculations, customerCountry, ref controlEffyForPowerCalc, ref motorEffyForPowerCalc);
                             MotorPerfItem pSelectedMotor = pFanResult.GetSelectedMotor();
                             float loadFraction = fFanShaftPower / pSelectedMotor.m_Power1;
                             ECoEffsItem pItem = new ECoEffsItem();
@@ -1724,7 +1724,7 @@ public class PlugFanSelection
 
                                 this.m_pDataManager.GetPowerFromMainsCoeffs(pSelectedMotor.m_Power1, strPowerType, strModelType, bCurve1, fPowerFromMainsCoeffs);
                                  
-                                m_energyCalcs.CalculatePowerFromMainsQuavevel2011(pInputData.GetControl(), kwhPerAnnum, pSelectedMotor.m_Efficiency4_4, fFanShaftPower, loadFraction, fPowerFromMainsCoeffs, ref powerFromMains, ref dFanEfficiency);
+                                m_energyCalcs.CalculatePowerFromMainsQuavevel2011(pInputData.GetControl(), motorEffyForPowerCalc, pSelectedMotor.m_Efficiency4_4, fFanShaftPower, loadFraction, fPowerFromMainsCoeffs, ref powerFromMains, ref dFanEfficiency);
                                 if (loadFraction >= fMinPowerForEnergyCalculations)
                                 {
                                     pFanResult.SetPowerFromMains1(powerFromMains);
