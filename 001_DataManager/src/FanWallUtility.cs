@@ -87,7 +87,7 @@ public class FanWallUtility
         arrangmentxDim = 0;
         arrangmentyDim = 0;
         // Arrangements hold at most 5 columns; x counts occupied columns, y is the tallest column.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < DefineConstants.NumberOfFanColumns; i++)
         {
             if (arrangment.m_Columns[i] > 0)
             {
@@ -149,7 +149,7 @@ public class FanWallUtility
         int nNumRowsNeeded = 0;
         float fVertAverageGap, fHorzAverageGap;
 
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < DefineConstants.NumberOfFanColumns; ++i)
         {
             if (pArrangement.m_Columns[i] > 0)
             {
@@ -174,7 +174,7 @@ public class FanWallUtility
         int nNumRowsNeeded = 0;
         float vertDistance, horzDistance;
 
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < DefineConstants.NumberOfFanColumns; ++i)
         {
             if (pArrangement.m_Columns[i] > 0)
             {
