@@ -19,7 +19,7 @@ namespace DataManager
 	/// </summary>
 	public class FanCurveEquivalentsRecSet : DatabaseAccess
     {
-        // Column indexing for the TabelAdapterTable in use
+        // Column indexing for the DataTable in use
         private enum ColumnNames
         {
             /// <summary>
