@@ -43,7 +43,7 @@ public class InputSelectionData
 	public int		MinOperatingHz			= 0;
 	public int		MaxOperatingHz			= 0;
 	/// <summary>
-	/// The constructor assigns MINIMUM_POWER after this initializer runs, so the constructor's
+	/// The constructor assigns MsmOperationPoint after this initializer runs, so the constructor's
 	/// value is the one an instance actually starts with.
 	/// </summary>
 	public _FS_ENUMS.eMOTOR_SEL_METHOD MotorSelectMethod = _FS_ENUMS.eMOTOR_SEL_METHOD.MsmOperationPoint;
