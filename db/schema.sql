@@ -2,7 +2,7 @@
 --
 -- The record sets read every table with SELECT * and take each value by its position, so the
 -- column order below is the order of the ColumnNames enum (or of the literal row[i] reads) in
--- 001_DataManager/src/DataManager/*RecSet.cs and FanEngineData.cs. Only the columns that a
+-- DataManager/src/DataManager/*RecSet.cs and FanEngineData.cs. Only the columns that a
 -- WHERE or ORDER BY names must carry a particular name: CallingProgram (VersionAll,
 -- FanAvailability), Sequence (FanCurveData) and Power1 (MotorPerformance).
 --
