@@ -1102,32 +1102,32 @@ public class PlugFanSelection
         InputSelectionData pInputData = pSelectionData.GetInputData();
         float rpm = (float)pFanResult.GetFanRPM();
         SharedFunctions.CalculationRoutines calcRoutines = new SharedFunctions.CalculationRoutines();
-        float[] fOctave1Stuff = new float[8];
-        float[] fOctave2Stuff = new float[8];
-        float[] fOctave3Stuff = new float[8];
-        float[] fOctave4Stuff = new float[8];
-        float[] fOctave5Stuff = new float[8];
-        float[] fOctave6Stuff = new float[8];
-        float[] fOS1Input = new float[8];
-        float[] fOS2Input = new float[8];
-        float[] fOS3Input = new float[8];
-        float[] fOS4Input = new float[8];
-        float[] fOS5Input = new float[8];
+        float[] fSoundPoint1Octaves = new float[8];
+        float[] fSoundPoint2Octaves = new float[8];
+        float[] fSoundPoint3Octaves = new float[8];
+        float[] fSoundPoint4Octaves = new float[8];
+        float[] fSoundPoint5Octaves = new float[8];
+        float[] fSoundPoint6Octaves = new float[8];
+        float[] fAhuCorrection1Octaves = new float[8];
+        float[] fAhuCorrection2Octaves = new float[8];
+        float[] fAhuCorrection3Octaves = new float[8];
+        float[] fAhuCorrection4Octaves = new float[8];
+        float[] fAhuCorrection5Octaves = new float[8];
 
         for (int i = 0; i < 8; i++)
         {
             // -1 marks an octave with no sound data for this speed.
-            fOctave1Stuff[i] = -1f;
-            fOctave2Stuff[i] = -1f;
-            fOctave3Stuff[i] = -1f;
-            fOctave4Stuff[i] = -1f;
-            fOctave5Stuff[i] = -1f;
-            fOctave6Stuff[i] = -1f;
-            fOS1Input[i] = 0f;
-            fOS2Input[i] = 0f;
-            fOS3Input[i] = 0f;
-            fOS4Input[i] = 0f;
-            fOS5Input[i] = 0f;
+            fSoundPoint1Octaves[i] = -1f;
+            fSoundPoint2Octaves[i] = -1f;
+            fSoundPoint3Octaves[i] = -1f;
+            fSoundPoint4Octaves[i] = -1f;
+            fSoundPoint5Octaves[i] = -1f;
+            fSoundPoint6Octaves[i] = -1f;
+            fAhuCorrection1Octaves[i] = 0f;
+            fAhuCorrection2Octaves[i] = 0f;
+            fAhuCorrection3Octaves[i] = 0f;
+            fAhuCorrection4Octaves[i] = 0f;
+            fAhuCorrection5Octaves[i] = 0f;
         }
         foreach (SoundCorrectionFactorsItem pSoundVals in rSoundData)
         {
@@ -1144,48 +1144,48 @@ public class PlugFanSelection
                 switch (soundPoint)
                 {
                     case 1:
-                        this.TransferSoundValues(pSoundVals, fOctave1Stuff);
-                        sInputToInterpolateByRpm = fOctave1Stuff;
+                        this.TransferSoundValues(pSoundVals, fSoundPoint1Octaves);
+                        sInputToInterpolateByRpm = fSoundPoint1Octaves;
                         break;
                     case 2:
-                        this.TransferSoundValues(pSoundVals, fOctave2Stuff);
-                        sInputToInterpolateByRpm = fOctave2Stuff;
+                        this.TransferSoundValues(pSoundVals, fSoundPoint2Octaves);
+                        sInputToInterpolateByRpm = fSoundPoint2Octaves;
                         break;
                     case 3:
-                        this.TransferSoundValues(pSoundVals, fOctave3Stuff);
-                        sInputToInterpolateByRpm = fOctave3Stuff;
+                        this.TransferSoundValues(pSoundVals, fSoundPoint3Octaves);
+                        sInputToInterpolateByRpm = fSoundPoint3Octaves;
                         break;
                     case 4:
-                        this.TransferSoundValues(pSoundVals, fOctave4Stuff);
-                        sInputToInterpolateByRpm = fOctave4Stuff;
+                        this.TransferSoundValues(pSoundVals, fSoundPoint4Octaves);
+                        sInputToInterpolateByRpm = fSoundPoint4Octaves;
                         break;
                     case 5:
-                        this.TransferSoundValues(pSoundVals, fOctave5Stuff);
-                        sInputToInterpolateByRpm = fOctave5Stuff;
+                        this.TransferSoundValues(pSoundVals, fSoundPoint5Octaves);
+                        sInputToInterpolateByRpm = fSoundPoint5Octaves;
                         break;
                     case 6:
-                        this.TransferSoundValues(pSoundVals, fOctave6Stuff);
-                        sInputToInterpolateByRpm = fOctave6Stuff;
+                        this.TransferSoundValues(pSoundVals, fSoundPoint6Octaves);
+                        sInputToInterpolateByRpm = fSoundPoint6Octaves;
                         break;
                     case 11:
-                        this.TransferSoundValues(pSoundVals, fOS1Input);
-                        sInputToInterpolateByRpm = fOS1Input;
+                        this.TransferSoundValues(pSoundVals, fAhuCorrection1Octaves);
+                        sInputToInterpolateByRpm = fAhuCorrection1Octaves;
                         break;
                     case 12:
-                        this.TransferSoundValues(pSoundVals, fOS2Input);
-                        sInputToInterpolateByRpm = fOS2Input;
+                        this.TransferSoundValues(pSoundVals, fAhuCorrection2Octaves);
+                        sInputToInterpolateByRpm = fAhuCorrection2Octaves;
                         break;
                     case 13:
-                        this.TransferSoundValues(pSoundVals, fOS3Input);
-                        sInputToInterpolateByRpm = fOS3Input;
+                        this.TransferSoundValues(pSoundVals, fAhuCorrection3Octaves);
+                        sInputToInterpolateByRpm = fAhuCorrection3Octaves;
                         break;
                     case 14:
-                        this.TransferSoundValues(pSoundVals, fOS4Input);
-                        sInputToInterpolateByRpm = fOS4Input;
+                        this.TransferSoundValues(pSoundVals, fAhuCorrection4Octaves);
+                        sInputToInterpolateByRpm = fAhuCorrection4Octaves;
                         break;
                     case 15:
-                        this.TransferSoundValues(pSoundVals, fOS5Input);
-                        sInputToInterpolateByRpm = fOS5Input;
+                        this.TransferSoundValues(pSoundVals, fAhuCorrection5Octaves);
+                        sInputToInterpolateByRpm = fAhuCorrection5Octaves;
                         break;
                     default:
                         break;
@@ -1237,16 +1237,16 @@ public class PlugFanSelection
         {
             for (int i = 0; i < 8; i++)
             {
-                fOctave1Stuff[i] += fOS1Input[i];
-                fOctave2Stuff[i] += fOS2Input[i];
-                fOctave3Stuff[i] += fOS3Input[i];
-                fOctave4Stuff[i] += fOS4Input[i];
-                fOctave5Stuff[i] += fOS5Input[i];
+                fSoundPoint1Octaves[i] += fAhuCorrection1Octaves[i];
+                fSoundPoint2Octaves[i] += fAhuCorrection2Octaves[i];
+                fSoundPoint3Octaves[i] += fAhuCorrection3Octaves[i];
+                fSoundPoint4Octaves[i] += fAhuCorrection4Octaves[i];
+                fSoundPoint5Octaves[i] += fAhuCorrection5Octaves[i];
             }
         }
         SoundBoundaryCalcs boundaryCalcs = new SoundBoundaryCalcs();
-        boundaryCalcs.SetOctaveValues(pFanResult, fOctave2Stuff, ref pFanResult.InletSound, -1f, true);
-        boundaryCalcs.SetOctaveValues(pFanResult, fOctave4Stuff, ref pFanResult.OutletSound, distance, false);
+        boundaryCalcs.SetOctaveValues(pFanResult, fSoundPoint2Octaves, ref pFanResult.InletSound, -1f, true);
+        boundaryCalcs.SetOctaveValues(pFanResult, fSoundPoint4Octaves, ref pFanResult.OutletSound, distance, false);
     }
 
     public _FS_ENUMS.eFS_ERROR GetMotorTypes(SelectionData selectionData, TalveNia.MotorSelect.MotorTypes motorTypes)
@@ -3087,14 +3087,14 @@ public class PlugFanSelection
 
     private void SetSoundValuesBeforeAdjustement(SelectionData pSelectionData, ResultSelectionData pFanResult, List<SoundCorrectionFactorsItem> rSoundData, List<RALBasedSoundCorrectionItem> rRALSoundData, float distance, PlugFanSelection.SOUND_CORRECTION_TYPE nAHUCorrection)
     {
-        float[] fOctaveZeroStuff = new float[8];
+        float[] fZeroOctaves = new float[8];
         for (int i = 0; i < 8; i++)
         {
-            fOctaveZeroStuff[i] = 0f;
+            fZeroOctaves[i] = 0f;
         }
         SoundBoundaryCalcs boundaryCalcs = new SoundBoundaryCalcs();
-        boundaryCalcs.SetOctaveValues(pFanResult, fOctaveZeroStuff, ref pFanResult.InletSound, -1f, true);
-        boundaryCalcs.SetOctaveValues(pFanResult, fOctaveZeroStuff, ref pFanResult.OutletSound, distance, false);
+        boundaryCalcs.SetOctaveValues(pFanResult, fZeroOctaves, ref pFanResult.InletSound, -1f, true);
+        boundaryCalcs.SetOctaveValues(pFanResult, fZeroOctaves, ref pFanResult.OutletSound, distance, false);
     }
 
     private _FS_ENUMS.eFS_ERROR SetInputsBasedOnModelCode(SelectionData pSelectionData, List<long> adwCustomerFanIDs, bool bIsJonkoping)
